@@ -1,0 +1,11 @@
+using UnityEngine;
+using NetMessage;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+/// <summary>
+/// Only this delegate returns a value; the other three return void.
+/// </summary>
+public delegate bool SetCrowdControl_Delegate(Unit Victim, Skill sk, float fTime);
+public delegate void TakeDebuff_Delegate(Unit Victim, Skill sk);
+public delegate void TransformResource_Delegate(Unit Target, Unit Operator, Skill sk);
+public delegate void UnitDelegate(Unit ut);
