@@ -16,6 +16,7 @@ public enum ErrorCode
 	/// SUCCESS is zero, so a default ErrorCode variable or field reads as success until it is set.
 	/// </summary>
 	SUCCESS  = 0 ,
+	NONE = 0, None = 0,
 	/// <summary>
 	/// From here the values are matched to server replies by number, not by name. Renumbering or
 	/// reordering any member changes which reply it matches. Renaming is safe, but the number must

@@ -541,7 +541,7 @@ public class MainLobbyController :MonoBehaviour
 			yield return new WaitForSeconds(0.1f);
 
 		iRefreshStep = 0;
-		Network_Load_Event_Map EventMap = (Network_Load_Event_Map)Singleton<NetWorkObject>.instance.GetPacket(PacketCode.COMM_PROTOCOL_LOAD_EVENT_MAP, NextRefreshStep, 0f);
+		Network_Load_Event_Map EventMap = (Network_Load_Event_Map)Singleton<NetWorkObject>.instance.GetPacket(PacketCode.COMM_PROTOCOL_LOAD_EVENT_MAP, null, 0f);
 		EventMap.Send();
 
 
@@ -563,6 +563,8 @@ public class MainLobbyController :MonoBehaviour
 		MapController2D.UpdateMapObject(eUI.UI_HERO_COMBINE);
 		MapController2D.UpdateMapObject(eUI.UI_GUILD);
 
+		if (StackOpenUI.Count < 1) { iRefreshStep = 4; return; }
+
 		if (StackOpenUI.Peek().state == eUI.UI_LOBBY)
 		{
 			if (lobby.BtArenaCup.cachedGameObject.activeSelf != Singleton<AccountInfo>.instance.IsShowArenaCup)
@@ -572,8 +574,6 @@ public class MainLobbyController :MonoBehaviour
 
 			lobby.BottomRightGrid.repositionNow = true;
 		}
-
-		if (StackOpenUI.Count < 1) { iRefreshStep = 4; return; }
 
 		UpdateHaveMailBox();
 

@@ -9,3 +9,10 @@ public delegate bool SetCrowdControl_Delegate(Unit Victim, Skill sk, float fTime
 public delegate void TakeDebuff_Delegate(Unit Victim, Skill sk);
 public delegate void TransformResource_Delegate(Unit Target, Unit Operator, Skill sk);
 public delegate void UnitDelegate(Unit ut);
+
+/// <summary>
+/// A hero or monster in battle.
+/// </summary>
+public class Unit : MonoBehaviour
+{
+}

@@ -23,7 +23,7 @@ namespace GameServer
 			return 0;
 		}
 
-		/// <summary>The port of the nearest Resources/VersionInfo.json above the program or the working folder, else 7000.</summary>
+		/// <summary>The port in ServerURL ("host:port") of the nearest Resources/VersionInfo.json above the program or the working folder, else 7000.</summary>
 		static int DefaultPort()
 		{
 			foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
@@ -31,7 +31,11 @@ namespace GameServer
 				{
 					string path = Path.Combine(d.FullName, "Resources", "VersionInfo.json");
 					if (File.Exists(path))
-						return (JsonNode.Parse(File.ReadAllText(path)) as JsonObject).Int("port", 7000);
+					{
+						string[] url = (JsonNode.Parse(File.ReadAllText(path)) as JsonObject).Str("ServerURL").Split(':');
+						int port;
+						return url.Length > 1 && int.TryParse(url[1], out port) ? port : 7000;
+					}
 				}
 			return 7000;
 		}

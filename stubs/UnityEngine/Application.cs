@@ -26,6 +26,7 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			isQuitting = true;
+			Engine.Broadcast("OnApplicationQuit", null);
 			if (quitting != null)
 				quitting();
 		}

@@ -25,7 +25,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_go.GetComponentsInChildren<T>(includeInactive); }
 		public Component GetComponentInParent(Type type) { return m_go.GetComponentInParent(type); }
 		public T GetComponentInParent<T>(bool includeInactive = false) { return m_go.GetComponentInParent<T>(includeInactive); }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return m_go.GetComponentsInParent<T>(includeInactive); }
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { m_go.SendMessage(methodName, value, options); }
 	}
 
@@ -44,19 +43,15 @@ namespace UnityEngine
 					Engine.Sync(m_go, this);
 			}
 		}
-		public bool isActiveAndEnabled { get { return m_bEnabled && m_go != null && m_go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool m_bAwoken, m_bStarted, m_bOnEnabled;
 
-		public bool useGUILayout { get; set; }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine(string methodName, object value = null) { return StartCoroutine((IEnumerator)Engine.Call(this, methodName, value)); }
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine); }
 		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, routine); }
 		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -8,15 +8,13 @@ namespace UnityEngine
 	{
 		public float orthographicSize = 360f;
 		public bool orthographic = true;
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
-		public int cullingMask = -1;
 
 		public static Camera main
 		{
 			get
 			{
 				foreach (Object o in FindObjectsOfType(typeof(Camera)))
-					if (((Camera)o).CompareTag("MainCamera"))
+					if (((Camera)o).enabled && ((Camera)o).CompareTag("MainCamera"))
 						return (Camera)o;
 				return null;
 			}
@@ -111,7 +109,6 @@ namespace UnityEngine
 	{
 		public AnimationClip clip;
 		public string name;
-		public float speed = 1f, time;
 		public float length { get { return clip.length; } }
 	}
 	// Holds clips added with AddClip; Play/CrossFade only record the playing clip.
@@ -121,8 +118,6 @@ namespace UnityEngine
 		string m_strPlaying;
 		public AnimationCullingType cullingType;
 		public AnimationState this[string name] { get { AnimationState s; return m_dicState.TryGetValue(name, out s) ? s : null; } }
-		public bool isPlaying { get { return m_strPlaying != null; } }
-		public bool IsPlaying(string name) { return m_strPlaying == name; }
 		public void AddClip(AnimationClip clip, string newName) { m_dicState[newName] = new AnimationState { clip = clip, name = newName }; }
 		public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s == null ? null : s.clip; }
 		public bool Play(string animation)
@@ -132,7 +127,6 @@ namespace UnityEngine
 			m_strPlaying = animation;
 			return true;
 		}
-		public void Stop() { m_strPlaying = null; }
 		public void CrossFade(string animation, float fadeLength = 0.3f) { Play(animation); }
 		public AnimationState PlayQueued(string animation, QueueMode queue = QueueMode.CompleteOthers) { if (m_strPlaying == null || queue == QueueMode.PlayNow) Play(animation); return this[animation]; }
 		public AnimationState CrossFadeQueued(string animation, float fadeLength = 0.3f, QueueMode queue = QueueMode.CompleteOthers) { return PlayQueued(animation, queue); }
@@ -145,7 +139,6 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		public RuntimeAnimatorController runtimeAnimatorController = new RuntimeAnimatorController();
-		public float speed = 1f;
 	}
 
 	public class ParticleSystem : Component
@@ -182,18 +175,18 @@ namespace UnityEngine
 		internal override float Hit(Ray ray)
 		{
 			Vector3 c = transform.position + Vector3.Scale(transform.lossyScale, center), e = Vector3.Scale(transform.lossyScale, size) * 0.5f;
+			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
+			float[] lo = { c.x - e.x, c.y - e.y, c.z - e.z }, hi = { c.x + e.x, c.y + e.y, c.z + e.z };
 			float fMin = 0f, fMax = float.PositiveInfinity;
 			for (int i = 0; i < 3; ++i)
 			{
-				float o = i == 0 ? ray.origin.x : i == 1 ? ray.origin.y : ray.origin.z, d = i == 0 ? ray.direction.x : i == 1 ? ray.direction.y : ray.direction.z;
-				float lo = (i == 0 ? c.x - e.x : i == 1 ? c.y - e.y : c.z - e.z) - o, hi = (i == 0 ? c.x + e.x : i == 1 ? c.y + e.y : c.z + e.z) - o;
-				if (Mathf.Abs(d) < 1e-8f)
+				if (Mathf.Abs(d[i]) < 1e-8f)
 				{
-					if (lo > 0f || hi < 0f)
+					if (o[i] < lo[i] || o[i] > hi[i])
 						return -1f;
 					continue;
 				}
-				float t1 = lo / d, t2 = hi / d;
+				float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
 				fMin = Mathf.Max(fMin, Mathf.Min(t1, t2));
 				fMax = Mathf.Min(fMax, Mathf.Max(t1, t2));
 			}
@@ -233,7 +226,7 @@ namespace UnityEngine
 			foreach (Object o in Object.FindObjectsOfType(typeof(Collider)))
 			{
 				Collider c = (Collider)o;
-				float t = (layerMask & (1 << c.gameObject.layer)) != 0 ? c.Hit(ray) : -1f;
+				float t = c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 ? c.Hit(ray) : -1f;
 				if (t >= 0f && t <= maxDistance)
 					list.Add(new RaycastHit { point = ray.GetPoint(t), distance = t, collider = c });
 			}

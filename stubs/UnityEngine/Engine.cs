@@ -65,13 +65,18 @@ namespace UnityEngine
 			while (Time.unscaledTime < fEnd - FrameTime * 0.5f)
 				Frame();
 		}
+		// Frames run at most 10 times faster than real time here, so replies from sockets and WWW reads can arrive.
 		public static bool RunUntil(Func<bool> cond, float maxSeconds = 30f)
 		{
-			float fEnd = Time.unscaledTime + maxSeconds;
+			float fStart = Time.unscaledTime;
+			System.Diagnostics.Stopwatch sw = System.Diagnostics.Stopwatch.StartNew();
 			while (!cond())
 			{
-				if (Time.unscaledTime >= fEnd)
+				if (Time.unscaledTime - fStart >= maxSeconds)
 					return false;
+				double fAhead = (Time.unscaledTime - fStart) / 10.0 - sw.Elapsed.TotalSeconds;
+				if (fAhead > 0.0)
+					System.Threading.Thread.Sleep(TimeSpan.FromSeconds(fAhead));
 				Frame();
 			}
 			return true;
@@ -134,9 +139,13 @@ namespace UnityEngine
 				Run(build);
 			else
 				Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
+			Broadcast("OnLevelWasLoaded", s_listSceneNames.IndexOf(name));
+		}
+		internal static void Broadcast(string name, object value)
+		{
 			foreach (MonoBehaviour mb in Behaviours())
-				if (mb.m_bOnEnabled && Method(mb.GetType(), "OnLevelWasLoaded", typeof(int)) != null)
-					Call(mb, "OnLevelWasLoaded", s_listSceneNames.IndexOf(name));
+				if (mb.m_bOnEnabled)
+					Call(mb, name, value);
 		}
 
 		static List<MonoBehaviour> Behaviours()

@@ -42,7 +42,6 @@ namespace UnityEngine
 				return !m_bDestroyed;
 			}
 		}
-		public bool isStatic { get; set; }
 		public bool CompareTag(string strTag) { return tag == strTag; }
 
 		public void SetActive(bool value)
@@ -103,7 +102,6 @@ namespace UnityEngine
 			return list.Count > 0 ? list[0] : null;
 		}
 		public T GetComponentInParent<T>(bool includeInactive = false) { return (T)(object)GetComponentInParent(typeof(T), includeInactive); }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return Array.ConvertAll(Collect(typeof(T), false, true, includeInactive).ToArray(), c => (T)(object)c); }
 
 		List<Component> Collect(Type type, bool bChildren, bool bParents, bool bInactive)
 		{
@@ -146,7 +144,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			GameObject[] arr = FindGameObjectsWithTag(tag);

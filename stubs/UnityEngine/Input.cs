@@ -25,7 +25,6 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get; set; }
 		public static void PressKey(KeyCode key) { lock (s_setQueued) s_setQueued.Add(key); }
-		public static void SetKeyHeld(KeyCode key, bool bHeld) { if (bHeld) s_setHeld.Add(key); else s_setHeld.Remove(key); }
 		public static void ClickMouse(int button, Vector3 position) { mousePosition = position; PressKey(KeyCode.Mouse0 + button); }
 		public static void SetMouse(Vector3 position) { mousePosition = position; }
 		public static void SetTouches(params Touch[] touches) { s_touches = touches ?? new Touch[0]; }

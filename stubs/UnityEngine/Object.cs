@@ -14,7 +14,6 @@ namespace UnityEngine
 		internal int m_iID = ++s_iNextID;
 
 		public virtual string name { get { return m_strName; } set { m_strName = value; } }
-		public HideFlags hideFlags { get; set; }
 		public int GetInstanceID() { return m_iID; }
 		public override string ToString() { return name; }
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
@@ -66,7 +65,7 @@ namespace UnityEngine
 		}
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
-		// Like Unity: only active objects and enabled components in the scene, not prefabs.
+		// Like Unity: only active objects in the scene, not prefabs.
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> list = new List<Object>();
@@ -77,13 +76,10 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(go))
 					list.Add(go);
 				foreach (Component c in go.m_listComp)
-					if (type.IsInstanceOfType(c) && !c.m_bDestroyed && (!(c is Behaviour) || ((Behaviour)c).enabled))
+					if (type.IsInstanceOfType(c) && !c.m_bDestroyed)
 						list.Add(c);
 			}
 			return list.ToArray();
 		}
 	}
-
-	[Flags]
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 }

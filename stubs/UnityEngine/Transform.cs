@@ -12,7 +12,6 @@ namespace UnityEngine
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
 		public Quaternion localRotation = Quaternion.identity;
-		public bool hasChanged { get; set; }
 
 		public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
 		public Transform root { get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
@@ -39,11 +38,6 @@ namespace UnityEngine
 			}
 			Engine.Sync(m_go);
 		}
-		public void DetachChildren()
-		{
-			foreach (Transform t in m_listChild.ToArray())
-				t.SetParent(null);
-		}
 
 		public Vector3 position
 		{
@@ -62,26 +56,6 @@ namespace UnityEngine
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 TransformPoint(Vector3 p) { return position + p; }
-		public Vector3 InverseTransformPoint(Vector3 p) { return p - position; }
-
-		public int GetSiblingIndex() { return m_parent == null ? 0 : m_parent.m_listChild.IndexOf(this); }
-		public void SetSiblingIndex(int index)
-		{
-			if (m_parent == null)
-				return;
-			m_parent.m_listChild.Remove(this);
-			m_parent.m_listChild.Insert(Mathf.Clamp(index, 0, m_parent.m_listChild.Count), this);
-		}
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t.m_parent)
-				if (t == p)
-					return true;
-			return false;
-		}
 
 		// name or path "a/b/c" of descendants, inactive ones too (as Unity does).
 		public Transform Find(string path)

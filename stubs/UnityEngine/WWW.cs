@@ -1,27 +1,28 @@
-// Stand-in for UnityEngine.WWW: real file:// and http(s):// reads on a background task.
+// Stand-in for UnityEngine.WWW: real file:// and http(s):// reads on a background thread.
 using System;
 using System.IO;
 using System.Net.Http;
 using System.Text;
-using System.Threading.Tasks;
+using System.Threading;
 
 namespace UnityEngine
 {
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
-		static readonly HttpClient s_client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
-		readonly Task m_task;
+		readonly Thread m_thread;
 		byte[] m_bytes = new byte[0];
 		string m_strError;
+		volatile bool m_bDone;
 
 		public string url { get; private set; }
 
 		public WWW(string url)
 		{
 			this.url = url;
-			m_task = Task.Run(() => Fetch());
+			m_thread = new Thread(Fetch) { IsBackground = true };
+			m_thread.Start();
 		}
-		async Task Fetch()
+		void Fetch()
 		{
 			try
 			{
@@ -29,26 +30,37 @@ namespace UnityEngine
 				if (uri.IsFile)
 					m_bytes = File.ReadAllBytes(uri.LocalPath);
 				else
-				{
-					HttpResponseMessage res = await s_client.GetAsync(uri);
-					m_bytes = await res.Content.ReadAsByteArrayAsync();
-					if (!res.IsSuccessStatusCode)
-						m_strError = (int)res.StatusCode + " " + res.ReasonPhrase;
-				}
+					FetchHttp(uri);
 			}
 			catch (Exception e)
 			{
-				m_strError = e.Message;
+				m_strError = e.InnerException != null ? e.InnerException.Message : e.Message;
+			}
+			m_bDone = true;
+		}
+		void FetchHttp(Uri uri)
+		{
+			using (HttpResponseMessage res = Http.client.Send(new HttpRequestMessage(HttpMethod.Get, uri)))
+			{
+				MemoryStream ms = new MemoryStream();
+				res.Content.ReadAsStream().CopyTo(ms);
+				m_bytes = ms.ToArray();
+				if (!res.IsSuccessStatusCode)
+					m_strError = (int)res.StatusCode + " " + res.ReasonPhrase;
 			}
 		}
+		static class Http
+		{
+			public static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+		}
 
-		public bool isDone { get { return m_task.IsCompleted; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
-		public override bool keepWaiting { get { return !isDone; } }
+		public bool isDone { get { return m_bDone; } }
+		public float progress { get { return m_bDone ? 1f : 0f; } }
+		public override bool keepWaiting { get { return !m_bDone; } }
 		// Read before done, the result waits for the read, as the old WWW did.
-		public byte[] bytes { get { m_task.Wait(); return m_bytes; } }
+		public byte[] bytes { get { m_thread.Join(); return m_bytes; } }
 		public string text { get { return new StreamReader(new MemoryStream(bytes), Encoding.UTF8, true).ReadToEnd(); } }
-		public string error { get { m_task.Wait(); return m_strError; } }
+		public string error { get { m_thread.Join(); return m_strError; } }
 		public Texture2D texture { get { return new Texture2D(2, 2) { name = url }; } }
 		public void Dispose() { }
 	}

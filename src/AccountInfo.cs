@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// The logged-in account's data as the server last sent it.
+/// </summary>
+public class AccountInfo : Singleton<AccountInfo>
+{
+	static TimeSpan tsServerTimeGap;
+	/// <summary>The server's clock: setting it keeps the gap to the local clock.</summary>
+	public static DateTime ServerTime
+	{
+		get { return DateTime.Now + tsServerTimeGap; }
+		set { tsServerTimeGap = value - DateTime.Now; }
+	}
+
+	public AccountData account = new AccountData();
+	public GuildInfo guild = new GuildInfo();
+	public StageInfo stage = new StageInfo();
+	public Dictionary<long, HeroInfo> Heroes = new Dictionary<long, HeroInfo>();
+	public PartyManager PartyManager = new PartyManager();
+	public EnemyPartyInfo EnemyParty = new EnemyPartyInfo();
+	public KabbalahInfo Kabbalah = new KabbalahInfo();
+	public BattleGainInfo BattleGain = new BattleGainInfo();
+	public bool IsShowArenaCup;
+	public int iNewMessageCount;
+	/// <summary>Messages of rewards received, shown one after another by ShowPopupRewardable.</summary>
+	public Queue<string> queueRewardable = new Queue<string>();
+
+	/// <summary>Guild details are loaded by the guild screens; a changed guild drops the ones kept.</summary>
+	public void RefreshGuildData(bool bGuildChanged, NetworkDelegate cb)
+	{
+		if (bGuildChanged)
+			guild = new GuildInfo { uid = guild.uid, name = guild.name };
+		cb(ErrorCode.SUCCESS);
+	}
+
+	/// <summary>The friend list is loaded by the friend screens.</summary>
+	public void RefreshFriendsData(bool bForce, NetworkDelegate cb)
+	{
+		cb(ErrorCode.SUCCESS);
+	}
+
+	public void ShowPopupRewardable()
+	{
+		if (queueRewardable.Count == 0)
+			return;
+		Singleton_AssetUI<PopupMessagebox>.instance.OpenPopup(MessageBoxType.MBT_Confirm, bResult => ShowPopupRewardable(), Localization.Get("Rewardable_Title"), queueRewardable.Dequeue());
+	}
+}

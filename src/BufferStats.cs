@@ -1,0 +1,6 @@
+/// <summary>
+/// A unit's stat changes from its buffs.
+/// </summary>
+public struct BufferStats
+{
+}

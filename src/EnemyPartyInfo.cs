@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The party the next battle is fought against: its hero seq per slot (0: empty), their heroes and Kabbalah.
+/// </summary>
+public class EnemyPartyInfo
+{
+	public int iMaxPartyCount = 5;
+	public long[] HeroSeq = new long[5];
+	public Dictionary<long, HeroInfo> Heroes = new Dictionary<long, HeroInfo>();
+	public KabbalahInfo Kabbalah = new KabbalahInfo();
+}

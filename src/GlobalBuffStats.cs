@@ -1,0 +1,6 @@
+/// <summary>
+/// Stat changes that apply to a whole team.
+/// </summary>
+public struct GlobalBuffStats
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// One hero of an account.
+/// </summary>
+public class HeroInfo
+{
+	public int heroIndex;
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Creature models kept between loads, by model name. A model is in use from Get until ReturnAll.
+/// </summary>
+public class MeshPool : Singleton<MeshPool>
+{
+	class PoolItem
+	{
+		public string name;
+		public GameObject go;
+		public bool bInUse;
+	}
+
+	List<PoolItem> listItem = new List<PoolItem>();
+
+	public GameObject Get(string modelName)
+	{
+		listItem.RemoveAll(p => p.go == null);
+		PoolItem item = listItem.Find(p => !p.bInUse && p.name == modelName);
+		if (item == null)
+		{
+			item = new PoolItem { name = modelName };
+			item.go = (GameObject)Instantiate(ResourceManager.LoadData<Object>(string.Empty, modelName, ResourceManager.StringKeys.ext, false), transform);
+			listItem.Add(item);
+		}
+		item.bInUse = true;
+		item.go.SetActive(true);
+		return item.go;
+	}
+
+	public void ReturnAll(bool bDeactivate)
+	{
+		foreach (PoolItem item in listItem)
+		{
+			item.bInUse = false;
+			if (bDeactivate && item.go != null)
+				item.go.SetActive(false);
+		}
+	}
+
+	public void DestroyUnused()
+	{
+		foreach (PoolItem item in listItem)
+			if (!item.bInUse && item.go != null)
+				Destroy(item.go);
+		listItem.RemoveAll(p => !p.bInUse);
+	}
+}

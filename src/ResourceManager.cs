@@ -1,0 +1,96 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+
+/// <summary>
+/// The game tables (Resources/*.json, one array of rows each) and the loads of prefabs from the asset bundles.
+/// </summary>
+public class ResourceManager : Singleton<ResourceManager>
+{
+	public static class StringKeys
+	{
+		public static string ext = ".prefab";
+	}
+
+	static readonly JsonSerializerOptions s_JsonOptions = new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } };
+
+	Dictionary<int, ResMap> DicMap = new Dictionary<int, ResMap>();
+	Dictionary<int, string> DicLoadingImage = new Dictionary<int, string>();
+	Dictionary<ResLockContents.eContents, ResLockContents> DicLockContents = new Dictionary<ResLockContents.eContents, ResLockContents>();
+	Dictionary<int, ResCreature> DicCreature = new Dictionary<int, ResCreature>();
+
+	public override void Init()
+	{
+		foreach (ResMap rm in LoadTable<ResMap>("Map"))
+			DicMap[rm.index] = rm;
+		foreach (ResLoadingImage ri in LoadTable<ResLoadingImage>("LoadingImage"))
+			DicLoadingImage[ri.index] = ri.SpriteName;
+		foreach (ResLockContents rl in LoadTable<ResLockContents>("LockContents"))
+			DicLockContents[rl.Contents] = rl;
+		foreach (ResCreature rc in LoadTable<ResCreature>("Creature"))
+			DicCreature[rc.index] = rc;
+	}
+
+	/// <summary>The rows of Resources/name.json; none when the table is missing.</summary>
+	public static List<T> LoadTable<T>(string name)
+	{
+		TextAsset text = Resources.Load<TextAsset>(name);
+		if (text == null)
+			return new List<T>();
+		return JsonSerializer.Deserialize<List<T>>(text.text, s_JsonOptions);
+	}
+
+	/// <summary>The asset of that name from the bundle; bundles are not separate here, so every bundle holds every asset.</summary>
+	public static T LoadData<T>(string bundleName, string assetName, string ext, bool bUnloadBundle) where T : Object
+	{
+		return Resources.Load(assetName, typeof(T)) as T;
+	}
+
+	public ResMap GetResMap(int index)
+	{
+		ResMap rm;
+		return DicMap.TryGetValue(index, out rm) ? rm : null;
+	}
+
+	/// <summary>The sprite name of a loading image (LoadingController.Hero_Loading_Page for the hero page); empty when unknown.</summary>
+	public string GetLoadingImage(int index)
+	{
+		string name;
+		return DicLoadingImage.TryGetValue(index, out name) ? name : string.Empty;
+	}
+
+	/// <summary>Contents with no row are open; a force-locked one never is; others open at their account level.</summary>
+	public bool CheckContentsUnlock(ResLockContents.eContents type)
+	{
+		ResLockContents rl;
+		if (!DicLockContents.TryGetValue(type, out rl))
+			return true;
+		if (rl.bForceLock)
+			return false;
+		return Singleton<AccountInfo>.instance.account.Level >= rl.iOpenLevel;
+	}
+
+	public ResCreature GetResCreature(int index)
+	{
+		ResCreature rc;
+		return DicCreature.TryGetValue(index, out rc) ? rc : null;
+	}
+
+	/// <summary>Makes the creature's model; with bUsePool a free model of the pool is taken or a new one is added to it.</summary>
+	public void Create3DModel(ResCreature rc, out GameObject go, out Material mt, bool bUsePool)
+	{
+		if (bUsePool)
+			go = MeshPool.instance.Get(rc.ModelName);
+		else
+			go = (GameObject)Instantiate(LoadData<Object>(string.Empty, rc.ModelName, StringKeys.ext, false));
+		Renderer ren = go.GetComponentInChildren<Renderer>(true);
+		mt = ren != null ? ren.sharedMaterial : null;
+	}
+
+	class ResLoadingImage
+	{
+		public int index;
+		public string SpriteName;
+	}
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the prefab popups: OpenWindow shows the popup and keeps its result callback; CloseWindow hands
+/// the result to that callback and hides the popup, destroying it unless asked to keep it.
+/// </summary>
+public class SingletonUiInterface : MonoBehaviour
+{
+	GameObject m_CachedGameObject;
+	ResultDelegate m_ResultDelegate;
+
+	public GameObject cachedGameObject
+	{
+		get
+		{
+			if (m_CachedGameObject == null)
+				m_CachedGameObject = gameObject;
+			return m_CachedGameObject;
+		}
+	}
+
+	public virtual void Init()
+	{
+	}
+
+	public void OpenWindow(ResultDelegate resultDele)
+	{
+		m_ResultDelegate = resultDele;
+		cachedGameObject.SetActive(true);
+	}
+
+	public void CloseWindow(bool bResult, bool bDontDestroy, bool bImmediate)
+	{
+		ResultDelegate cb = m_ResultDelegate;
+		m_ResultDelegate = null;
+		if (bDontDestroy)
+			cachedGameObject.SetActive(false);
+		else if (bImmediate)
+			DestroyImmediate(cachedGameObject);
+		else
+			Destroy(cachedGameObject);
+		if (cb != null)
+			cb(bResult);
+	}
+
+	public void OnDestroy()
+	{
+	}
+}

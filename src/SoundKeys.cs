@@ -1,0 +1,7 @@
+/// <summary>
+/// Names of the sound clips.
+/// </summary>
+public static class SoundKeys
+{
+	public static string sound_lobby_touch_close = "sound_lobby_touch_close";
+}

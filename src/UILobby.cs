@@ -1,0 +1,50 @@
+using UnityEngine;
+
+/// <summary>
+/// The lobby's main screen: the account corner and the menu buttons on the right.
+/// </summary>
+public class UILobby : MonoBehaviour, IManagerUI
+{
+	public UILobbyAccount uiAccount;
+	public UIButton BtArenaCup;
+	public UIGrid BottomRightGrid;
+
+	GameObject m_CachedGameObject;
+	public GameObject cachedGameObject
+	{
+		get
+		{
+			if (m_CachedGameObject == null)
+				m_CachedGameObject = gameObject;
+			return m_CachedGameObject;
+		}
+	}
+
+	void Awake()
+	{
+		BtArenaCup.onClick.Add(new EventDelegate(OnClickArenaCup));
+	}
+
+	public void OpenUI()
+	{
+		cachedGameObject.SetActive(true);
+		UpdateRight();
+		uiAccount.UpdateName();
+	}
+
+	public void CloseUI(bool bDontDestroy)
+	{
+		cachedGameObject.SetActive(false);
+	}
+
+	public void UpdateRight()
+	{
+		BtArenaCup.cachedGameObject.SetActive(Singleton<AccountInfo>.instance.IsShowArenaCup);
+		BottomRightGrid.repositionNow = true;
+	}
+
+	void OnClickArenaCup()
+	{
+		MainLobbyController.mc.OpenMenu(eUI.UI_ARENA_CUP);
+	}
+}

@@ -1,0 +1,10 @@
+public enum eBattleMode
+{
+	NONE,
+	STORY,
+	TUTORIAL,
+	TREASURE,
+	BIGBOSS,
+	EVENTMAP,
+	GUILDWAR,
+}

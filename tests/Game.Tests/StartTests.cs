@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[Collection("World")]
+public class StartTests
+{
+	[Fact]
+	public void GuestLoginFromTitleKeepsSessionAndPicksListedServer()
+	{
+		GameServer.Server server = TestWorld.Login();
+		NetWorkObject net = NetWorkObject.instance;
+		NetWork_AuthCheck auth = (NetWork_AuthCheck)net.GetPacket(PacketCode.WEB_PROTOCOL_ACCOUNT_AUTH);
+
+		Assert.NotEqual(0L, net.m_AuthSeq);
+		Assert.False(string.IsNullOrEmpty(net.m_Token));
+		NetWork_AuthCheck.SServer picked = auth.GetSelectServerInfo();
+		Assert.Equal("127.0.0.1", picked.TcpURL);
+		Assert.Equal(server.Port, picked.TcpPort);
+		Assert.Equal(picked.UserSeq, net.m_UserSeq);
+		Assert.Equal(SystemInfo.deviceUniqueIdentifier, server.accounts.Find(net.m_UserSeq).strDeviceId);
+		Assert.False(string.IsNullOrEmpty(AuthLinkInfo.GetPlatformSequence()));
+		Assert.Same(net, Singleton<NetWorkObject>.instance);
+	}
+
+	static NetWork_AuthCheck FailAuth(GameServer.Server server, int code, NetworkDelegate cb)
+	{
+		server.On((int)PacketCode.WEB_PROTOCOL_ACCOUNT_AUTH, (s, req) => GameServer.Reply.Error(code));
+		NetWork_AuthCheck auth = (NetWork_AuthCheck)NetWorkObject.instance.GetPacket(PacketCode.WEB_PROTOCOL_ACCOUNT_AUTH, cb);
+		auth.Send(AuthLinkInfo.EType.GUEST, "", "", "");
+		return auth;
+	}
+
+	[Fact]
+	public void FailedReplyGivesCodeToCallbackBeforeClearingThenExitsOrRestarts()
+	{
+		GameServer.Server server = TestWorld.Reset();
+		int iFieldsSeen = -1;
+		ErrorCode got = ErrorCode.SUCCESS;
+		NetWork_AuthCheck auth = null;
+		auth = FailAuth(server, 8001, c => { got = c; iFieldsSeen = auth.packet.Count; });
+		Assert.True(TestWorld.RunUntil(() => Application.isQuitting));
+		Assert.Equal((ErrorCode)8001, got);
+		Assert.True(iFieldsSeen > 0);
+		Assert.Empty(auth.packet);
+		Assert.Null(auth.netCallback);
+
+		foreach (ErrorCode code in new[] { ErrorCode.ERROR_ALREADY_PACKET, ErrorCode.ERROR_Restart_Server_Kick, ErrorCode.ERROR_No_user_information })
+		{
+			server = TestWorld.Reset();
+			SceneManager.LoadScene("Loading");
+			Engine.Step();
+			got = ErrorCode.SUCCESS;
+			FailAuth(server, (int)code, c => got = c);
+			Assert.True(TestWorld.RunUntil(() => got == code && SceneManager.GetActiveScene().name == LoadingController.TitleScene), code.ToString());
+			Assert.False(Application.isQuitting);
+		}
+	}
+
+	[Fact]
+	public void FailedReplyWithLocalizedTextOpensConfirmPopupAndStays()
+	{
+		GameServer.Server server = TestWorld.Reset();
+		ErrorCode code = ErrorCode.ERROR_GameGold_shortage;
+		Assert.True(Localization.Exists(string.Format(NetWork_Base.NET_ERROR, (int)code)));
+		bool bDone = false;
+		FailAuth(server, (int)code, c => bDone = true);
+		Assert.True(TestWorld.RunUntil(() => bDone));
+		Engine.Step();
+		Assert.NotNull(Object.FindObjectOfType<PopupMessagebox>());
+		Assert.False(Application.isQuitting);
+	}
+
+	[Fact]
+	public void ReSendSendsTheSameFieldsAgain()
+	{
+		GameServer.Server server = TestWorld.Reset();
+		List<string> frames = new List<string>();
+		server.On((int)PacketCode.WEB_PROTOCOL_ACCOUNT_AUTH, (s, req) => { frames.Add(req.ToJsonString()); return null; });
+		NetWork_AuthCheck auth = (NetWork_AuthCheck)NetWorkObject.instance.GetPacket(PacketCode.WEB_PROTOCOL_ACCOUNT_AUTH);
+		auth.Send(AuthLinkInfo.EType.GUEST, "", "token", "header");
+		auth.ReSend();
+		Assert.True(TestWorld.RunUntil(() => { lock (frames) return frames.Count == 2; }));
+		Assert.Equal(frames[0], frames[1]);
+		Assert.Equal(0, JsonNode.Parse(frames[0])[packet_string.link_type].GetValue<int>());
+	}
+}
