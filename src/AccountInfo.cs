@@ -47,4 +47,6 @@ public class AccountInfo : Singleton<AccountInfo>
 			return;
 		Singleton_AssetUI<PopupMessagebox>.instance.OpenPopup(MessageBoxType.MBT_Confirm, bResult => ShowPopupRewardable(), Localization.Get("Rewardable_Title"), queueRewardable.Dequeue());
 	}
+
+	public ArenaCupInfo ArenaCup = new ArenaCupInfo();
 }

@@ -21,4 +21,21 @@ public class KabbalahInfo
 		iStatIndex = index;
 		bEnemy = bIsEnemy;
 	}
+
+	/// <summary>One learnt skill: its index, level and slot.</summary>
+	public struct SSkill
+	{
+		public int iIndex;
+		public int iLevel;
+		public int iSlot;
+	}
+
+	public List<SSkill> ListSkill = new List<SSkill>();
+
+	/// <summary>A skill already held gets the new level and slot.</summary>
+	public void AddSkill(int iIndex, int iLevel, int iSlot)
+	{
+		ListSkill.RemoveAll(x => x.iIndex == iIndex);
+		ListSkill.Add(new SSkill { iIndex = iIndex, iLevel = iLevel, iSlot = iSlot });
+	}
 }

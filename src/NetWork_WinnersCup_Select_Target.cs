@@ -73,7 +73,7 @@ public class NetWork_WinnersCup_Select_Target : NetWork_Base
 				}
 			}
 			int field9 = 0;
-			int field10 = 0;
+			long field10 = 0L;
 			int field11 = 0;
 			field5.GetField(ref field9, packet_string.formation);
 			field5.GetField(ref field10, packet_string.leader_hero_seq);

@@ -21,4 +21,9 @@ public class PartyInfo
 			return 0;
 		return uid;
 	}
+
+	/// <summary>The values are the server's formation codes.</summary>
+	public enum Formation
+	{
+	}
 }

@@ -1,0 +1,175 @@
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+[Collection("World")]
+public class CupTests
+{
+	GameServer.Server server;
+
+	/// <summary>Logs in; name null: the player's own account.</summary>
+	GameServer.Account Entrant(string name, string entry)
+	{
+		lock (server.sync)
+		{
+			GameServer.Account a = name == null ? server.accounts.Find(NetWorkObject.instance.m_UserSeq) : server.accounts.Login(name, "");
+			if (name != null)
+				a.Set("nickname", name);
+			a.Set("cup_entry", JsonNode.Parse(entry));
+			return a;
+		}
+	}
+
+	void SetCupRound(int iRound)
+	{
+		lock (server.sync)
+			server.accounts.Find(NetWorkObject.instance.m_UserSeq).data["cup"]["round"] = iRound;
+	}
+
+	/// <summary>League 1/1: me and B in group 1, C in group 2, D in league 2/1.</summary>
+	void SetupLeague()
+	{
+		server = TestWorld.Login();
+		Entrant(null, "{ \"grade\": 1, \"grade_index\": 1, \"last_round\": 16, \"group\": 1, \"r16_point\": 30, \"attacks\": 2, \"best\": { } }");
+		Entrant("B", "{ \"grade\": 1, \"grade_index\": 1, \"last_round\": 16, \"group\": 1, \"r16_point\": 50, \"party\": { \"ver\": 3, \"formation\": 2, \"leader\": 5000000001,"
+			+ " \"heroes\": [ { \"seq\": 5000000002, \"index\": 1002, \"slot\": 2, \"level\": 7 }, { \"seq\": 5000000001, \"index\": 1001, \"slot\": 1,"
+			+ " \"items\": [ { \"seq\": 71, \"index\": 501 }, { \"seq\": 72, \"index\": 502 } ] } ] }, \"kavala\": [ { \"index\": 3, \"level\": 4 } ] }");
+		Entrant("C", "{ \"grade\": 1, \"grade_index\": 1, \"last_round\": 16, \"group\": 2, \"r16_point\": 10 }");
+		Entrant("D", "{ \"grade\": 2, \"grade_index\": 1, \"last_round\": 16, \"group\": 1 }");
+		SetCupRound(16);
+	}
+
+	static ArenaCupDatas Datas { get { return Singleton<ArenaCupDatas>.instance; } }
+	static ArenaCupInfo Mine { get { return Singleton<AccountInfo>.instance.ArenaCup; } }
+
+	ErrorCode LoadLobby()
+	{
+		return TestWorld.Request<NetWork_WinnersCup_LoadMainLobby>(PacketCode.COMM_PROTOCOL_WINNERSCUP_MAINLOBBY, p => p.Send());
+	}
+
+	[Fact]
+	public void LobbyGivesStateRoundsBansPeriodsAndRewards()
+	{
+		SetupLeague();
+		Assert.Equal(ErrorCode.SUCCESS, LoadLobby());
+		Assert.Equal(ArenaCupDatas.EUserState.Battle, Datas.eUserState);
+		Assert.Equal(ArenaCupInfo.ERoundState.RoundOf16, Datas.eCurRoundState);
+		Assert.Equal(1, Datas.iGroupNum);
+		Assert.Equal(1, Datas.iLeagueGrade);
+		Assert.Equal(2, Mine.iRoundOf16Rank);
+		Assert.Equal(30, Mine.iRoundOf16Point);
+		Mine.GetThisWeekBanPick(out int iBan1, out int iBan2);
+		Assert.Equal((1001, 1002), (iBan1, iBan2));
+		Assert.Equal(5, Mine.DicRoundPeriod.Count);
+		Assert.Equal(new System.DateTime(2026, 12, 9), Mine.DicRoundPeriod[ArenaCupInfo.EPeriod.RoundOf16][0]);
+		Assert.Equal(500, Datas.ListArenaCupRewardItem[0].iCrystal);
+
+		// Knocked out: the cup is in the quarter-finals and my last round is the round of 16.
+		SetCupRound(8);
+		Assert.Equal(ErrorCode.SUCCESS, LoadLobby());
+		Assert.Equal(ArenaCupDatas.EUserState.Failed, Datas.eUserState);
+		Assert.Equal(1, Datas.iGroupNum);
+
+		lock (server.sync)
+			server.accounts.Find(NetWorkObject.instance.m_UserSeq).data.Remove("cup_entry");
+		Assert.Equal(ErrorCode.SUCCESS, LoadLobby());
+		Assert.Equal(ArenaCupDatas.EUserState.NoApply, Datas.eUserState);
+		SetCupRound(100);
+		Assert.Equal(ErrorCode.SUCCESS, LoadLobby());
+		Assert.Equal(ArenaCupDatas.EUserState.Apply, Datas.eUserState);
+	}
+
+	/// <summary>The request class is internal: its Send is called by name.</summary>
+	static ErrorCode LeagueResult(int iGrade, int iIndex)
+	{
+		return TestWorld.Request<NetWork_Base>(PacketCode.COMM_PROTOCOL_WINNERSCUP_LEAGUE_TOTAL_RESULT, p => p.GetType().GetMethod("Send").Invoke(p, new object[] { iGrade, iIndex }));
+	}
+
+	[Fact]
+	public void LeagueBracketAndTopLeagues()
+	{
+		SetupLeague();
+		LoadLobby();
+		Assert.Equal(ErrorCode.SUCCESS, LeagueResult(1, 1));
+		Assert.Equal(3, Datas.ListTournamentItemInfo.Count);
+		Assert.Contains(Datas.ListTournamentItemInfo, x => x.userName == "C" && x.iRoundOf16GroupNum == 2 && x.lastRound == ArenaCupInfo.ERoundState.RoundOf16);
+		Assert.Equal(ArenaCupDatas.EUserState.Battle, Datas.eUserState);
+
+		Assert.Equal(ErrorCode.SUCCESS, LeagueResult(2, 1));
+		Assert.Equal("D", Assert.Single(Datas.ListTournamentItemInfo).userName);
+		Assert.Equal(ArenaCupDatas.EUserState.Visit, Datas.eUserState);
+
+		Assert.Equal(ErrorCode.ERROR_WINNERSCUP_NOT_FOUND_ARENA_LEAGUE, LeagueResult(9, 9));
+		Assert.Equal("D", Assert.Single(Datas.ListTournamentItemInfo).userName);
+		Assert.NotNull(Object.FindObjectOfType<PopupMessagebox>());
+
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_WinnersCup_TopLeagueIndexLoad>(PacketCode.COMM_PROTOCOL_WINNERSCUP_TOP_LEAGUE_INDEX_LOAD, p => p.Send()));
+		Assert.Equal(2, Datas.ListArenaCupLeagueInfo.Count);
+		Assert.Equal((ArenaCupInfo.ELeagueRank)2, Datas.ListArenaCupLeagueInfo[1].eLeagueRank);
+		Assert.Equal(2, Datas.ListArenaCupLeagueInfo[1].iRank);
+	}
+
+	[Fact]
+	public void RoundStandingsUpdateMyRecordAndMarkTargets()
+	{
+		SetupLeague();
+		LoadLobby();
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_WinnersCup_Round_Info>(PacketCode.COMM_PROTOCOL_WINNERSCUP_ROUND_INFO, p => p.Send(1, 1, 1, 16)));
+		Assert.Equal(2, Datas.ListUserInfo.Count);
+		ArenaCupUserInfo b = Datas.ListUserInfo.Find(x => x.userName == "B");
+		Assert.Equal(1, b.iCurRank);
+		Assert.Equal(2, b.DetailInfo.canAtkCount);
+		Assert.Equal(new[] { 1, 2 }, b.ListHeroInfo.ConvertAll(h => h.iPartySlot));
+		Assert.Equal(ArenaCupInfo.EPeriod.RoundOf16, Datas.eCurPeriod);
+
+		// The quarter-finals: I play match 3 against B, C is in match 4.
+		Entrant(null, "{ \"grade\": 1, \"grade_index\": 1, \"last_round\": 8, \"group\": 1, \"r8_match\": 3, \"r8_point\": 20, \"attacks\": 1 }");
+		Entrant("B", "{ \"grade\": 1, \"grade_index\": 1, \"last_round\": 8, \"group\": 1, \"r8_match\": 3, \"r8_point\": 10 }");
+		Entrant("C", "{ \"grade\": 1, \"grade_index\": 1, \"last_round\": 8, \"group\": 2, \"r8_match\": 4 }");
+		SetCupRound(8);
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_WinnersCup_Round_Info>(PacketCode.COMM_PROTOCOL_WINNERSCUP_ROUND_INFO, p => p.Send(1, 1, 3, 8)));
+		Assert.Equal(3, Datas.ListUserInfo.Count);
+		Assert.Equal(4, Datas.ListUserInfo[2].iMatchNum);
+		Assert.Equal(3, Datas.iGroupNum);
+		Assert.Equal((3, 20, ArenaCupInfo.ERoundState.QuarterFinals), (Mine.iQuarterFinalsMatchNum, Mine.iQuarterFinalsPoint, Mine.eLastRound));
+		Assert.Equal(1, Datas.ListUserInfo.Find(x => x.userName == "B").DetailInfo.canAtkCount);
+		Assert.Null(Datas.ListUserInfo.Find(x => x.userName == "C").DetailInfo.DicHeros);
+
+		Assert.Equal(ErrorCode.ERROR_WINNERSCUP_INVALID_ROUND_INDEX, TestWorld.Request<NetWork_WinnersCup_Round_Info>(PacketCode.COMM_PROTOCOL_WINNERSCUP_ROUND_INFO, p => p.Send(1, 1, 1, 5)));
+		Assert.Equal(3, Datas.ListUserInfo.Count);
+	}
+
+	ErrorCode SelectTarget(ArenaCupUserInfo target, int iVer)
+	{
+		return TestWorld.Request<NetWork_WinnersCup_Select_Target>(PacketCode.COMM_PROTOCOL_WINNERSCUP_SELECT_TARGET, p =>
+		{
+			p.refUserInfo = target;
+			p.Send(16, iVer, target.uid, target.db_index);
+		});
+	}
+
+	[Fact]
+	public void TargetDetailKeepsLongLeaderSeqAndRefusesOthers()
+	{
+		SetupLeague();
+		LoadLobby();
+		TestWorld.Request<NetWork_WinnersCup_Round_Info>(PacketCode.COMM_PROTOCOL_WINNERSCUP_ROUND_INFO, p => p.Send(1, 1, 1, 16));
+		ArenaCupUserInfo b = Datas.ListUserInfo.Find(x => x.userName == "B");
+		Assert.Equal(ErrorCode.SUCCESS, SelectTarget(b, 0));
+		ArenaCupUserInfo.SDetailInfo detail = b.DetailInfo;
+		Assert.Equal(5000000001L, detail.lLeaderHeroSeq);
+		Assert.Equal(new[] { 5000000001L, 5000000002L }, detail.HeroSeq);
+		Assert.Equal(3, detail.party_ver);
+		Assert.Equal((PartyInfo.Formation)2, detail.eFormation);
+		Assert.Equal(1001, detail.DicHeros[detail.lLeaderHeroSeq].heroIndex);
+		Assert.Equal(2, detail.DicHeros[5000000002L].DicItems.Count);
+		Assert.Equal(4, Assert.Single(detail.mKabbalahInfo.ListSkill).iLevel);
+
+		Assert.Equal(ErrorCode.ERROR_WINNERSCUP_CHANGE_TARGET_PARTY, SelectTarget(b, 2));
+		ArenaCupUserInfo c = new ArenaCupUserInfo { uid = Entrant("C", "{ \"grade\": 1, \"grade_index\": 1, \"last_round\": 16, \"group\": 2 }").iUserSeq };
+		Assert.Equal(ErrorCode.ERROR_WINNERSCUP_CANNOT_ATTACK_TARGET, SelectTarget(c, 0));
+		Assert.Null(c.DetailInfo.DicHeros);
+		SetCupRound(8);
+		Assert.Equal(ErrorCode.ERROR_WINNERSCUP_NOT_MATCH_ROUND, SelectTarget(b, 3));
+	}
+}
