@@ -44,6 +44,8 @@ namespace UnityEngine
 		public static string deviceUniqueIdentifier { get { return "standin-" + Environment.MachineName.ToLowerInvariant(); } }
 		public static string deviceModel = "StandIn Device";
 		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
+		/// <summary>Render targets one pass can write; 1 = no multiple render targets.</summary>
+		public static int supportedRenderTargetCount = 1;
 	}
 
 	public static class SleepTimeout

@@ -1,0 +1,12 @@
+/// <summary>
+/// The settings; each name is its PlayerPrefs key and its localization key.
+/// </summary>
+public enum ConfigType
+{
+	CT_BGMVolume,
+	CT_EffectSoundVolume,
+	CT_GraphicQuality,
+	CT_Resolution,
+	CT_FrameRate,
+	CT_Max
+}
