@@ -7,4 +7,9 @@ public class AccountData
 	public int Level;
 	public int Exp;
 	public int Gold;
+
+	// guild war: the account's team (0-based), post and attacks left
+	public int GuildWarTeamIndex;
+	public eGuildWarRoll GuildWarRoll;
+	public int GuildWarRemainCount;
 }

@@ -9,4 +9,12 @@ public class EnemyPartyInfo
 	public long[] HeroSeq = new long[5];
 	public Dictionary<long, HeroInfo> Heroes = new Dictionary<long, HeroInfo>();
 	public KabbalahInfo Kabbalah = new KabbalahInfo();
+
+	// the guild war guard fought and its guild
+	public string strUserName = string.Empty;
+	public string GuildName = string.Empty;
+	public int GuildMarkIndex;
+	public int GuildBgIndex;
+	public int GuildLineIndex;
+	public int GuildColorIndex;
 }

@@ -5,4 +5,7 @@ public class GuildInfo
 {
 	public long uid;
 	public string name = string.Empty;
+
+	/// <summary>The guild's board posts, oldest first.</summary>
+	public System.Collections.Generic.List<SGuildPost> ListPost = new System.Collections.Generic.List<SGuildPost>();
 }

@@ -63,4 +63,19 @@ public class ScreenChanger : MonoBehaviour
 		if (onDone != null)
 			onDone();
 	}
+
+	/// <summary>Fades out, calls onFadedOut(true) while the screen is black, waits fSleepTime and fades back in.</summary>
+	public void FadeOutIn(BoolDelegate onFadedOut, EmptyDelegate onFadedIn, float fFadeTime, float fSleepTime)
+	{
+		StartCoroutine(CoFadeOutIn(onFadedOut, onFadedIn, fFadeTime, fSleepTime));
+	}
+
+	IEnumerator CoFadeOutIn(BoolDelegate onFadedOut, EmptyDelegate onFadedIn, float fFadeTime, float fSleepTime)
+	{
+		yield return Fade(1f, fFadeTime, null);
+		if (onFadedOut != null)
+			onFadedOut(true);
+		yield return Fade(1f, fSleepTime, null);
+		yield return Fade(0f, fFadeTime, onFadedIn);
+	}
 }

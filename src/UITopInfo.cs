@@ -19,4 +19,6 @@ public class UITopInfo : MonoBehaviour
 	{
 		MailBoxNew.SetActive(Singleton<AccountInfo>.instance.iNewMessageCount > 0);
 	}
+
+	public GameObject cachedGameObject { get { return gameObject; } }
 }

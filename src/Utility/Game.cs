@@ -26,5 +26,22 @@ namespace Utility
 		{
 			return System.Enum.Parse(typeof(T), name, ignoreCase);
 		}
+
+		/// <summary>One builder for building texts; empty it before and after use.</summary>
+		public static System.Text.StringBuilder sharedSB = new System.Text.StringBuilder();
+		public static string stringPlus = "+";
+		public static string stringBar = "-";
+
+		/// <summary>"cur/max"; with bOverRed a count over max is red.</summary>
+		public static string GetCountFormat(int iCur, int iMax, bool bOverRed)
+		{
+			return (bOverRed && iCur > iMax ? "[FF0000]" + iCur + "[-]" : iCur.ToString()) + "/" + iMax;
+		}
+
+		/// <summary>The name of a guild war squad within its league.</summary>
+		public static string GetGuildWarSquadFormat(int iSquad)
+		{
+			return string.Format(Localization.Get("GW_SquadFormat"), iSquad);
+		}
 	}
 }

@@ -82,7 +82,7 @@ public class LobbyTests
 	public void BackKeyClosesPopupThenAsksToExitAndYesQuits()
 	{
 		MainLobbyController mc = EnterLobby();
-		mc.OpenMenu(eUI.UI_GUILDWAR);
+		mc.OpenMenu(eUI.UI_DEATH_KNIGHT);
 		Assert.Equal("This content is not open yet.", OpenPopup().LbMessage.text);
 		Assert.True(OpenPopup().BtConfirm.gameObject.activeSelf);
 		PressEscape();
