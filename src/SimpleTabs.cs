@@ -6,7 +6,6 @@ using UnityEngine;
 public class SimpleTabs : MonoBehaviour
 {
 	public UIButton[] Tabs;
-	public GameObject[] SelectMarks;
 
 	public IntDelegate SelectedCallback;
 	public int SelectedIndex = -1;
@@ -34,8 +33,6 @@ public class SimpleTabs : MonoBehaviour
 	public void ForceClickTab(int index)
 	{
 		SelectedIndex = index;
-		for (int i = 0; i < SelectMarks.Length; i++)
-			SelectMarks[i].SetActive(i == index);
 		if (SelectedCallback != null)
 			SelectedCallback(index);
 	}

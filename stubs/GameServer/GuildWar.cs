@@ -94,7 +94,7 @@ namespace GameServer
 			JsonObject war = War(s);
 			long myGuild = s.account?.Long("guild_seq") ?? 0;
 			JsonObject own = war == null ? null : FindGuild(war, myGuild);
-			if (own == null)
+			if (own == null || req.Long(guild_seq) != myGuild)
 				return Reply.Error(ERROR_GUILDWAR_NOT_LOAD_MEMBER);
 
 			JsonArray guilds = new JsonArray();
