@@ -7,4 +7,5 @@ public class AccountData
 	public int Level;
 	public int Exp;
 	public int Gold;
+	public int Crystal;
 }

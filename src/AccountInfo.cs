@@ -47,4 +47,18 @@ public class AccountInfo : Singleton<AccountInfo>
 			return;
 		Singleton_AssetUI<PopupMessagebox>.instance.OpenPopup(MessageBoxType.MBT_Confirm, bResult => ShowPopupRewardable(), Localization.Get("Rewardable_Title"), queueRewardable.Dequeue());
 	}
+
+	/// <summary>The friends by user seq.</summary>
+	public Dictionary<long, FriendInfo_Simple> DicFriends = new Dictionary<long, FriendInfo_Simple>();
+
+	/// <summary>Whether the account holds price of that currency; unless bQuiet, a shortage is told in a message box.</summary>
+	public bool CheckEnoughPrice(eConsumeType type, int price, bool bQuiet)
+	{
+		int iHave = type == eConsumeType.Gold ? account.Gold : type == eConsumeType.Crystal ? account.Crystal : 0;
+		if (iHave >= price)
+			return true;
+		if (!bQuiet)
+			Singleton_AssetUI<PopupMessagebox>.instance.OpenPopup(MessageBoxType.MBT_Confirm, null, null, NetWork_Base.GetNetErrorMessage(type == eConsumeType.Gold ? ErrorCode.ERROR_GameGold_shortage : ErrorCode.ERROR_Not_Enough_Crystal));
+		return false;
+	}
 }

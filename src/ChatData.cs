@@ -713,7 +713,7 @@ public static class ChatData
 		sb.Length = 0;
 		// A missing spell option still posts the message, using a placeholder text in place of the
 		// grade.
-		sb.AppendFormat(Localization.Get(LocKeys.Chat_Spells), nickname, itemMessage, (resSpellOption != null) ? resSpellOption.Grade.ToString() : "Unknonw");
+		sb.AppendFormat(Localization.Get(LocKeys.Chat_Spells), nickname, itemMessage, (resSpellOption != null) ? resSpellOption.Grade.ToString() : "Unknown");
 		sb.Append(Utility.Game.endColor);
 		ChatColliderData[] cs = new ChatColliderData[2];
 		cs[0] = GetColliderDatas(ChatColliderData.eType.NICKNAME);

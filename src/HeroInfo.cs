@@ -4,4 +4,10 @@
 public class HeroInfo
 {
 	public int heroIndex;
+
+	/// <summary>The awakened title of that hero (localization HeroAwake_index).</summary>
+	public static string GetHeroAwake(int heroIndex)
+	{
+		return Localization.Get("HeroAwake_" + heroIndex);
+	}
 }

@@ -167,4 +167,44 @@ public class NetWorkObject : Singleton<NetWorkObject>
 	{
 		Disconnect();
 	}
+
+	// Chat: frames sent without a pending request; the server's lines come back through pushHandlers.
+	public void SendEnterChannel(int iChannel)
+	{
+		SendChat(PacketCode.TCP_PROTOCOL_CHAT_ENTER_CHANNEL, new JsonObject { [packet_string.number] = iChannel });
+	}
+
+	public void SendNormalChat(int lang, string text)
+	{
+		SendChat(PacketCode.TCP_PROTOCOL_CHAT_NORMAL, new JsonObject { [packet_string.lang_type] = lang, [packet_string.text] = text });
+	}
+
+	public void SendGuildChat(int lang, string text)
+	{
+		SendChat(PacketCode.TCP_PROTOCOL_CHAT_GUILD, new JsonObject { [packet_string.lang_type] = lang, [packet_string.text] = text });
+	}
+
+	public void SendWorldChat(int lang, string text)
+	{
+		SendChat(PacketCode.TCP_PROTOCOL_CHAT_WORLD, new JsonObject { [packet_string.lang_type] = lang, [packet_string.text] = text });
+	}
+
+	public void SendWhisper(string targetNick, int lang, string text)
+	{
+		SendChat(PacketCode.TCP_PROTOCOL_CHAT_WHISPER, new JsonObject { [packet_string.nickname] = targetNick, [packet_string.lang_type] = lang, [packet_string.text] = text });
+	}
+
+	public void SendChat(PacketCode code, JsonObject data)
+	{
+		if (!IsConnected)
+			return;
+		try
+		{
+			m_Writer.WriteLine(new JsonObject { ["code"] = (int)code, ["data"] = data }.ToJsonString());
+		}
+		catch (Exception e)
+		{
+			Debug.LogError("send " + code + " failed: " + e.Message);
+		}
+	}
 }

@@ -17,6 +17,16 @@ public enum PacketCode
 	TCP_PROTOCOL_ACCOUNT_TOKEN						= 1001,
 	TCP_PROTOCOL_KEEP_ALIVE							= 1002,
 	TCP_PROTOCOL_LOADSTATUE							= 1003,
+	/// <summary>
+	/// Chat frames. A client sends them without waiting for a reply; the server hands the lines on to the
+	/// channel, guild or whisper target, and a refusal comes back to the sender with the same code.
+	/// </summary>
+	TCP_PROTOCOL_CHAT_ENTER_CHANNEL					= 1004,
+	TCP_PROTOCOL_CHAT_NORMAL						= 1005,
+	TCP_PROTOCOL_CHAT_GUILD							= 1006,
+	TCP_PROTOCOL_CHAT_WHISPER						= 1007,
+	TCP_PROTOCOL_CHAT_WORLD							= 1008,
+	TCP_PROTOCOL_CHAT_SYSTEM						= 1009,
 	
 	/// <summary>
 	/// The WEB band runs from 3001 to 3008 with no gaps. The receipt codes are split per platform,

@@ -30,4 +30,12 @@ public class RedFrescaInfo : Singleton<RedFrescaInfo>
 			if (rc.Action == action && rc.iCount == GetCount(action))
 				listReady.Add(rc);
 	}
+
+	/// <summary>Makes every offer ready (a tester's chat command).</summary>
+	public void ShowAll()
+	{
+		foreach (ResRedFrescaCondition rc in listCondition)
+			if (!listReady.Contains(rc))
+				listReady.Add(rc);
+	}
 }

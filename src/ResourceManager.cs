@@ -19,6 +19,8 @@ public class ResourceManager : Singleton<ResourceManager>
 	Dictionary<int, string> DicLoadingImage = new Dictionary<int, string>();
 	Dictionary<ResLockContents.eContents, ResLockContents> DicLockContents = new Dictionary<ResLockContents.eContents, ResLockContents>();
 	Dictionary<int, ResCreature> DicCreature = new Dictionary<int, ResCreature>();
+	Dictionary<int, ResItem> DicItem = new Dictionary<int, ResItem>();
+	Dictionary<int, ResSpellOption> DicSpellOption = new Dictionary<int, ResSpellOption>();
 
 	public override void Init()
 	{
@@ -30,6 +32,10 @@ public class ResourceManager : Singleton<ResourceManager>
 			DicLockContents[rl.Contents] = rl;
 		foreach (ResCreature rc in LoadTable<ResCreature>("Creature"))
 			DicCreature[rc.index] = rc;
+		foreach (ResItem ri in LoadTable<ResItem>("Item"))
+			DicItem[ri.index] = ri;
+		foreach (ResSpellOption rs in LoadTable<ResSpellOption>("SpellOption"))
+			DicSpellOption[rs.index] = rs;
 	}
 
 	/// <summary>The rows of Resources/name.json; none when the table is missing.</summary>
@@ -42,7 +48,7 @@ public class ResourceManager : Singleton<ResourceManager>
 	}
 
 	/// <summary>The asset of that name from the bundle; bundles are not separate here, so every bundle holds every asset.</summary>
-	public static T LoadData<T>(string bundleName, string assetName, string ext, bool bUnloadBundle) where T : Object
+	public static T LoadData<T>(string bundleName, string assetName, string ext, bool bUnloadBundle = false) where T : Object
 	{
 		return Resources.Load(assetName, typeof(T)) as T;
 	}
@@ -92,5 +98,18 @@ public class ResourceManager : Singleton<ResourceManager>
 	{
 		public int index;
 		public string SpriteName;
+	}
+
+	public ResItem GetResItem(int index)
+	{
+		ResItem ri;
+		return DicItem.TryGetValue(index, out ri) ? ri : null;
+	}
+
+	/// <summary>Null when there is no such option (index 0: none).</summary>
+	public ResSpellOption GetResSpellOption(int index)
+	{
+		ResSpellOption rs;
+		return DicSpellOption.TryGetValue(index, out rs) ? rs : null;
 	}
 }

@@ -3,6 +3,16 @@
 /// </summary>
 public static class SceneController
 {
+	/// <summary>Any scene but the title, loading and lobby scenes is a battle.</summary>
+	public static bool IsBattleScene
+	{
+		get
+		{
+			string name = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+			return name != LoadingController.TitleScene && name != LoadingController.LoadingScene && name != LoadingController.MainLobbyScene;
+		}
+	}
+
 	public static ResMap MapInfo;
 	public static eBattleMode Mode;
 

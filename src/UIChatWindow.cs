@@ -259,7 +259,8 @@ public class UIChatWindow : MonoBehaviour
         if (Singleton<ChatManager>.instance.chatSendType == ChatManager.eChatSendType.Shout)
         {
             BoxCollider2D inputcollider = input_normal.GetComponent<BoxCollider2D>();
-            if (ChatManager.CheckOnNotice(ChatManager.eChatType.CHAT_SHOUT) == false || Singleton<AccountInfo>.instance.CheckEnoughPrice(eConsumeType.Crystal, Singleton<ChatManager>.instance.shoutPrice, true) == false)
+            if (ChatManager.CheckOnNotice(ChatManager.eChatType.CHAT_SHOUT) == false || Singleton<AccountInfo>.instance.CheckEnoughPrice(eConsumeType.Crystal, Singleton<ChatManager>.instance.shoutPrice, true) == false
+                || Singleton<AccountInfo>.instance.account.Level < Singleton<ChatManager>.instance.shoutLevel)
             {
                 inputcollider.enabled = false;
             }

@@ -26,5 +26,43 @@ namespace Utility
 		{
 			return System.Enum.Parse(typeof(T), name, ignoreCase);
 		}
+
+		public static readonly System.Text.StringBuilder sharedSB = new System.Text.StringBuilder();
+		public static readonly string stringSpace = " ";
+		public static readonly string stringColon = ":";
+		/// <summary>Closes a [RRGGBB] colour tag.</summary>
+		public static readonly string endColor = "[-]";
+
+		/// <summary>The highest hero level of each grade (index grade - 1) and of a death knight.</summary>
+		public static readonly int[] HeroMaxLevel = { 10, 20, 30, 40, 50, 60 };
+		public static readonly int HeroDeathKnightMaxLevel = 11;
+
+		/// <summary>The arena rank's mark before a chat name; none for rank 0.</summary>
+		public static string GetArenaMark_Chat(int rank)
+		{
+			return rank > 0 ? "<A" + rank + ">" : string.Empty;
+		}
+
+		/// <summary>The raid rank's mark before a chat name; none for rank 0.</summary>
+		public static string GetRaidMark_Chat(int rank)
+		{
+			return rank > 0 ? "<R" + rank + ">" : string.Empty;
+		}
+
+		public static string GetLvNameFormat(int level, string nick)
+		{
+			return string.Format(Localization.Get("Lobby_Level"), level) + stringSpace + nick;
+		}
+
+		public static string GetArenaLeagueMarkSprite(ResArenaLeague.eLeague league)
+		{
+			return "arena_league_" + league.ToString().ToLower();
+		}
+
+		/// <summary>Ranks 1 to 3 have their own icon.</summary>
+		public static string GetRaidRankOfSprite(int rank)
+		{
+			return rank <= 3 ? "raid_rank_" + rank : "raid_rank_etc";
+		}
 	}
 }

@@ -113,6 +113,8 @@ public class UIToggle : MonoBehaviour
 	}
 }
 
+/// <summary>An input is tapped through its collider.</summary>
+[RequireComponent(typeof(BoxCollider2D))]
 public class UIInput : MonoBehaviour
 {
 	public static UIInput current;
@@ -150,6 +152,19 @@ public class UIInput : MonoBehaviour
 		current = this;
 		EventDelegate.Execute(onSubmit);
 		current = null;
+	}
+
+	/// <summary>A tap selects the input unless its collider is off.</summary>
+	void OnClick()
+	{
+		BoxCollider2D col = GetComponent<BoxCollider2D>();
+		isSelected = col == null || col.enabled;
+	}
+
+	void Update()
+	{
+		if (isSelected && Input.GetKeyDown(KeyCode.Return))
+			Submit();
 	}
 }
 

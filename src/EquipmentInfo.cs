@@ -1,0 +1,12 @@
+/// <summary>
+/// An equipment item.
+/// </summary>
+public class EquipmentInfo
+{
+	/// <summary>The grade in the item table; 0 for an unknown item.</summary>
+	public static int GetItemGrade(int itemIndex)
+	{
+		ResItem item = Singleton<ResourceManager>.instance.GetResItem(itemIndex);
+		return item != null ? item.Grade : 0;
+	}
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// A row of the item table (Resources/Item.json): a hero card or an equipment item, with its name and grade.
+/// </summary>
+public class ResItem
+{
+	public enum eType { None, Hero, Item }
+
+	public int index;
+	public eType Type;
+	public string Name;
+	public int Grade;
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// A hero slot: the hero's level and grade stars, with the party and lock marks.
+/// </summary>
+public class UIHeroInfo : MonoBehaviour
+{
+	public UILabel LbLevel;
+	public UISprite SpGrade;
+	public GameObject PartyMark;
+	public GameObject LockMark;
+
+	GameObject m_CachedGameObject;
+	public GameObject cachedGameObject
+	{
+		get
+		{
+			if (m_CachedGameObject == null)
+				m_CachedGameObject = gameObject;
+			return m_CachedGameObject;
+		}
+	}
+
+	/// <summary>Another player's hero, from its values.</summary>
+	public void SetData(int heroIndex, int upgrade, int level, int deathKnightLevel, int grade, bool bShowParty, bool bShowLock, bool bShowLevel)
+	{
+		LbLevel.text = "Lv." + level;
+		LbLevel.cachedGameObject.SetActive(bShowLevel);
+		SpGrade.spriteName = "star_" + grade;
+		PartyMark.SetActive(bShowParty);
+		LockMark.SetActive(bShowLock);
+	}
+}
