@@ -90,7 +90,7 @@ public class ChatManager : Singleton<ChatManager>
 			GameObject root = GameObject.FindGameObjectWithTag(Singleton_StringKeys.UICamera);
 			if (root == null)
 				return;
-			m_ShoutTop = ((GameObject)Instantiate(UIChatTop_Shout.GetPrefab_UIChatTopShout(), root.transform)).GetComponent<UIChatTop_Shout>();
+			m_ShoutTop = Instantiate(ResourceManager.LoadData<UIChatTop_Shout>(AssetBundleNames.UICommon, UIChatTop_Shout.prefab_UIChatTopShout, ResourceManager.StringKeys.ext), root.transform);
 		}
 		KeyValuePair<string, string> shout = shoutQueue.Dequeue();
 		m_ShoutTop.PushMessage(shout.Key, shout.Value);
