@@ -8,4 +8,9 @@ public class AccountData
 	public int Exp;
 	public int Gold;
 	public int Crystal;
+
+	// guild war: the account's team (0-based), post and attacks left
+	public int GuildWarTeamIndex;
+	public eGuildWarRoll GuildWarRoll;
+	public int GuildWarRemainCount;
 }

@@ -7,12 +7,7 @@ using Xunit;
 [Collection("World")]
 public class ChatSocialTests
 {
-	static GameServer.Server Lobby()
-	{
-		GameServer.Server server = TestWorld.Login();
-		Assert.True(TestWorld.RunUntil(() => MainLobbyController.mc != null && MainLobbyController.mc.bCompleteRefresh));
-		return server;
-	}
+	static GameServer.Server Lobby() { return ChatTests.Lobby(); }
 
 	static string Message() { return Object.FindObjectOfType<PopupMessagebox>().LbMessage.text; }
 

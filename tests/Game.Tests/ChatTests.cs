@@ -54,12 +54,22 @@ public class ChatTests
 {
 	static string Last() { return ChatData.mParagraphs[ChatData.mParagraphs.size - 1].text; }
 
-	/// <summary>In the lobby, whose entry joins the chat.</summary>
-	static GameServer.Server Join()
+	/// <summary>In the lobby (with no screens left from other tests), whose entry joins the chat.</summary>
+	internal static GameServer.Server Lobby()
 	{
+		MainLobbyController.StackOpenUI = new System.Collections.Generic.Stack<SUIState>();
+		TutorialManager.isTutorial = false;
+		WaitingIndicator.PlayIndicator = false;
+		LoadingController.SetLoadSceneInfo(null);
 		ChatData.Clear();
 		GameServer.Server server = TestWorld.Login();
 		Assert.True(TestWorld.RunUntil(() => MainLobbyController.mc != null && MainLobbyController.mc.bCompleteRefresh));
+		return server;
+	}
+
+	static GameServer.Server Join()
+	{
+		GameServer.Server server = Lobby();
 		Assert.True(TestWorld.RunUntil(() => Singleton<ChatManager>.instance.GetChannel() == 1));
 		return server;
 	}
@@ -128,6 +138,7 @@ public class ChatTests
 		AccountData account = Singleton<AccountInfo>.instance.account;
 		UIChatWindow w = Window();
 		BoxCollider2D col = w.input_normal.GetComponent<BoxCollider2D>();
+		Singleton<AccountInfo>.instance.guild.uid = 0;
 		w.multyButton.ForceClickButton((int)ChatManager.eChatSendType.Guild);
 		Assert.False(col.enabled);
 		Assert.Equal("You are not a guild member.", Message());
