@@ -96,6 +96,18 @@ public class ChatManager : Singleton<ChatManager>
 		m_ShoutTop.PushMessage(shout.Key, shout.Value);
 	}
 
+	/// <summary>Tells every chatting player that this player got the hero.</summary>
+	public void SendSystem_TakeItem(eGetItemLoc loc, eBattleMode mode, HeroInfo hero)
+	{
+		Singleton<NetWorkObject>.instance.SendChat(PacketCode.TCP_PROTOCOL_CHAT_SYSTEM, new System.Text.Json.Nodes.JsonObject
+		{
+			[packet_string.type] = (int)eChatType.CHAT_TAKEITEM,
+			[packet_string.value1] = (int)loc,
+			[packet_string.mode_type] = (int)mode,
+			[packet_string.item_index] = hero.heroIndex,
+		});
+	}
+
 	void RecvEnterChannel(string data)
 	{
 		JSONObject json = JSONObject.Create(data, -2, false, false);
