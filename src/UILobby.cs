@@ -48,13 +48,12 @@ public class UILobby : MonoBehaviour, IManagerUI
 		MainLobbyController.mc.OpenMenu(eUI.UI_ARENA_CUP);
 	}
 
-	// Chat: entering the lobby joins the chat; BtChat opens the chat window.
+	// Chat: entering the lobby (again after a new login) joins the chat channel; BtChat opens the chat window.
 	public UIButton BtChat;
 
 	void Start()
 	{
 		BtChat.onClick.Add(new EventDelegate(() => Singleton<ChatManager>.instance.OpenChatWindow()));
-		if (Singleton<ChatManager>.instance.GetChannel() <= 0)
-			Singleton<ChatManager>.instance.SendEnterChennel(0);
+		Singleton<ChatManager>.instance.SendEnterChennel(Singleton<ChatManager>.instance.GetChannel());
 	}
 }
