@@ -1,10 +1,15 @@
 /// <summary>
-/// One piece of equipment of an account or of a hero.
+/// An equipment item.
 /// </summary>
 public class EquipmentInfo
 {
+	/// <summary>The grade in the item table; 0 for an unknown item.</summary>
+	public static int GetItemGrade(int itemIndex)
+	{
+		ResItem item = Singleton<ResourceManager>.instance.GetResItem(itemIndex);
+		return item != null ? item.Grade : 0;
+	}
+
 	public long uid;
 	public int index;
-	public int grade;
-	public bool isNew;
 }
