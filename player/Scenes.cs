@@ -13,6 +13,7 @@ public static class Scenes
 		Engine.RegisterScene(LoadingController.MainLobbyScene, () => new GameObject("MainLobby").AddComponent<MainLobbyController>());
 		Engine.RegisterScene(LoadingController.LoadingScene, () => new GameObject("Loading").AddComponent<LoadingController>());
 		Engine.RegisterScene(LoadingController.MainLobbyScene, BuildMainLobby);
+		Prefabs.Register();
 	}
 
 	/// <summary>The lobby's inspector values are set before it wakes: its 3D lobby prefab is the one that holds the

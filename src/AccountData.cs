@@ -7,4 +7,19 @@ public class AccountData
 	public int Level;
 	public int Exp;
 	public int Gold;
+
+	// dungeons (issue 7)
+	public int Crystal;
+	public int GameKey;
+	public int GameKeyMax;
+	public int BattleStone;
+	public int constellationEnterCount;
+	public int constellationResetCount;
+	public int AccountScorePoint;
+
+	/// <summary>A level holds at most 20 keys plus one per level.</summary>
+	public void UpdateMaxValue()
+	{
+		GameKeyMax = 20 + Level;
+	}
 }

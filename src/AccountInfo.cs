@@ -47,4 +47,16 @@ public class AccountInfo : Singleton<AccountInfo>
 			return;
 		Singleton_AssetUI<PopupMessagebox>.instance.OpenPopup(MessageBoxType.MBT_Confirm, bResult => ShowPopupRewardable(), Localization.Get("Rewardable_Title"), queueRewardable.Dequeue());
 	}
+
+	// dungeons (issue 7)
+	public PersonalRaidInfo PersonalRaid = new PersonalRaidInfo();
+	/// <summary>The mission progress blocks of replies, for the mission screens.</summary>
+	public List<JSONObject> listMissionResult = new List<JSONObject>();
+
+	public void AddRewardables(JSONObject json)
+	{
+		JSONObject missions = json.GetField(packet_string.mission_result);
+		if (missions != null)
+			listMissionResult.Add(missions);
+	}
 }

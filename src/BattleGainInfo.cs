@@ -15,4 +15,60 @@ public class BattleGainInfo
 			if (h != null)
 				listBattleHero.Add(h);
 	}
+
+	// dungeons (issue 7)
+	/// <summary>The reward preview of one area of a dungeon run.</summary>
+	public class AreaInfo
+	{
+		public int iExp;
+		public int iGold;
+		public int iLuckyGold;
+		public int iCrystal;
+		public int iKey;
+	}
+
+	public List<AreaInfo> listArea = new List<AreaInfo>();
+	/// <summary>Exp and level of the party heroes when the run started.</summary>
+	Dictionary<HeroInfo, int[]> DicHeroBackup = new Dictionary<HeroInfo, int[]>();
+
+	/// <summary>A run starts: its areas are made empty and the party heroes' exp and level are kept.</summary>
+	public void SetMaxArea(int iCount)
+	{
+		listArea.Clear();
+		for (int i = 0; i < iCount; ++i)
+			listArea.Add(new AreaInfo());
+		DicHeroBackup.Clear();
+		AccountInfo ai = Singleton<AccountInfo>.instance;
+		for (int i = 0; i < ai.PartyManager.GetMaxPartyCount(); ++i)
+		{
+			PartyInfo party = ai.PartyManager.GetParty(i);
+			for (int j = 0; j < party.GetSlotCount(); ++j)
+			{
+				HeroInfo hi;
+				if (ai.Heroes.TryGetValue(party.GetPartySlotUID(j, true), out hi))
+					DicHeroBackup[hi] = new int[] { hi.exp, hi.level };
+			}
+		}
+	}
+
+	public AreaInfo GetAreaInfo(int iArea)
+	{
+		return listArea[iArea];
+	}
+
+	public void RollbackHeroInfo()
+	{
+		foreach (KeyValuePair<HeroInfo, int[]> kv in DicHeroBackup)
+		{
+			kv.Key.exp = kv.Value[0];
+			kv.Key.level = kv.Value[1];
+		}
+	}
+
+	public void ClearAll()
+	{
+		listBattleHero.Clear();
+		listArea.Clear();
+		DicHeroBackup.Clear();
+	}
 }

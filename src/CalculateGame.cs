@@ -17,6 +17,8 @@ public class CalculateGame : ICalculateGame
 	public LogicData logic = new LogicData();
 	public bool bLoaded;
 	HashSet<Unit> setGhost = new HashSet<Unit>();
+	float fMaxDamage;
+	double dSumDamage;
 
 	public void Init()
 	{
@@ -39,7 +41,11 @@ public class CalculateGame : ICalculateGame
 	public void TakeDamage(Unit Victim, Unit Attacker, ref float fDamage, ref bool bCrit, ref bool bEvasion, ref bool bPiercing, Skill sk, ref float fOrigDamage, int iStep, bool isDirectly) { }
 	public bool Heal(Unit Healer, Unit HealTarget, double dHealAmount, Skill sk, Unit BloodSuckTarget = null) { return dHealAmount > 0; }
 	public void HealMe(Unit Healer, Unit HealTarget, ref double dAmount, Skill sk, Unit BloodSuckTarget) { }
-	public void PostTakeDamage(Unit Victim, Unit Attacker, float fDamage, bool bCrit, bool bEvasion, bool bPiercing, Skill sk, float fOrigDamage) { }
+	public void PostTakeDamage(Unit Victim, Unit Attacker, float fDamage, bool bCrit, bool bEvasion, bool bPiercing, Skill sk, float fOrigDamage)
+	{
+		fMaxDamage = System.Math.Max(fMaxDamage, fDamage);
+		dSumDamage += fDamage;
+	}
 	public void TakeDamage_Buffer(Unit Victim, Unit Attacker, ref float fDamage, bool bCrit, bool bEvasion, bool bPiercing, Skill sk, ref float fOrigDamage, bool isDirectly) { }
 	public float GetDefaultDamageAmplification() { return logic.fDefaultDamageAmplification; }
 	public float GetDoT(Unit Attacker, Unit Victim, bool bApplyRace = false) { return 0f; }
@@ -61,7 +67,14 @@ public class CalculateGame : ICalculateGame
 	public float GetManaRegen(Unit ut) { return 0f; }
 	public float GetDefaultManaRegenValue(Unit ut) { return logic.fDefaultManaRegen; }
 	public float GetHPRegen(Unit ut) { return 0f; }
-	public void NetEnd(NetWork_Base net) { }
+	/// <summary>The end of a battle reports the largest and the total damage dealt in it.</summary>
+	public void NetEnd(NetWork_Base net)
+	{
+		net.packet[packet_string.maxDamage] = (long)fMaxDamage;
+		net.packet[packet_string.sumDamage] = (long)dSumDamage;
+		fMaxDamage = 0f;
+		dSumDamage = 0d;
+	}
 	public bool IsInvincible(Unit ut) { return false; }
 	public void UpdateBuffer(Unit ut) { }
 	public void SetGhost(Unit ut, bool b) { if (b) setGhost.Add(ut); else setGhost.Remove(ut); }

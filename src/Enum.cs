@@ -630,6 +630,7 @@ public enum ErrorCode
 	ERROR_ALREADY_GUILDWAR_APPLY_MEMBER = 689, // 군단전 - 군단원 변경 제한임
 	ERROR_INVALID_GUILDWAR_TEAM_COUNT = 690, // 군단전 - 잘못된 군단전 세트 팀 수
 	ERROR_INVALID_MATCH_TARGET = 691, // 군단전 - 잘못된 대상 군단
+	ERROR_DUNGEON_COLOSSEUM_CLOSE = 692,
 
     ///////////////////////////////////////////////////////
     // add event

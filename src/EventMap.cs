@@ -1,18 +1,20 @@
 using System;
 
 /// <summary>
-/// An event map's event: its id and when it runs.
+/// An event whose maps are open from dtStart until dtEnd (server time).
 /// </summary>
 public class EventMap
 {
-	public int iEventID;
-	public DateTime dtStartTime;
-	public DateTime dtEndTime;
+	public int eventID;
+	public DateTime dtStart;
+	public DateTime dtEnd;
 
 	public EventMap(int eventID, DateTime start, DateTime end)
 	{
-		iEventID = eventID;
-		dtStartTime = start;
-		dtEndTime = end;
+		this.eventID = eventID;
+		dtStart = start;
+		dtEnd = end;
 	}
+
+	public TimeSpan tsRemainTime { get { return dtEnd - AccountInfo.ServerTime; } }
 }

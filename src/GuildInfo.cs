@@ -5,4 +5,7 @@ public class GuildInfo
 {
 	public long uid;
 	public string name = string.Empty;
+
+	// dungeons (issue 7)
+	public SBigBossInfo BigBossInfo = new SBigBossInfo();
 }

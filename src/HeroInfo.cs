@@ -4,4 +4,8 @@
 public class HeroInfo
 {
 	public int heroIndex;
+
+	// dungeons (issue 7)
+	public int exp;
+	public int level;
 }

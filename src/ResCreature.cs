@@ -5,4 +5,19 @@ public class ResCreature
 {
 	public int index;
 	public string ModelName;
+
+	// stage list (issue 7)
+	public enum eType
+	{
+		Character,
+		DeathKnight,
+		Wishcharacter,
+		EXPCharacter,
+		EvolutionCharacter,
+		TranscendCharacter,
+		Boss,
+	}
+
+	public eType Type;
+	public string IconName = string.Empty;
 }

@@ -42,7 +42,7 @@ public class ResourceManager : Singleton<ResourceManager>
 	}
 
 	/// <summary>The asset of that name from the bundle; bundles are not separate here, so every bundle holds every asset.</summary>
-	public static T LoadData<T>(string bundleName, string assetName, string ext, bool bUnloadBundle) where T : Object
+	public static T LoadData<T>(string bundleName, string assetName, string ext = null, bool bUnloadBundle = false) where T : Object
 	{
 		return Resources.Load(assetName, typeof(T)) as T;
 	}
@@ -92,5 +92,115 @@ public class ResourceManager : Singleton<ResourceManager>
 	{
 		public int index;
 		public string SpriteName;
+	}
+
+	// stage list and awakening dungeon (issue 7)
+	public float fConstellResetDiscountValue;
+	/// <summary>The story stage numbers that pay extra gold or exp.</summary>
+	public int iGoldStage { get { return stageSetting.GoldStage; } }
+	public int iExpStage { get { return stageSetting.ExpStage; } }
+	List<ResConstellResetPrice> listConstellResetPrice = LoadTable<ResConstellResetPrice>("ConstellResetPrice");
+	List<ResEventMap> listEventMap = LoadTable<ResEventMap>("EventMap");
+	Dictionary<int, ResItem> DicItem = Index<ResItem>("Item", r => r.index);
+	Dictionary<int, ResSetOption> DicItemSet = Index<ResSetOption>("SetOption", r => r.index);
+	ResStageSetting stageSetting = StageSetting();
+
+	static Dictionary<int, T> Index<T>(string table, System.Func<T, int> key)
+	{
+		Dictionary<int, T> dic = new Dictionary<int, T>();
+		foreach (T row in LoadTable<T>(table))
+			dic[key(row)] = row;
+		return dic;
+	}
+
+	static ResStageSetting StageSetting()
+	{
+		List<ResStageSetting> list = LoadTable<ResStageSetting>("StageSetting");
+		return list.Count > 0 ? list[0] : new ResStageSetting();
+	}
+
+	/// <summary>Null when that reset count has no price.</summary>
+	public ResConstellResetPrice GetConstellResetPriceInfo(int resetCount)
+	{
+		return listConstellResetPrice.Find(r => r.resetCount == resetCount);
+	}
+
+	public void AddConstellDiscountInfo(ResConstellResetPrice info)
+	{
+		listConstellResetPrice.Add(info);
+	}
+
+	public ResItem GetResItem(int index)
+	{
+		ResItem row;
+		return DicItem.TryGetValue(index, out row) ? row : null;
+	}
+
+	public ResSetOption GetItemSet(int index)
+	{
+		ResSetOption row;
+		return DicItemSet.TryGetValue(index, out row) ? row : null;
+	}
+
+	public ResGuildInfo GetResGuildInfo()
+	{
+		return stageSetting.Guild;
+	}
+
+	public bool IsContainEventMap(int eventID, int mapIndex)
+	{
+		return listEventMap.Exists(r => r.eventID == eventID && r.mapIndex == mapIndex);
+	}
+
+	/// <summary>Empty when the event has no such map.</summary>
+	public string GetEventMapBossImage(int eventID, int mapIndex)
+	{
+		ResEventMap row = listEventMap.Find(r => r.eventID == eventID && r.mapIndex == mapIndex);
+		return row != null ? row.BossImage : string.Empty;
+	}
+
+	/// <summary>The story stages of a continent and difficulty, by stage number.</summary>
+	public List<ResMap> GetStoryMaps(int continent, ResMap.eDifficulty difficulty)
+	{
+		List<ResMap> list = new List<ResMap>();
+		foreach (ResMap rm in DicMap.Values)
+			if (rm.Mode == eBattleMode.STORY && rm.Continent == continent && rm.Difficulty == difficulty)
+				list.Add(rm);
+		list.Sort((a, b) => a.Stage.CompareTo(b.Stage));
+		return list;
+	}
+
+	/// <summary>A continent's stage list: its story stages, then its big boss and event stages.</summary>
+	public List<ResMap> GetContinentMaps(int continent, ResMap.eDifficulty difficulty)
+	{
+		List<ResMap> list = GetStoryMaps(continent, difficulty);
+		foreach (ResMap rm in DicMap.Values)
+			if ((rm.Mode == eBattleMode.BIGBOSS || rm.Mode == eBattleMode.EVENTMAP) && rm.Continent == continent)
+				list.Add(rm);
+		return list;
+	}
+
+	/// <summary>The number of continents that have story stages.</summary>
+	public int GetContinentCount()
+	{
+		int iCount = 0;
+		foreach (ResMap rm in DicMap.Values)
+			if (rm.Mode == eBattleMode.STORY && rm.Continent > iCount)
+				iCount = rm.Continent;
+		return iCount;
+	}
+
+	class ResEventMap
+	{
+		public int eventID;
+		public int mapIndex;
+		public string BossImage;
+	}
+
+	class ResStageSetting
+	{
+		public int GoldStage;
+		public int ExpStage;
+		public ResGuildInfo Guild = new ResGuildInfo();
 	}
 }

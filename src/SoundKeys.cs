@@ -4,4 +4,6 @@
 public static class SoundKeys
 {
 	public static string sound_lobby_touch_close = "sound_lobby_touch_close";
+
+	public static string sound_lobby_touch_start = "sound_lobby_touch_start";
 }

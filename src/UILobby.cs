@@ -23,6 +23,7 @@ public class UILobby : MonoBehaviour, IManagerUI
 	void Awake()
 	{
 		BtArenaCup.onClick.Add(new EventDelegate(OnClickArenaCup));
+		BtWorldMap.onClick.Add(new EventDelegate(() => MainLobbyController.mc.OpenMenu(eUI.UI_WORLD_MAP)));
 	}
 
 	public void OpenUI()
@@ -47,4 +48,7 @@ public class UILobby : MonoBehaviour, IManagerUI
 	{
 		MainLobbyController.mc.OpenMenu(eUI.UI_ARENA_CUP);
 	}
+
+	// stage list (issue 7)
+	public UIButton BtWorldMap;
 }

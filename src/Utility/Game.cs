@@ -26,5 +26,40 @@ namespace Utility
 		{
 			return System.Enum.Parse(typeof(T), name, ignoreCase);
 		}
+	
+
+		// dungeons (issue 7)
+		/// <summary>One builder shared by the game's code; a user empties it before and after use.</summary>
+		public static System.Text.StringBuilder sharedSB = new System.Text.StringBuilder();
+		public static string stringSpace = " ";
+		public static WaitForSeconds WaitSeconds_1 = new WaitForSeconds(1f);
+
+		public static string AppendForamtString(string format, params object[] args)
+		{
+			return string.Format(format, args);
+		}
+
+		public static string AppendString(string a, string b)
+		{
+			return string.Concat(a, b);
+		}
+
+		/// <summary>hh:mm:ss, digits only (the result is used as a format).</summary>
+		public static string GetTimeFormat(int h, int m, int s)
+		{
+			return string.Format("{0:D2}:{1:D2}:{2:D2}", h, m, s);
+		}
+
+		public static string GetTimeFormat(int m, int s)
+		{
+			return string.Format("{0:D2}:{1:D2}", m, s);
+		}
+
+		/// <summary>Writes the assemblies loaded to the log, for a report of a tampered client.</summary>
+		public static void SendAsmInfos()
+		{
+			foreach (System.Reflection.Assembly asm in System.AppDomain.CurrentDomain.GetAssemblies())
+				Debug.Log(asm.FullName);
+		}
 	}
 }

@@ -1,0 +1,17 @@
+/// <summary>
+/// One piece of equipment of an account or of a hero.
+/// </summary>
+public class EquipmentInfo
+{
+	public long uid;
+	public int index;
+	public int grade;
+	public bool isNew;
+
+	// stage list (issue 7)
+	public static int GetItemSetNumber(int itemIndex)
+	{
+		ResItem res = Singleton<ResourceManager>.instance.GetResItem(itemIndex);
+		return res != null ? res.SetNumber : 0;
+	}
+}

@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+[Collection("World")]
+public class DungeonsTests
+{
+	static AccountInfo ai { get { return Singleton<AccountInfo>.instance; } }
+	static GameServer.Account Server() { return TestWorld.server.accounts.Find(NetWorkObject.instance.m_UserSeq); }
+
+	static HeroInfo PartyHero()
+	{
+		HeroInfo hero = new HeroInfo { heroIndex = 1001, level = 1 };
+		ai.Heroes[77] = hero;
+		ai.PartyManager.party.SlotUID[0] = 77;
+		return hero;
+	}
+
+	[Fact]
+	public void AwakenListGroupsWeeksKeepsLastClearMarkAndTakesPrices()
+	{
+		TestWorld.Login();
+		Server().Set("awaken_cleared", new JsonArray(3001, 3002));
+		var dic = new Dictionary<int, List<ResAwakenDungeon>>();
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_AwakenDGList>(PacketCode.COMM_PROTOCOL_LOAD_AWAKENDG_LIST, p => p.Send(dic)));
+		Assert.Equal(new[] { true, true, false }, dic[1].ConvertAll(d => d.isClear).ToArray());
+		Assert.Equal(new[] { false, true, false }, dic[1].ConvertAll(d => d.IsLastClearMark).ToArray());
+		Assert.Equal(2, dic[2].Count);
+		Assert.Null(NetDataManager.DicAwakeMapDatas);
+		ResourceManager rm = Singleton<ResourceManager>.instance;
+		Assert.Equal(0.1f, rm.fConstellResetDiscountValue, 3);
+		Assert.Equal(4000, rm.GetConstellResetPriceInfo(2).price);
+		Assert.Equal(eConsumeType.Gold, rm.GetConstellResetPriceInfo(0).consumeType);
+	}
+
+	[Fact]
+	public void AwakenRunPaysClearedAreasAndRollsBackOnClose()
+	{
+		TestWorld.Login();
+		HeroInfo hero = PartyHero();
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_AwakenDGStart>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_START, p => p.Send(3002)));
+		Assert.Equal(3000, ai.BattleGain.GetAreaInfo(2).iGold);
+		Assert.Equal(Server().Int("game_key"), ai.account.GameKey);
+
+		NetWork_AwakenDGEnd end = null;
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_AwakenDGEnd>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_END, p => { end = p; p.Send(3002, 3, new long[] { 77, 0 }); }));
+		Assert.Equal(6000 + (end.IsLucky ? 600 : 0), end.IncGold);
+		Assert.Equal(Server().Long("gold"), ai.account.Gold);
+		Assert.Equal(5, ai.account.Level);
+		Assert.Equal("5", UnityEngine.Object.FindObjectOfType<Popup_AccountLevelUp>().LbLevel.text);
+		Assert.Equal(13, hero.level);
+		Assert.Equal(1, ai.account.constellationEnterCount);
+
+		GameController.gc = new GameObject("Battle").AddComponent<GameController>();
+		Assert.Equal(ErrorCode.ERROR_Not_AwakenDungeon_Week, TestWorld.Request<NetWork_AwakenDGEnd>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_END, p => p.Send(3002, 3, new long[] { 77 })));
+		PopupMessagebox box = UnityEngine.Object.FindObjectOfType<PopupMessagebox>();
+		Assert.Equal("This dungeon was not entered this week.", box.LbMessage.text);
+		NGUITools.Click(box.BtConfirm.gameObject);
+		Assert.True(TestWorld.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == LoadingController.MainLobbyScene));
+
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_AwakenDGStart>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_START, p => p.Send(3001)));
+		hero.level = 99;
+		TestWorld.server.On((int)PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_END, (s, req) => GameServer.Reply.Error((int)ErrorCode.ERROR_DUNGEON_COLOSSEUM_CLOSE));
+		Assert.Equal(ErrorCode.ERROR_DUNGEON_COLOSSEUM_CLOSE, TestWorld.Request<NetWork_AwakenDGEnd>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_END, p => p.Send(3001, 3, new long[] { 77 })));
+		Assert.Equal(13, hero.level);
+	}
+
+	[Fact]
+	public void AwakenResetChargesGoldAndCountsAreReadEvenOnRefusal()
+	{
+		TestWorld.Login();
+		Server().Set("awaken_day", DateTime.Now.Date.ToString("yyyy-MM-dd HH:mm:ss"));
+		Server().Set("awaken_clear_count", 1);
+		Assert.Equal(ErrorCode.ERROR_REMAIN_AWAKEN_DUNGEON_CLEAR_COUNT, TestWorld.Request<NetWork_Reset_Awaken_Dungeon_Clear_Count>(PacketCode.COMM_PROTOCOL_RESET_AWAKEN_DUNGEON_CLEAR_COUNT, p => p.Send()));
+		Assert.Equal(1, ai.account.constellationEnterCount);
+
+		Server().Set("awaken_clear_count", 3);
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_Reset_Awaken_Dungeon_Clear_Count>(PacketCode.COMM_PROTOCOL_RESET_AWAKEN_DUNGEON_CLEAR_COUNT, p => p.Send()));
+		Assert.Equal(0, ai.account.constellationEnterCount);
+		Assert.Equal(1, ai.account.constellationResetCount);
+		Assert.Equal(10000 - 900, ai.account.Gold);
+	}
+
+	[Fact]
+	public void PersonalRaidStartEndAndRankBoard()
+	{
+		GameServer.Server server = TestWorld.Login();
+		PartyHero();
+		ai.PersonalRaid.iBossIndex = 1;
+		Assert.Equal(ErrorCode.ERROR_PersonalRaid_not_same_boss, TestWorld.Request<NetWork_PersonalRaidEnd>(PacketCode.COMM_PROTOCOL_PERSONALRAID_END, p => p.Send(4001, true, 1f)));
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_PersonalRaidStart>(PacketCode.COMM_PROTOCOL_PERSONALRAID_START, p => p.Send(4001, 1)));
+		Assert.Equal(800, ai.BattleGain.GetAreaInfo(0).iGold);
+		Assert.Equal(SBigBossInfo.eStatus.Find, ai.PersonalRaid.Status);
+		Assert.Equal(DateTime.Now.Date.AddDays(1), ai.PersonalRaid.DtEndTime);
+
+		NetWork_PersonalRaidEnd end = null;
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_PersonalRaidEnd>(PacketCode.COMM_PROTOCOL_PERSONALRAID_END, p => { end = p; p.Send(4001, true, 83.4567f); }));
+		Assert.True(end.bNewRecord);
+		Assert.Equal(800, end.IncGold);
+		Assert.Equal(83456L, ai.PersonalRaid.GetServerRecord(1).lTime);
+		Assert.Equal(1, ai.PersonalRaid.clearCount);
+
+		GameServer.Account other = server.accounts.Login("", "other-device");
+		other.Set("raid_1", new JsonObject { ["floor"] = 3, ["time"] = 1000 });
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_PersonalRaidRank>(PacketCode.COMM_PROTOCOL_PERSONALRAID_RANK, p => p.Send(1)));
+		Assert.Equal(new[] { 3, 1 }, ai.PersonalRaid.ListRankInfo.ConvertAll(r => r.iFloor).ToArray());
+		Assert.Equal(1, ai.PersonalRaid.iRankFloor);
+		Assert.Equal(2, ai.PersonalRaid.iLastRank);
+	}
+
+	[Fact]
+	public void DestinyDiceBuyBetAndRoll()
+	{
+		TestWorld.Login();
+		DestinyDiceCtrl dice = SingletonTemplate<DestinyDiceCtrl>.Instance;
+		dice.iPosition = 0;
+		dice.DicBlockRate.Clear();
+		Assert.Equal(ErrorCode.ERROR_Not_Enough_Crystal, TestWorld.Request<Network_DestinyBuyDice>(PacketCode.COMM_PROTOCOL_DESTINY_BUY_DICE, p => p.Send(0, 1000)));
+		Assert.Equal(2, dice.sNormalDice);
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<Network_DestinyBuyDice>(PacketCode.COMM_PROTOCOL_DESTINY_BUY_DICE, p => p.Send(1, 2)));
+		Assert.Equal(2, dice.sOddDice);
+		Assert.Equal(80, ai.account.Crystal);
+
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<Network_DestinyBetting>(PacketCode.COMM_PROTOCOL_DESTINY_BETTING, p => p.Send(1)));
+		Assert.Equal(2, dice.DicBlockRate[(short)Server().Int("dice_bet_position")]);
+		Assert.Equal(70, ai.account.Crystal);
+
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<Network_DestinyRollDice>(PacketCode.COMM_PROTOCOL_DESTINY_ROLL_DICE, p => p.Send(1)));
+		Assert.Equal(1, dice.iLastDiceSpot % 2);
+		Assert.Equal(Server().Int("dice_position"), dice.iPosition);
+		Assert.Equal(1, dice.sOddDice);
+		Assert.Equal(Server().Int("dice_bet_rate") == 0, dice.listReward.Exists(r => r.type == DestinyDiceCtrl.ERewardType.BlockMission));
+		DestinyDiceCtrl.DiceEvent ev = Assert.Single(dice.eventInfo.listEvent);
+		Assert.Equal(DestinyDice.DiceEventType.FreeDice, ev.type);
+		Assert.Equal(DateTime.Now.Date.AddDays(7), ev.dtEnd);
+
+		Assert.Equal(ErrorCode.ERROR_NOT_ENOUGH_DICE, TestWorld.Request<Network_DestinyRollDice>(PacketCode.COMM_PROTOCOL_DESTINY_ROLL_DICE, p => p.Send(2)));
+		Assert.Equal(1, dice.sOddDice);
+	}
+}
