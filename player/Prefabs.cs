@@ -15,9 +15,9 @@ public static class Prefabs
 		UIWorldMap map = Resources.Load<UIWorldMap>(typeof(UIWorldMap).Name);
 		for (int i = 1; i <= 3; ++i)
 		{
-			GameObject go = Child(map.transform, "Continent" + i);
-			Child(go.transform, UIStageButton.StringKey.SelectLine);
-			go.AddComponent<UIStageButton>().Continent = i;
+			UIStageButton bt = Part<UIStageButton>(map.transform, "Continent" + i);
+			bt.Continent = i;
+			Part<GameObject>(bt.transform, UIStageButton.StringKey.SelectLine);
 		}
 	}
 
@@ -27,25 +27,31 @@ public static class Prefabs
 	{
 		for (int i = 1; i <= 3; ++i)
 		{
-			GameObject unit = Child(item.BtDefault.transform, "Unit" + i);
-			Child(unit.transform, "Icon").AddComponent<UISprite>();
-			Child(unit.transform, "BossMark").AddComponent<UISprite>();
+			GameObject unit = Part<GameObject>(item.BtDefault.transform, "Unit" + i);
+			Part<UISprite>(unit.transform, "Icon");
+			Part<UISprite>(unit.transform, "BossMark");
 		}
-		GameObject reward = Child(Child(item.goBody.transform, "Reward").transform, "MainItem");
-		Child(reward.transform, "Icon").AddComponent<UISprite>();
-		Child(reward.transform, "Name").AddComponent<UILabel>();
-		Child(reward.transform, "Desc").AddComponent<UILabel>();
+		GameObject reward = Part<GameObject>(Part<GameObject>(item.goBody.transform, "Reward").transform, "MainItem");
+		Part<UISprite>(reward.transform, "Icon");
+		Part<UILabel>(reward.transform, "Name");
+		Part<UILabel>(reward.transform, "Desc");
 		item.SpStarCount = new UISprite[3];
 		for (int i = 0; i < 3; ++i)
-			item.SpStarCount[i] = Child(item.transform, "Star" + (i + 1)).AddComponent<UISprite>();
+			item.SpStarCount[i] = Part<UISprite>(item.transform, "Star" + (i + 1));
 		item.BtStart.transform.parent = item.goExpand.transform;
 		item.BtInstantComplete.transform.parent = item.goExpand.transform;
 	}
 
-	static GameObject Child(Transform parent, string name)
+	/// <summary>A part of a prefab: loaded as an asset of its own path, so that it is no scene object.</summary>
+	static T Part<T>(Transform parent, string name) where T : Object
 	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		return go;
+		T part = Resources.Load<T>(Path(parent) + "/" + name);
+		(part is Component ? ((Component)(Object)part).transform : ((GameObject)(Object)part).transform).parent = parent;
+		return part;
+	}
+
+	static string Path(Transform t)
+	{
+		return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
 	}
 }

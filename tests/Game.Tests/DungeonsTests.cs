@@ -139,4 +139,67 @@ public class DungeonsTests
 		Assert.Equal(ErrorCode.ERROR_NOT_ENOUGH_DICE, TestWorld.Request<Network_DestinyRollDice>(PacketCode.COMM_PROTOCOL_DESTINY_ROLL_DICE, p => p.Send(2)));
 		Assert.Equal(1, dice.sOddDice);
 	}
+
+	static GameObject Active(string name)
+	{
+		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+			if (go.name == name && go.activeInHierarchy)
+				return go;
+		return null;
+	}
+
+	static void Click(string name)
+	{
+		Assert.True(TestWorld.RunUntil(() => Active(name) != null), name);
+		NGUITools.Click(Active(name));
+		Engine.Step();
+	}
+
+	[Fact]
+	public void StageListFromWorldMapToPartyScreen()
+	{
+		TestWorld.Login(true);
+		Assert.True(TestWorld.RunUntil(() => ai.stage.currentEventMap != null));
+		ai.stage.DicSubStage[100] = 1;
+		ai.stage.DicStageStar[1001] = 3;
+		UIStageButton.CurrentContinent = 0;
+		Click("BtWorldMap");
+		Click("Continent2");
+		Assert.Equal("Closed", Popup_Tooltip.instance.LbMessage.text);
+		Click("Continent1");
+		Assert.False(Popup_StorySelectMap.IsInstance());
+		Assert.True(Active("Continent1").transform.Find("SelectLine").gameObject.activeSelf);
+		Click("Continent1");
+
+		UIMapItem first = Active("Map1001").GetComponent<UIMapItem>();
+		Assert.Equal("Forest Road", first.MapName.text);
+		Assert.False(first.Go_Lock.activeSelf);
+		Assert.Equal("Monsters block the road to the castle.", first.StoryText.text);
+		Assert.Equal("starsystem_05", first.SpStarCount[2].spriteName);
+		UIMapItem second = Active("Map1002").GetComponent<UIMapItem>();
+		Assert.True(second.Go_Lock.activeSelf);
+		Assert.Equal("starsystem_12", second.SpGoldExp.spriteName);
+		Assert.True(second.BtDefault.transform.Find("Unit2/BossMark").gameObject.activeSelf);
+		Assert.Null(Active("Map1801"));
+
+		UIMapItem ev = Active("Map1901").GetComponent<UIMapItem>();
+		Assert.True(TestWorld.RunUntil(() => ev.LbEventTimer.text.StartsWith("Remaining ")));
+		Assert.Equal("Event Box", ev.goBody.transform.Find("Reward/MainItem/Name").GetComponent<UILabel>().text);
+		ai.stage.ListEventMapInfo.Clear();
+		Assert.True(TestWorld.RunUntil(() => !ev.gameObject.activeSelf));
+
+		Click("Map1001");
+		Assert.Equal(320, first.SpBackGround.height);
+		Click("BtInstantComplete");
+		Assert.Equal(1001, Popup_InstantComplete.instance.iMapIndex);
+		Click("Map1001");
+		Assert.Equal(120, first.SpBackGround.height);
+		Assert.Null(Active("BtStart"));
+		Click("Map1001");
+		Click("BtStart");
+		Assert.Equal(1001, SceneController.MapInfo.Index);
+		Assert.True(TestWorld.RunUntil(() => Active("UIPartyMng(Clone)") != null));
+		Assert.Equal("Forest Road", UnityEngine.Object.FindObjectOfType<UIPartyMng>().LbMapName.text);
+		Assert.Empty(Engine.exceptions);
+	}
 }
