@@ -42,8 +42,7 @@ public class Network_DestinyBuyDice : NetWork_Base
             dice_info_temp.GetField(ref even_dice_count, packet_string.even_dice);
             SingletonTemplate<DestinyDiceCtrl>.Instance.RefreshDiceCount(normal_dice_count, odd_dice_count, even_dice_count);
 
-            // An unreadable refresh time becomes DateTime.MaxValue; this handler only parses it
-            // and does not pass it on.
+            // An unreadable refresh time becomes DateTime.MaxValue.
             DateTime dtRefresh_date = DateTime.MinValue;
             string refresh_date_temp = string.Empty;
             dice_info_temp.GetField(ref refresh_date_temp, packet_string.refresh_time);
@@ -51,6 +50,7 @@ public class Network_DestinyBuyDice : NetWork_Base
             {
                 dtRefresh_date = DateTime.MaxValue;
             }
+            SingletonTemplate<DestinyDiceCtrl>.Instance.RefreshDiceFreeTime(dtRefresh_date);
         }
 
         #endregion
@@ -66,8 +66,6 @@ public class Network_DestinyBuyDice : NetWork_Base
             JSONObject event_detail_temp = event_info_temp.GetField(packet_string.event_detail);
             if (event_detail_temp != null)
             {
-                // The event list is cleared whenever event_detail is present, but this handler
-                // adds no entries back.
                 SingletonTemplate<DestinyDiceCtrl>.Instance.eventInfo.ClearEventList();
                 int iEvent_type = 0;
                 int iEvent_subtype = 0;
@@ -83,6 +81,7 @@ public class Network_DestinyBuyDice : NetWork_Base
                 {
                     dtStart_time = DateTime.MaxValue;
                 }
+                datetime_temp = string.Empty;
                 event_detail_temp.GetField(ref datetime_temp, packet_string.end_time);
                 if (DateTime.TryParse(datetime_temp, out dtEnd_time) == false)
                 {
@@ -94,13 +93,12 @@ public class Network_DestinyBuyDice : NetWork_Base
                 {
                     int event_value_temp = 0;
                     event_detail_temp.GetField(ref event_value_temp, packet_string.event_value);
+                    SingletonTemplate<DestinyDiceCtrl>.Instance.eventInfo.AddIncDiceEvent(event_ID, dtStart_time, dtEnd_time, event_value_temp);
                 }
 
                 // 시작(시작/미션)가산 이벤트
                 else if ((DestinyDice.DiceEventType)iEvent_subtype == DestinyDice.DiceEventType.ChageRate)
                 {
-                    // Each block entry is read from event_info rather than BlockArr[i], and the
-                    // values are only read locally.
                     JSONObject BlockArr = event_detail_temp.GetField(packet_string.block_info);
                     if (BlockArr != null)
                     {
@@ -111,10 +109,11 @@ public class Network_DestinyBuyDice : NetWork_Base
                             int rateValue = 0;
                             int reward_count = 0;
 
-                            event_info_temp.GetField(ref block_idx, packet_string.position);
-                            event_info_temp.GetField(ref item_idx, packet_string.item_index);
-                            event_info_temp.GetField(ref rateValue, packet_string.event_value);
-                            event_info_temp.GetField(ref reward_count, packet_string.reward_count);
+                            BlockArr[i].GetField(ref block_idx, packet_string.position);
+                            BlockArr[i].GetField(ref item_idx, packet_string.item_index);
+                            BlockArr[i].GetField(ref rateValue, packet_string.event_value);
+                            BlockArr[i].GetField(ref reward_count, packet_string.reward_count);
+                            SingletonTemplate<DestinyDiceCtrl>.Instance.eventInfo.AddSpecialBlockEvent(event_ID, dtStart_time, dtEnd_time, (byte)block_idx, item_idx, rateValue, reward_count);
                         }
                     }
                 }

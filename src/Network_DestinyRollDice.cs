@@ -82,6 +82,7 @@ public class Network_DestinyRollDice : NetWork_Base
                 {
                     dtStart_time = DateTime.MaxValue;
                 }
+                datetime_temp = string.Empty;
                 event_detail_temp.GetField(ref datetime_temp, packet_string.end_time);
                 if (DateTime.TryParse(datetime_temp, out dtEnd_time) == false)
                 {

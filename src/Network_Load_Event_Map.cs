@@ -46,6 +46,7 @@ public class Network_Load_Event_Map : NetWork_Base
                 {
                     dtStart_Time = DateTime.MaxValue;
                 }
+                datetime_temp = string.Empty;
                 json_EventArray[i].GetField(ref datetime_temp, packet_string.end_time);
                 if (DateTime.TryParse(datetime_temp, out dtEnd_Time) == false)
                 {

@@ -329,6 +329,9 @@ namespace GameServer
 				a.Add("dice_" + iType, iCount);
 			JsonObject r = Wallet(Reply.Error(iError), a);
 			r[dice_info] = DiceInfo(a);
+			JsonObject ev = DiceEvent(a);
+			if (ev != null)
+				r[event_info] = ev;
 			return r;
 		}
 

@@ -122,6 +122,8 @@ public class DungeonsTests
 		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<Network_DestinyBuyDice>(PacketCode.COMM_PROTOCOL_DESTINY_BUY_DICE, p => p.Send(1, 2)));
 		Assert.Equal(2, dice.sOddDice);
 		Assert.Equal(80, ai.account.Crystal);
+		Assert.Single(dice.eventInfo.listEvent);
+		Assert.Equal(DateTime.Now.Date.AddDays(1), dice.dtFreeDice);
 
 		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<Network_DestinyBetting>(PacketCode.COMM_PROTOCOL_DESTINY_BETTING, p => p.Send(1)));
 		Assert.Equal(2, dice.DicBlockRate[(short)Server().Int("dice_bet_position")]);
@@ -138,6 +140,21 @@ public class DungeonsTests
 
 		Assert.Equal(ErrorCode.ERROR_NOT_ENOUGH_DICE, TestWorld.Request<Network_DestinyRollDice>(PacketCode.COMM_PROTOCOL_DESTINY_ROLL_DICE, p => p.Send(2)));
 		Assert.Equal(1, dice.sOddDice);
+	}
+
+	[Fact]
+	public void EventMapWithoutEndTimeIsDropped()
+	{
+		GameServer.Server server = TestWorld.Login();
+		server.On((int)PacketCode.COMM_PROTOCOL_LOAD_EVENT_MAP, (s, req) =>
+		{
+			JsonObject r = GameServer.Reply.Ok();
+			r["431"] = new JsonArray(new JsonObject { ["540"] = 1, ["102"] = "2020-01-01 00:00:00" }, new JsonObject { ["540"] = 2, ["102"] = "2020-01-01 00:00:00", ["543"] = "2099-01-01 00:00:00" });
+			return r;
+		});
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<Network_Load_Event_Map>(PacketCode.COMM_PROTOCOL_LOAD_EVENT_MAP, p => p.Send()));
+		Assert.Equal(2, Assert.Single(ai.stage.ListEventMapInfo).eventID);
+		Assert.Equal(2, ai.stage.currentEventMap.eventID);
 	}
 
 	static GameObject Active(string name)
@@ -187,6 +204,8 @@ public class DungeonsTests
 		Assert.Equal("Event Box", ev.goBody.transform.Find("Reward/MainItem/Name").GetComponent<UILabel>().text);
 		ai.stage.ListEventMapInfo.Clear();
 		Assert.True(TestWorld.RunUntil(() => !ev.gameObject.activeSelf));
+		ev.OnStart();
+		Assert.Equal("The event is over.", UnityEngine.Object.FindObjectOfType<PopupMessagebox>().LbMessage.text);
 
 		Click("Map1001");
 		Assert.Equal(320, first.SpBackGround.height);
