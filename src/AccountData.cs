@@ -22,4 +22,8 @@ public class AccountData
 	{
 		GameKeyMax = 20 + Level;
 	}
+	// guild war: the account's team (0-based), post and attacks left
+	public int GuildWarTeamIndex;
+	public eGuildWarRoll GuildWarRoll;
+	public int GuildWarRemainCount;
 }

@@ -26,11 +26,8 @@ namespace Utility
 		{
 			return System.Enum.Parse(typeof(T), name, ignoreCase);
 		}
-	
 
 		// dungeons (issue 7)
-		/// <summary>One builder shared by the game's code; a user empties it before and after use.</summary>
-		public static System.Text.StringBuilder sharedSB = new System.Text.StringBuilder();
 		public static string stringSpace = " ";
 		public static WaitForSeconds WaitSeconds_1 = new WaitForSeconds(1f);
 
@@ -60,6 +57,23 @@ namespace Utility
 		{
 			foreach (System.Reflection.Assembly asm in System.AppDomain.CurrentDomain.GetAssemblies())
 				Debug.Log(asm.FullName);
+		}
+
+		/// <summary>One builder for building texts; empty it before and after use.</summary>
+		public static System.Text.StringBuilder sharedSB = new System.Text.StringBuilder();
+		public static string stringPlus = "+";
+		public static string stringBar = "-";
+
+		/// <summary>"cur/max"; with bOverRed a count over max is red.</summary>
+		public static string GetCountFormat(int iCur, int iMax, bool bOverRed)
+		{
+			return (bOverRed && iCur > iMax ? "[FF0000]" + iCur + "[-]" : iCur.ToString()) + "/" + iMax;
+		}
+
+		/// <summary>The name of a guild war squad within its league.</summary>
+		public static string GetGuildWarSquadFormat(int iSquad)
+		{
+			return string.Format(Localization.Get("GW_SquadFormat"), iSquad);
 		}
 	}
 }
