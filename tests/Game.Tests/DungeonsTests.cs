@@ -181,6 +181,8 @@ public class DungeonsTests
 		ai.stage.DicSubStage[100] = 1;
 		ai.stage.DicStageStar[1001] = 3;
 		UIStageButton.CurrentContinent = 0;
+		ai.guild.BigBossInfo.iContinent = 1;
+		ai.guild.BigBossInfo.Status = SBigBossInfo.eStatus.Find;
 		Click("BtWorldMap");
 		Click("Continent2");
 		Assert.Equal("Closed", Popup_Tooltip.instance.LbMessage.text);
@@ -198,7 +200,10 @@ public class DungeonsTests
 		Assert.True(second.Go_Lock.activeSelf);
 		Assert.Equal("starsystem_12", second.SpGoldExp.spriteName);
 		Assert.True(second.BtDefault.transform.Find("Unit2/BossMark").gameObject.activeSelf);
-		Assert.Null(Active("Map1801"));
+		UIMapItem boss = Active("Map1801").GetComponent<UIMapItem>();
+		Assert.Equal("The giant stays 24 hours after it is found.", boss.StoryText.text);
+		Assert.Equal("BigBoss_1", boss.SpBigBoss.spriteName);
+		Assert.False(boss.Go_Lock.activeSelf);
 
 		UIMapItem ev = Active("Map1901").GetComponent<UIMapItem>();
 		Assert.True(TestWorld.RunUntil(() => ev.LbEventTimer.text.StartsWith("Remaining ")));
@@ -210,6 +215,7 @@ public class DungeonsTests
 
 		Click("Map1001");
 		Assert.Equal(320, first.SpBackGround.height);
+		Assert.NotNull(Popup_StorySelectMap.instance.scrollView.GetComponent<SpringPanel>());
 		Click("BtInstantComplete");
 		Assert.Equal(1001, Popup_InstantComplete.instance.iMapIndex);
 		Click("Map1001");
