@@ -66,6 +66,15 @@ namespace GameServer
 			return new JsonObject { [clear_count] = a.Int("awaken_clear_count"), [reset_count] = a.Int("awaken_reset_count"), [start_time] = Today() };
 		}
 
+		/// <summary>The account's node of that name, stored first when there is none.</summary>
+		static T Stored<T>(Account a, string name, T empty) where T : JsonNode
+		{
+			if (a.data[name] is T node)
+				return node;
+			a.Set(name, empty);
+			return empty;
+		}
+
 		static int[] Row(int[][] table, int index) { return table.FirstOrDefault(r => r[0] == index); }
 
 		/// <summary>The hero seqs of the request, empty slots (0) left out.</summary>
@@ -106,14 +115,13 @@ namespace GameServer
 			}
 			o[levelup] = up;
 			var arr = new JsonArray();
-			JsonObject heroExp = a.data.Obj("hero_exp") ?? new JsonObject();
+			JsonObject heroExp = Stored(a, "hero_exp", new JsonObject());
 			foreach (long seq in heroes)
 			{
 				long lHeroExp = heroExp.Long(seq.ToString()) + iExp;
 				heroExp[seq.ToString()] = lHeroExp;
 				arr.Add(new JsonObject { [hero_seq] = seq, [hero_now_exp] = lHeroExp % 100, [hero_now_level] = 1 + lHeroExp / 100 });
 			}
-			a.Set("hero_exp", heroExp);
 			o[hero_info] = arr;
 			o[now_gold] = a.Long("gold");
 			Wallet(o, a);
@@ -184,10 +192,9 @@ namespace GameServer
 			if (iAreas == 3)
 			{
 				a.Set("awaken_clear_count", a.Int("awaken_clear_count") + 1);
-				JsonArray cleared = a.data.Arr("awaken_cleared") ?? new JsonArray();
+				JsonArray cleared = Stored(a, "awaken_cleared", new JsonArray());
 				if (!cleared.Any(n => (int)n == row[0]))
 					cleared.Add(row[0]);
-				a.Set("awaken_cleared", cleared);
 				ci = ClearInfo(a);
 			}
 			JsonObject r = Reply.Ok();
@@ -250,7 +257,7 @@ namespace GameServer
 			a.Set("raid_boss", 0);
 			bool bWin = req.Int(clear_arena) == 1;
 			string strBoss = "raid_" + boss[0];
-			JsonObject rec = a.data.Obj(strBoss) ?? new JsonObject();
+			JsonObject rec = Stored(a, strBoss, new JsonObject());
 			int iFloor = rec.Int("last_floor") + (bWin ? 1 : 0);
 			long lTime = req.Long(time);
 			bool bNew = bWin && (iFloor > rec.Int("floor") || (iFloor == rec.Int("floor") && lTime < rec.Long("time")));
@@ -262,7 +269,6 @@ namespace GameServer
 			rec["last_floor"] = iFloor;
 			rec["last_time"] = lTime;
 			rec["clear_count"] = rec.Int("clear_count") + 1;
-			a.Set(strBoss, rec);
 			JsonObject r = Reply.Ok();
 			r[clear_level] = iFloor;
 			r[floor] = rec.Int("floor");
