@@ -33,8 +33,10 @@ public class Popup_StorySelectMap : Singleton_AssetUI<Popup_StorySelectMap>
 		tableMap.repositionNow = true;
 	}
 
-	public void CloseWindow(bool bPlaySound, bool bClearList, bool bReturnWorldMap)
+	public void CloseWindow(bool bPlaySound, bool bClearList, bool bTween)
 	{
+		if (bPlaySound)
+			Singleton<SoundManager>.instance.Active(null, SoundKeys.sound_lobby_touch_close, eSoundType.SoundsUI);
 		if (bClearList)
 			ClearList();
 		gameObject.SetActive(false);
