@@ -7,9 +7,9 @@ public class AccountData
 	public int Level;
 	public int Exp;
 	public int Gold;
+	public int Crystal;
 
 	// dungeons (issue 7)
-	public int Crystal;
 	public int GameKey;
 	public int GameKeyMax;
 	public int BattleStone;

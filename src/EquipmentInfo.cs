@@ -1,12 +1,14 @@
 /// <summary>
-/// One piece of equipment of an account or of a hero.
+/// An equipment item.
 /// </summary>
 public class EquipmentInfo
 {
-	public long uid;
-	public int index;
-	public int grade;
-	public bool isNew;
+	/// <summary>The grade in the item table; 0 for an unknown item.</summary>
+	public static int GetItemGrade(int itemIndex)
+	{
+		ResItem item = Singleton<ResourceManager>.instance.GetResItem(itemIndex);
+		return item != null ? item.Grade : 0;
+	}
 
 	// stage list (issue 7)
 	public static int GetItemSetNumber(int itemIndex)

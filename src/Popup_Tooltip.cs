@@ -1,25 +1,32 @@
 using UnityEngine;
 
 /// <summary>
-/// A short note with a title; with iSeconds above 0 it hides itself after that time.
+/// A short tooltip with title and message that hides itself after a while.
 /// </summary>
 public class Popup_Tooltip : Singleton_AssetUI<Popup_Tooltip>
 {
+	public const float ShowTime = 2f;
+
 	public UILabel LbTitle;
 	public UILabel LbMessage;
+
 	float fHideTime;
 
-	public void ShowTooltip(string title, string msg, int iStyle = 0, int iSeconds = 0)
+	public void ShowTooltip(string title, string msg, int iWidth = 0, int iHeight = 0)
 	{
-		LbTitle.text = title;
-		LbMessage.text = msg;
-		fHideTime = iSeconds > 0 ? Time.time + iSeconds : float.MaxValue;
+		LbTitle.text = title ?? string.Empty;
+		LbMessage.text = msg ?? string.Empty;
+		if (iWidth > 0)
+			LbMessage.width = iWidth;
+		if (iHeight > 0)
+			LbMessage.height = iHeight;
+		fHideTime = Time.realtimeSinceStartup + ShowTime;
 		gameObject.SetActive(true);
 	}
 
 	void Update()
 	{
-		if (Time.time >= fHideTime)
+		if (Time.realtimeSinceStartup >= fHideTime)
 			gameObject.SetActive(false);
 	}
 }

@@ -1,10 +1,12 @@
 /// <summary>
-/// A row of the creature table: the model prefab of a hero or monster.
+/// A row of the creature table: the model prefab of a hero or monster, its name and grade.
 /// </summary>
 public class ResCreature
 {
 	public int index;
 	public string ModelName;
+	public string Name;
+	public int Grade;
 
 	// stage list (issue 7)
 	public enum eType

@@ -19,6 +19,8 @@ public class ResourceManager : Singleton<ResourceManager>
 	Dictionary<int, string> DicLoadingImage = new Dictionary<int, string>();
 	Dictionary<ResLockContents.eContents, ResLockContents> DicLockContents = new Dictionary<ResLockContents.eContents, ResLockContents>();
 	Dictionary<int, ResCreature> DicCreature = new Dictionary<int, ResCreature>();
+	Dictionary<int, ResItem> DicItem = new Dictionary<int, ResItem>();
+	Dictionary<int, ResSpellOption> DicSpellOption = new Dictionary<int, ResSpellOption>();
 
 	public override void Init()
 	{
@@ -30,6 +32,10 @@ public class ResourceManager : Singleton<ResourceManager>
 			DicLockContents[rl.Contents] = rl;
 		foreach (ResCreature rc in LoadTable<ResCreature>("Creature"))
 			DicCreature[rc.index] = rc;
+		foreach (ResItem ri in LoadTable<ResItem>("Item"))
+			DicItem[ri.index] = ri;
+		foreach (ResSpellOption rs in LoadTable<ResSpellOption>("SpellOption"))
+			DicSpellOption[rs.index] = rs;
 	}
 
 	/// <summary>The rows of Resources/name.json; none when the table is missing.</summary>
@@ -94,6 +100,19 @@ public class ResourceManager : Singleton<ResourceManager>
 		public string SpriteName;
 	}
 
+	public ResItem GetResItem(int index)
+	{
+		ResItem ri;
+		return DicItem.TryGetValue(index, out ri) ? ri : null;
+	}
+
+	/// <summary>Null when there is no such option (index 0: none).</summary>
+	public ResSpellOption GetResSpellOption(int index)
+	{
+		ResSpellOption rs;
+		return DicSpellOption.TryGetValue(index, out rs) ? rs : null;
+	}
+
 	// stage list and awakening dungeon (issue 7)
 	public float fConstellResetDiscountValue;
 	/// <summary>The story stage numbers that pay extra gold or exp.</summary>
@@ -101,17 +120,8 @@ public class ResourceManager : Singleton<ResourceManager>
 	public int iExpStage { get { return stageSetting.ExpStage; } }
 	List<ResConstellResetPrice> listConstellResetPrice = LoadTable<ResConstellResetPrice>("ConstellResetPrice");
 	List<ResEventMap> listEventMap = LoadTable<ResEventMap>("EventMap");
-	Dictionary<int, ResItem> DicItem = Index<ResItem>("Item", r => r.index);
-	Dictionary<int, ResSetOption> DicItemSet = Index<ResSetOption>("SetOption", r => r.index);
+	List<ResSetOption> listItemSet = LoadTable<ResSetOption>("SetOption");
 	ResStageSetting stageSetting = StageSetting();
-
-	static Dictionary<int, T> Index<T>(string table, System.Func<T, int> key)
-	{
-		Dictionary<int, T> dic = new Dictionary<int, T>();
-		foreach (T row in LoadTable<T>(table))
-			dic[key(row)] = row;
-		return dic;
-	}
 
 	static ResStageSetting StageSetting()
 	{
@@ -130,16 +140,9 @@ public class ResourceManager : Singleton<ResourceManager>
 		listConstellResetPrice.Add(info);
 	}
 
-	public ResItem GetResItem(int index)
-	{
-		ResItem row;
-		return DicItem.TryGetValue(index, out row) ? row : null;
-	}
-
 	public ResSetOption GetItemSet(int index)
 	{
-		ResSetOption row;
-		return DicItemSet.TryGetValue(index, out row) ? row : null;
+		return listItemSet.Find(r => r.index == index);
 	}
 
 	public ResGuildInfo GetResGuildInfo()

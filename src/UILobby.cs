@@ -51,4 +51,13 @@ public class UILobby : MonoBehaviour, IManagerUI
 
 	// stage list (issue 7)
 	public UIButton BtWorldMap;
+
+	// Chat: entering the lobby (again after a new login) joins the chat channel; BtChat opens the chat window.
+	public UIButton BtChat;
+
+	void Start()
+	{
+		BtChat.onClick.Add(new EventDelegate(() => Singleton<ChatManager>.instance.OpenChatWindow()));
+		Singleton<ChatManager>.instance.SendEnterChennel(Singleton<ChatManager>.instance.GetChannel());
+	}
 }

@@ -1,9 +1,9 @@
 /// <summary>
-/// What a price is paid in.
+/// The currency a price is paid in.
 /// </summary>
 public enum eConsumeType
 {
-	None = 0,
-	Gold = 1,
-	Crystal = 2,
+	None,
+	Gold,
+	Crystal,
 }
