@@ -7,4 +7,19 @@ public class ResCreature
 	public string ModelName;
 	public string Name;
 	public int Grade;
+
+	// stage list (issue 7)
+	public enum eType
+	{
+		Character,
+		DeathKnight,
+		Wishcharacter,
+		EXPCharacter,
+		EvolutionCharacter,
+		TranscendCharacter,
+		Boss,
+	}
+
+	public eType Type;
+	public string IconName = string.Empty;
 }

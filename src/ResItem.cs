@@ -9,4 +9,9 @@ public class ResItem
 	public eType Type;
 	public string Name;
 	public int Grade;
+
+	// stage list (issue 7)
+	public string IconName = string.Empty;
+	/// <summary>The item set an equipment item belongs to; 0: none.</summary>
+	public int SetNumber;
 }
