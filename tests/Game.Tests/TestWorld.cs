@@ -22,7 +22,8 @@ public static class TestWorld
 		if (server != null)
 			server.Stop();
 		Engine.Reset();
-		Engine.PlayerPrefsPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-prefs.json");
+		Engine.PlayerPrefsPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-prefs-" + Environment.ProcessId + ".json");
+		MainLobbyController.StackOpenUI.Clear();
 		PlayerPrefs.DeleteAll();
 		server = new GameServer.Server();
 		int port = server.Start(0);
