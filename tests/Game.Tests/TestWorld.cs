@@ -23,7 +23,7 @@ public static class TestWorld
 			server.Stop();
 		Engine.Reset();
 		Engine.PlayerPrefsPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-prefs-" + Environment.ProcessId + ".json");
-		MainLobbyController.StackOpenUI.Clear();
+		MainLobbyController.StackOpenUI = new System.Collections.Generic.Stack<SUIState>();
 		PlayerPrefs.DeleteAll();
 		server = new GameServer.Server();
 		int port = server.Start(0);
