@@ -10,6 +10,13 @@ public class EquipmentInfo
 		return item != null ? item.Grade : 0;
 	}
 
+	// stage list (issue 7)
+	public static int GetItemSetNumber(int itemIndex)
+	{
+		ResItem res = Singleton<ResourceManager>.instance.GetResItem(itemIndex);
+		return res != null ? res.SetNumber : 0;
+	}
+
 	public long uid;
 	public int index;
 }

@@ -7,6 +7,10 @@ public class HeroInfo
 {
 	public int heroIndex;
 
+	// dungeons (issue 7)
+	public int exp;
+	public int level;
+
 	/// <summary>The awakened title of that hero (localization HeroAwake_index).</summary>
 	public static string GetHeroAwake(int heroIndex)
 	{
