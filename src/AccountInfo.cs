@@ -22,6 +22,7 @@ public class AccountInfo : Singleton<AccountInfo>
 	public EnemyPartyInfo EnemyParty = new EnemyPartyInfo();
 	public KabbalahInfo Kabbalah = new KabbalahInfo();
 	public BattleGainInfo BattleGain = new BattleGainInfo();
+	public ArenaInfo Arena = new ArenaInfo();
 	public bool IsShowArenaCup;
 	public int iNewMessageCount;
 	/// <summary>Messages of rewards received, shown one after another by ShowPopupRewardable.</summary>

@@ -26,4 +26,6 @@ public static class AssetBundleNames
 	public static string UIArenaCup = "uiarenacup";
 	public static string UIDeathKnight = "uideathknight";
 	public static string UIHeroChallenge = "uiherochallenge";
+	public static string Effect = "effect";
+	public static string Battle = "battle";
 }

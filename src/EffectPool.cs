@@ -8,6 +8,15 @@ using UnityEngine;
 /// idle effects are handed out again instead of being instantiated.
 /// </summary>
 public class EffectPool : Singleton<EffectPool> {
+
+	/// <summary>Effect prefab indices, as int constants for GetEffect and ForcePrecache.</summary>
+	public static class EffectPoolIndex
+	{
+		public const int HitEffect_Normal = 9;
+		public const int HitEffect_Range = 10;
+		public const int HitEffect_Regeneration = 11;
+		public const int BuffMarkCupArena = 1024;
+	}
 	
 	public Transform cachedTransform;
 	

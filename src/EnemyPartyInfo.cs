@@ -9,4 +9,7 @@ public class EnemyPartyInfo
 	public long[] HeroSeq = new long[5];
 	public Dictionary<long, HeroInfo> Heroes = new Dictionary<long, HeroInfo>();
 	public KabbalahInfo Kabbalah = new KabbalahInfo();
+
+	public long lLeaderHeroSeq;
+	public PartyInfo.Formation eFormation;
 }

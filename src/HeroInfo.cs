@@ -1,7 +1,20 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// One hero of an account.
 /// </summary>
 public class HeroInfo
 {
 	public int heroIndex;
+
+	public long uid;
+	public int level = 1;
+	public int grade = 1;
+	/// <summary>What the hero drops when it dies in battle.</summary>
+	public List<int> listDeadDropItem = new List<int>();
+
+	public void AddDeadDropItem(int itemId)
+	{
+		listDeadDropItem.Add(itemId);
+	}
 }

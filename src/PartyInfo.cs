@@ -21,4 +21,30 @@ public class PartyInfo
 			return 0;
 		return uid;
 	}
+
+	/// <summary>Front: slots at points 5-9, Back: 10-14 (see GameController_Arena.FindSpawnPointAreaBySlot).</summary>
+	public enum Formation { Front, Back }
+
+	public Formation eFormation;
+	public long lLeaderHeroUID;
+
+	/// <summary>Only the account's own heroes count.</summary>
+	public long GetPartySlotUID(int slot)
+	{
+		return GetPartySlotUID(slot, true);
+	}
+
+	/// <summary>The leader, or the first hero of the party when none is set.</summary>
+	public long GetLeaderHeroUID()
+	{
+		for (int i = 0; lLeaderHeroUID <= 0 && i < SlotUID.Length; ++i)
+			if (SlotUID[i] > 0)
+				return SlotUID[i];
+		return lLeaderHeroUID;
+	}
+
+	public Formation GetFormation()
+	{
+		return eFormation;
+	}
 }

@@ -5,4 +5,15 @@ public class ResCreature
 {
 	public int index;
 	public string ModelName;
+
+	// battle stats at level 1; AttackSpeed is the time between attacks, Range the reach of an attack
+	public float HP = 100f;
+	public float Attack;
+	public float Defense;
+	public float AttackSpeed = 1f;
+	public float Range = 1.5f;
+	public float Mana = 100f;
+	public float Critical;
+	public float Evasion;
+	public int UltimateSkill;
 }

@@ -8,4 +8,7 @@ public class ResMap
 	public int SpawnIndex;
 	public int IntroLoadingImgIndex;
 	public int OutroLoadingImgIndex;
+
+	/// <summary>The battle mode the map is fought in: its scene runs that mode's GameController.</summary>
+	public eBattleMode Mode;
 }

@@ -42,7 +42,7 @@ public class ResourceManager : Singleton<ResourceManager>
 	}
 
 	/// <summary>The asset of that name from the bundle; bundles are not separate here, so every bundle holds every asset.</summary>
-	public static T LoadData<T>(string bundleName, string assetName, string ext, bool bUnloadBundle) where T : Object
+	public static T LoadData<T>(string bundleName, string assetName, string ext = "", bool bUnloadBundle = false) where T : Object
 	{
 		return Resources.Load(assetName, typeof(T)) as T;
 	}
@@ -86,6 +86,40 @@ public class ResourceManager : Singleton<ResourceManager>
 			go = (GameObject)Instantiate(LoadData<Object>(string.Empty, rc.ModelName, StringKeys.ext, false));
 		Renderer ren = go.GetComponentInChildren<Renderer>(true);
 		mt = ren != null ? ren.sharedMaterial : null;
+	}
+
+	Dictionary<int, ResSkill> DicSkill;
+
+	/// <summary>Null for an unknown skill.</summary>
+	public ResSkill GetResSkill(int index)
+	{
+		if (DicSkill == null)
+		{
+			DicSkill = new Dictionary<int, ResSkill>();
+			foreach (ResSkill rs in LoadTable<ResSkill>("Skill"))
+				DicSkill[rs.Index] = rs;
+		}
+		ResSkill r;
+		return DicSkill.TryGetValue(index, out r) ? r : null;
+	}
+
+	/// <summary>The battle screen of the modes without one of their own; it carries UIBattleMain.</summary>
+	public Object GetBattleRootPrefab()
+	{
+		return LoadData<UIBattleMain>(AssetBundleNames.Battle, "BattleRoot").gameObject;
+	}
+
+	/// <summary>The arena's battle screen; it carries UIBattleMain_Arena.</summary>
+	public Object GetBattleRoot_ArenaPrefab()
+	{
+		return LoadData<UIBattleMain_Arena>(AssetBundleNames.Battle, "BattleRoot_Arena").gameObject;
+	}
+
+	/// <summary>The prefab of effect index idx (FX_idx); it carries Effect.</summary>
+	public Object GetEffectPrefab(int idx)
+	{
+		Effect eff = LoadData<Effect>(AssetBundleNames.Effect, "FX_" + idx, StringKeys.ext);
+		return eff != null ? eff.gameObject : null;
 	}
 
 	class ResLoadingImage

@@ -4,7 +4,14 @@
 public class SpawnData
 {
 	public int SpawnIndex;
-	public int Area;
+	public int AreaIndex;
 	public int UnitIndex;
 	public int UnitGroupIndex;
+
+	public int UnitLevel = 1;
+	public int UnitGrade = 1;
+	public int UnitSkillLevel = 1;
+	public int Wave;
+	public float SpawnTime;
+	public int SpawnPointIndex;
 }

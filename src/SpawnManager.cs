@@ -22,9 +22,9 @@ public class SpawnManager : Singleton<SpawnManager>
 		{
 			if (sd.SpawnIndex != spawnIndex)
 				continue;
-			while (listArea.Count <= sd.Area)
+			while (listArea.Count <= sd.AreaIndex)
 				listArea.Add(new List<SpawnData>());
-			listArea[sd.Area].Add(sd);
+			listArea[sd.AreaIndex].Add(sd);
 		}
 	}
 

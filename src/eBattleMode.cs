@@ -7,4 +7,5 @@ public enum eBattleMode
 	BIGBOSS,
 	EVENTMAP,
 	GUILDWAR,
+	ARENA,
 }

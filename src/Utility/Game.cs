@@ -26,5 +26,37 @@ namespace Utility
 		{
 			return System.Enum.Parse(typeof(T), name, ignoreCase);
 		}
+
+		public static string AppendString(string a, string b)
+		{
+			return string.Concat(a, b);
+		}
+
+		public static readonly WaitForSeconds WaitSeconds_1 = new WaitForSeconds(1f);
+
+		/// <summary>Modes the battle plays itself: the player's touches do not command units.</summary>
+		public static bool IsAutoPlayMode(eBattleMode mode)
+		{
+			return mode == eBattleMode.GUILDWAR;
+		}
+
+		public enum ECustomLayer { SelectUnit, PickableObject, Navi }
+
+		/// <summary>The layer objects of that kind are on (units, pickable objects, walkable ground).</summary>
+		public static int GetLayer(ECustomLayer layer)
+		{
+			return 8 + (int)layer;
+		}
+
+		public static int GetCustomLayerMask(ECustomLayer layer)
+		{
+			return 1 << GetLayer(layer);
+		}
+
+		/// <summary>Whether the pointer is over a UI widget, so a touch belongs to the UI and not to the battle.</summary>
+		public static bool IsHitUI()
+		{
+			return UICamera.hoveredObject != null;
+		}
 	}
 }

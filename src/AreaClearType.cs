@@ -1,0 +1,6 @@
+public enum AreaClearType
+{
+	None,
+	Clear,
+	Fail,
+}

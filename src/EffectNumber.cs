@@ -1,0 +1,70 @@
+/// <summary>
+/// Effect prefab indices (EffectPool.GetEffect takes them as int): status effects and crowd-control effects.
+/// </summary>
+public class EffectNumber
+{
+	public enum eCrowdFX
+	{
+		Levitation = 200,
+		Ice,
+		Shock,
+		Petrifaction,
+		Chain,
+	}
+
+	public enum eFX
+	{
+		Fire = 100,
+		StateResist,
+		Shield,
+		ShieldLink,
+		Blood,
+		Poison,
+		Heal,
+		Seal,
+		Seal2,
+		Invinciblity,
+		ElectricShock,
+		VampireUp,
+		Hide,
+		DebuffResist,
+		Manaburn,
+		SkillResist,
+		Evasion,
+		BloodShield,
+		FightBackUP,
+		BloodHeal,
+		CooltimeUP,
+		Ice,
+		Slow,
+		Purify,
+		DeadSoul,
+		RemoveBuff,
+		IceMan,
+		IceSlow,
+		LightningFetter,
+		SummonDisappear,
+		Revive,
+		SkillRange,
+		SkillLine,
+		SkillArc,
+		BuffAttack,
+		DebuffAttack,
+		BuffAttackSpeed,
+		DebuffAttackSpeed,
+		BuffDef,
+		DebuffDef,
+		BuffHP,
+		DebuffHP,
+		BuffMana,
+		DeBuffMana,
+		Blind,
+		Bomb,
+		Sleep,
+		AllTarget,
+		Taunts,
+		Silence,
+		HPRecovery,
+		MoveSpeedUp,
+	}
+}
