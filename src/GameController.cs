@@ -64,10 +64,13 @@ public class GameController : MonoBehaviour
 		StartCoroutine(BattleFlow());
 	}
 
+	/// <summary>The battle's effects go with its scene: the pool forgets them.</summary>
 	protected virtual void OnDestroy()
 	{
 		if (gc == this)
 			gc = null;
+		if (EffectPool.IsInstantiate())
+			Singleton<EffectPool>.instance.Clear();
 	}
 
 	IEnumerator BattleFlow()
