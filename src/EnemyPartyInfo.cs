@@ -12,4 +12,11 @@ public class EnemyPartyInfo
 
 	public long lLeaderHeroSeq;
 	public PartyInfo.Formation eFormation;
+	// the guild war guard fought and its guild
+	public string strUserName = string.Empty;
+	public string GuildName = string.Empty;
+	public int GuildMarkIndex;
+	public int GuildBgIndex;
+	public int GuildLineIndex;
+	public int GuildColorIndex;
 }
