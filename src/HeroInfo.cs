@@ -17,4 +17,10 @@ public class HeroInfo
 	{
 		listDeadDropItem.Add(itemId);
 	}
+
+	/// <summary>The awakened title of that hero (localization HeroAwake_index).</summary>
+	public static string GetHeroAwake(int heroIndex)
+	{
+		return Localization.Get("HeroAwake_" + heroIndex);
+	}
 }

@@ -1,10 +1,12 @@
 /// <summary>
-/// A row of the creature table: the model prefab of a hero or monster.
+/// A row of the creature table: the model prefab of a hero or monster, its name and grade.
 /// </summary>
 public class ResCreature
 {
 	public int index;
 	public string ModelName;
+	public string Name;
+	public int Grade;
 
 	// battle stats at level 1; AttackSpeed is the time between attacks, Range the reach of an attack
 	public float HP = 100f;

@@ -47,4 +47,13 @@ public class UILobby : MonoBehaviour, IManagerUI
 	{
 		MainLobbyController.mc.OpenMenu(eUI.UI_ARENA_CUP);
 	}
+
+	// Chat: entering the lobby (again after a new login) joins the chat channel; BtChat opens the chat window.
+	public UIButton BtChat;
+
+	void Start()
+	{
+		BtChat.onClick.Add(new EventDelegate(() => Singleton<ChatManager>.instance.OpenChatWindow()));
+		Singleton<ChatManager>.instance.SendEnterChennel(Singleton<ChatManager>.instance.GetChannel());
+	}
 }
