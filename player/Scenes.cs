@@ -13,6 +13,7 @@ public static class Scenes
 		Engine.RegisterScene(LoadingController.MainLobbyScene, () => new GameObject("MainLobby").AddComponent<MainLobbyController>());
 		Engine.RegisterScene(LoadingController.LoadingScene, () => new GameObject("Loading").AddComponent<LoadingController>());
 		Engine.RegisterScene(LoadingController.MainLobbyScene, BuildMainLobby);
+		Prefabs.Register();
 		RegisterBattles();
 	}
 
@@ -38,6 +39,8 @@ public static class Scenes
 	{
 		foreach (ResMap rm in ResourceManager.LoadTable<ResMap>("Map"))
 		{
+			if (string.IsNullOrEmpty(rm.SceneName))
+				continue;
 			ResMap map = rm;
 			Engine.RegisterScene(map.SceneName, () => BuildBattle(map));
 		}

@@ -17,6 +17,8 @@ public class CalculateGame : ICalculateGame
 	public LogicData logic = new LogicData();
 	public bool bLoaded;
 	HashSet<Unit> setGhost = new HashSet<Unit>();
+	float fMaxDamage;
+	double dSumDamage;
 
 	/// <summary>Stats grow by a tenth of the level-1 value per level.</summary>
 	static float LevelRate(Unit ut) { return 1f + 0.1f * (System.Math.Max(1, ut.heroInfo.level) - 1); }
@@ -50,6 +52,7 @@ public class CalculateGame : ICalculateGame
 		float fDamage = fOrigDamage * (bCrit ? GetCriticalStrike(Attacker) : 1f);
 		TakeDamage(Victim, Attacker, ref fDamage, ref bCrit, ref bEvasion, ref bPiercing, sk, ref fOrigDamage, 0, true);
 		Victim.TakeDamage(Attacker, fDamage, bCrit, bEvasion, sk, fOrigDamage);
+		PostTakeDamage(Victim, Attacker, fDamage, bCrit, bEvasion, bPiercing, sk, fOrigDamage);
 		return true;
 	}
 
@@ -77,7 +80,11 @@ public class CalculateGame : ICalculateGame
 	}
 
 	public void HealMe(Unit Healer, Unit HealTarget, ref double dAmount, Skill sk, Unit BloodSuckTarget) { dAmount *= 1f + GetSkillHealEnhanceRating(Healer); }
-	public void PostTakeDamage(Unit Victim, Unit Attacker, float fDamage, bool bCrit, bool bEvasion, bool bPiercing, Skill sk, float fOrigDamage) { }
+	public void PostTakeDamage(Unit Victim, Unit Attacker, float fDamage, bool bCrit, bool bEvasion, bool bPiercing, Skill sk, float fOrigDamage)
+	{
+		fMaxDamage = System.Math.Max(fMaxDamage, fDamage);
+		dSumDamage += fDamage;
+	}
 	public void TakeDamage_Buffer(Unit Victim, Unit Attacker, ref float fDamage, bool bCrit, bool bEvasion, bool bPiercing, Skill sk, ref float fOrigDamage, bool isDirectly) { }
 	public float GetDefaultDamageAmplification() { return logic.fDefaultDamageAmplification; }
 	public float GetDoT(Unit Attacker, Unit Victim, bool bApplyRace = false) { return 0f; }
@@ -105,7 +112,14 @@ public class CalculateGame : ICalculateGame
 	public float GetManaRegen(Unit ut) { return GetDefaultManaRegenValue(ut) * (1f + ut.GetBuffValue(Buff.eStat.ManaRegen)); }
 	public float GetDefaultManaRegenValue(Unit ut) { return logic.fDefaultManaRegen; }
 	public float GetHPRegen(Unit ut) { return 0f; }
-	public void NetEnd(NetWork_Base net) { }
+	/// <summary>The end of a battle reports the largest and the total damage dealt in it.</summary>
+	public void NetEnd(NetWork_Base net)
+	{
+		net.packet[packet_string.maxDamage] = (long)fMaxDamage;
+		net.packet[packet_string.sumDamage] = (long)dSumDamage;
+		fMaxDamage = 0f;
+		dSumDamage = 0d;
+	}
 	public bool IsInvincible(Unit ut) { return false; }
 	public void UpdateBuffer(Unit ut) { }
 	public void SetGhost(Unit ut, bool b) { if (b) setGhost.Add(ut); else setGhost.Remove(ut); }

@@ -7,6 +7,9 @@ public class HeroInfo
 {
 	public int heroIndex;
 
+	// dungeons (issue 7)
+	public int exp;
+
 	public long uid;
 	public int level = 1;
 	public int grade = 1;

@@ -8,6 +8,21 @@ public class ResCreature
 	public string Name;
 	public int Grade;
 
+	// stage list (issue 7)
+	public enum eType
+	{
+		Character,
+		DeathKnight,
+		Wishcharacter,
+		EXPCharacter,
+		EvolutionCharacter,
+		TranscendCharacter,
+		Boss,
+	}
+
+	public eType Type;
+	public string IconName = string.Empty;
+
 	// battle stats at level 1; AttackSpeed is the time between attacks, Range the reach of an attack
 	public float HP = 100f;
 	public float Attack;
