@@ -19,6 +19,8 @@ public static class Prefabs
 			bt.Continent = i;
 			Part<GameObject>(bt.transform, UIStageButton.StringKey.SelectLine);
 		}
+		// the drag chain effect: its chain texture below the root
+		Part<FX_DragableTexture>(Resources.Load<GameObject>("FX_Select_Link").transform, "Chain");
 	}
 
 	/// <summary>Three monster icons under the button, the reward block under the body, three stars; start

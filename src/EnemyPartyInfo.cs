@@ -10,6 +10,8 @@ public class EnemyPartyInfo
 	public Dictionary<long, HeroInfo> Heroes = new Dictionary<long, HeroInfo>();
 	public KabbalahInfo Kabbalah = new KabbalahInfo();
 
+	public long lLeaderHeroSeq;
+	public PartyInfo.Formation eFormation;
 	// the guild war guard fought and its guild
 	public string strUserName = string.Empty;
 	public string GuildName = string.Empty;

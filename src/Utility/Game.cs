@@ -40,6 +40,31 @@ namespace Utility
 			return string.Concat(a, b);
 		}
 
+		/// <summary>Modes the battle plays itself: the player's touches do not command units.</summary>
+		public static bool IsAutoPlayMode(eBattleMode mode)
+		{
+			return mode == eBattleMode.GUILDWAR;
+		}
+
+		public enum ECustomLayer { SelectUnit, PickableObject, Navi }
+
+		/// <summary>The layer objects of that kind are on (units, pickable objects, walkable ground).</summary>
+		public static int GetLayer(ECustomLayer layer)
+		{
+			return 8 + (int)layer;
+		}
+
+		public static int GetCustomLayerMask(ECustomLayer layer)
+		{
+			return 1 << GetLayer(layer);
+		}
+
+		/// <summary>Whether the pointer is over a UI widget, so a touch belongs to the UI and not to the battle.</summary>
+		public static bool IsHitUI()
+		{
+			return UICamera.hoveredObject != null;
+		}
+
 		/// <summary>hh:mm:ss, digits only (the result is used as a format).</summary>
 		public static string GetTimeFormat(int h, int m, int s)
 		{

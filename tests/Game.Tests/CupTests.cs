@@ -31,7 +31,7 @@ public class CupTests
 	{
 		server = TestWorld.Login();
 		Entrant(null, "{ \"grade\": 1, \"grade_index\": 1, \"last_round\": 16, \"group\": 1, \"r16_point\": 30, \"attacks\": 2, \"best\": { } }");
-		Entrant("B", "{ \"grade\": 1, \"grade_index\": 1, \"last_round\": 16, \"group\": 1, \"r16_point\": 50, \"party\": { \"ver\": 3, \"formation\": 2, \"leader\": 5000000001,"
+		Entrant("B", "{ \"grade\": 1, \"grade_index\": 1, \"last_round\": 16, \"group\": 1, \"r16_point\": 50, \"party\": { \"ver\": 3, \"formation\": 1, \"leader\": 5000000001,"
 			+ " \"heroes\": [ { \"seq\": 5000000002, \"index\": 1002, \"slot\": 2, \"level\": 7 }, { \"seq\": 5000000001, \"index\": 1001, \"slot\": 1,"
 			+ " \"items\": [ { \"seq\": 71, \"index\": 501 }, { \"seq\": 72, \"index\": 502 } ] } ] }, \"kavala\": [ { \"index\": 3, \"level\": 4 } ] }");
 		Entrant("C", "{ \"grade\": 1, \"grade_index\": 1, \"last_round\": 16, \"group\": 2, \"r16_point\": 10 }");
@@ -160,7 +160,7 @@ public class CupTests
 		Assert.Equal(5000000001L, detail.lLeaderHeroSeq);
 		Assert.Equal(new[] { 5000000001L, 5000000002L }, detail.HeroSeq);
 		Assert.Equal(3, detail.party_ver);
-		Assert.Equal((PartyInfo.Formation)2, detail.eFormation);
+		Assert.Equal(PartyInfo.Formation.Back, detail.eFormation);
 		Assert.Equal(1001, detail.DicHeros[detail.lLeaderHeroSeq].heroIndex);
 		Assert.Equal(2, detail.DicHeros[5000000002L].DicItems.Count);
 		Assert.Equal(4, Assert.Single(detail.mKabbalahInfo.ListSkill).iLevel);
