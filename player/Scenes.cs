@@ -32,6 +32,7 @@ public static class Scenes
 	static readonly System.Collections.Generic.Dictionary<eBattleMode, string> s_dicController = new System.Collections.Generic.Dictionary<eBattleMode, string>
 	{
 		{ eBattleMode.ARENA, "GameController_Arena" },
+		{ eBattleMode.ARENACUP, "GameController_ArenaCup" },
 	};
 
 	/// <summary>A battle scene for each map of the table, with the controller of the map's mode.</summary>
@@ -58,7 +59,7 @@ public static class Scenes
 		GameObject ground = new GameObject("Ground");
 		ground.layer = Utility.Game.GetLayer(Utility.Game.ECustomLayer.Navi);
 		ground.AddComponent<BoxCollider>().size = new Vector3(400f, 0.01f, 400f);
-		bool bArena = map.Mode == eBattleMode.ARENA;
+		bool bArena = map.Mode == eBattleMode.ARENA || map.Mode == eBattleMode.ARENACUP;
 		for (int team = 0; team < 2; ++team)
 			for (int i = 0; i < 20; ++i)
 			{

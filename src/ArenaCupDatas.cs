@@ -35,4 +35,10 @@ public class ArenaCupDatas : Singleton<ArenaCupDatas>
 	public List<TournamentUserInfo> ListTournamentItemInfo = new List<TournamentUserInfo>();
 	public List<ArenaCupLeagueInfo> ListArenaCupLeagueInfo = new List<ArenaCupLeagueInfo>();
 	public List<ArenaCupRewardItem> ListArenaCupRewardItem = new List<ArenaCupRewardItem>();
+
+	/// <summary>The cup applies the ban picks only to a player who has cleared 500 stages.</summary>
+	public bool IsApplyBanSystem()
+	{
+		return Singleton<AccountInfo>.instance.stage.DicStageStar.Count >= 500;
+	}
 }

@@ -33,4 +33,7 @@ public class ResCreature
 	public float Critical;
 	public float Evasion;
 	public int UltimateSkill;
+
+	/// <summary>The hero line the creature belongs to; the winners cup bans heroes by it.</summary>
+	public int UpgradeID;
 }

@@ -121,6 +121,12 @@ public class ResourceManager : Singleton<ResourceManager>
 		return LoadData<UIBattleMain_Arena>(AssetBundleNames.Battle, "BattleRoot_Arena").gameObject;
 	}
 
+	/// <summary>The winners cup's battle screen; it carries UIBattleMain_ArenaCup.</summary>
+	public Object GetBattleRoot_ArenaCupPrefab()
+	{
+		return LoadData<UIBattleMain_ArenaCup>(AssetBundleNames.Battle, "BattleRoot_ArenaCup").gameObject;
+	}
+
 	/// <summary>The prefab of effect index idx (FX_idx); it carries Effect.</summary>
 	public Object GetEffectPrefab(int idx)
 	{

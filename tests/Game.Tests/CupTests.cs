@@ -1,5 +1,6 @@
 using System.Text.Json.Nodes;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [Collection("World")]
@@ -171,5 +172,68 @@ public class CupTests
 		Assert.Null(c.DetailInfo.DicHeros);
 		SetCupRound(8);
 		Assert.Equal(ErrorCode.ERROR_WINNERSCUP_NOT_MATCH_ROUND, SelectTarget(b, 3));
+	}
+
+	/// <summary>Heroes (creature indices, 0: empty slot) by slot; slots 5 and 6 are the reserves. Loaded as the game loads a battle.</summary>
+	static GameController_ArenaCup StartCup(int[] mine, int[] enemy)
+	{
+		TestWorld.Login(true);
+		Assert.True(TestWorld.RunUntil(() => Object.FindObjectOfType<LoadingController>() == null));
+		AccountInfo ai = Singleton<AccountInfo>.instance;
+		ai.PartyManager.party.SlotUID = new long[mine.Length];
+		for (int i = 0; i < mine.Length; ++i)
+			if (mine[i] > 0)
+			{
+				ai.PartyManager.party.SlotUID[i] = 100 + i;
+				ai.Heroes[100 + i] = new HeroInfo { uid = 100 + i, heroIndex = mine[i] };
+			}
+		ai.EnemyParty.iMaxPartyCount = enemy.Length;
+		ai.EnemyParty.HeroSeq = new long[enemy.Length];
+		for (int i = 0; i < enemy.Length; ++i)
+			if (enemy[i] > 0)
+			{
+				ai.EnemyParty.HeroSeq[i] = 200 + i;
+				ai.EnemyParty.Heroes[200 + i] = new HeroInfo { uid = 200 + i, heroIndex = enemy[i] };
+			}
+		for (int i = 0; i < 500; ++i)
+			ai.stage.DicStageStar[i] = 3;
+		ai.ArenaCup.SetThisWeekBanPick(1001, 2101);
+		SceneController.SetMapInfo(Singleton<ResourceManager>.instance.GetResMap(5001), eBattleMode.ARENACUP);
+		LoadingController.SetLoadSceneInfo(SceneController.MapInfo);
+		SceneManager.LoadScene(LoadingController.LoadingScene);
+		Assert.True(TestWorld.RunUntil(() => GameController.gc is GameController_ArenaCup));
+		return (GameController_ArenaCup)GameController.gc;
+	}
+
+	static bool Banned(Unit ut)
+	{
+		return ut.Buffer.Exists(b => b.skill is Skill_Debuff);
+	}
+
+	[Fact]
+	public void CupBattle_ReserveEntersWhenAHeroDiesAndTheBattleRunsToItsResult()
+	{
+		GameController_ArenaCup gc = StartCup(new[] { 1001, 0, 0, 0, 0, 1002 }, new[] { 2101, 0, 0, 0, 0, 2101 });
+		Unit reserve = gc.EnemyHeros[1];
+		Assert.False(gc.MyUnit[1].isSpawn || reserve.isSpawn);
+		Assert.Equal(gc.MyUnit[1].GetMaxMana(), gc.MyUnit[1].GetMana());
+		Assert.Equal(gc.FindPlayerStartPoint(1, 5).transform.position, reserve.tr.position);
+		Assert.True(Banned(gc.MyUnit[0]) && Banned(gc.EnemyHeros[0]) && !Banned(reserve));
+		Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<UIBattleMain_ArenaCup>() != null, 10));
+		UIBattleMain_ArenaCup ui = Object.FindObjectOfType<UIBattleMain_ArenaCup>();
+		Assert.True(ui.BanHero.activeSelf);
+		Assert.Equal("Ares", ui.lbBanHero1.text);
+
+		Assert.True(Engine.RunUntil(() => gc.EnemyHeros[0].isDied, 120));
+		Engine.Step();
+		Assert.True(reserve.isSpawn && Banned(reserve));
+		Assert.Equal(AreaClearType.None, gc.areaClearType);
+
+		Assert.True(Engine.RunUntil(() => ui.ResultWindow.activeSelf, 120));
+		Assert.Equal(AreaClearType.Clear, gc.areaClearType);
+		Assert.Equal(Localization.Get("Arena_Victory"), ui.lbResult.text);
+		Assert.Equal("2", ui.lbTotalKill.text);
+		Assert.Equal(new long[] { 100, 105 }, ui.ResultHeroSeqs);
+		Assert.False(gc.MyUnit[1].isSpawn);
 	}
 }
