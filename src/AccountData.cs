@@ -1,3 +1,5 @@
+using System;
+
 /// <summary>
 /// The account's own values (AccountInfo.account).
 /// </summary>
@@ -7,4 +9,27 @@ public class AccountData
 	public int Level;
 	public int Exp;
 	public int Gold;
+
+	// account area (issue 5)
+	public int Crystal;
+	public int GameKey;
+	public int GameKeyMax;
+	public int BattleStone;
+	public int BattleStoneMax;
+	public int Clearticket;
+	public int HeroDungeonTicket;
+	public DateTime HeroDungeonTicketChargeTime;
+	public int constellationEnterCount;
+	public int constellationResetCount;
+	public int AccountScorePoint;
+
+	/// <summary>The key and battle stone maxima of the account's level (AccountLevel table); unchanged for a level with no row.</summary>
+	public void UpdateMaxValue()
+	{
+		ResAccountLevel res = Singleton<ResourceManager>.instance.GetAccountLevel(Level);
+		if (res == null)
+			return;
+		GameKeyMax = res.key_max;
+		BattleStoneMax = res.battle_stone_max;
+	}
 }

@@ -47,4 +47,35 @@ public class AccountInfo : Singleton<AccountInfo>
 			return;
 		Singleton_AssetUI<PopupMessagebox>.instance.OpenPopup(MessageBoxType.MBT_Confirm, bResult => ShowPopupRewardable(), Localization.Get("Rewardable_Title"), queueRewardable.Dequeue());
 	}
+
+	// account area (issue 5)
+	/// <summary>The account's data has come from the server (a level is set).</summary>
+	public static bool IsValidate { get { return IsInstantiate() && s_Instance.account.Level > 0; } }
+	public static bool IsInstantiate() { return s_Instance != null; }
+
+	/// <summary>Mailbox capacities: messages, hearts, keys.</summary>
+	public int[] iMailMaxCount = new int[3];
+	public AttendanceInfo attendance = new AttendanceInfo();
+	public Dictionary<int, OnlineRewardInfo> DicOnlineReward = new Dictionary<int, OnlineRewardInfo>();
+	public MissionInfo Mission = new MissionInfo();
+
+	/// <summary>Mission progress in a reply: each mission it completes adds a message for ShowPopupRewardable.</summary>
+	public void AddRewardables(JSONObject json)
+	{
+		Mission.AddRewardables(json);
+		List<int> list = Mission.GetRewardableNotifyBuffer();
+		foreach (int iMission in list)
+			queueRewardable.Enqueue(string.Format(Localization.Get("Mission_Rewardable"), Localization.Get(Singleton<ResourceManager>.instance.GetMission(iMission).name)));
+		list.Clear();
+	}
+
+	/// <summary>The message of an item received; bQueue leaves it for ShowPopupRewardable, else it opens now.</summary>
+	public static void ShowPopup_GetItem(ItemInfo item, HeroInfo hero = null, eGetItemLoc loc = eGetItemLoc.None, bool bQueue = false)
+	{
+		string msg = string.Format(Localization.Get("GetItem_Message"), Localization.Get(item.resItem.name), item.iSub_Value);
+		if (bQueue)
+			instance.queueRewardable.Enqueue(msg);
+		else
+			Singleton_AssetUI<PopupMessagebox>.instance.OpenPopup(MessageBoxType.MBT_Confirm, null, Localization.Get("GetItem_Title"), msg);
+	}
 }

@@ -138,7 +138,7 @@ public class MissionInfo
         }
         if (!this._groupSets.ContainsKey(group.resMissionGroup.group_set_index))
         {
-            this._groupSets.Add(group.resMissionGroup.group_set_index, new MissionInfo.MissionGroupSet());
+            this._groupSets.Add(group.resMissionGroup.group_set_index, new MissionInfo.MissionGroupSet { index = group.resMissionGroup.group_set_index });
         }
         this._groupSets[group.resMissionGroup.group_set_index].Add(group);
         this._groups.Add(group.index, group);
@@ -295,6 +295,10 @@ public class MissionInfo
     /// </summary>
     public void Remove(MissionInfo.MissionGroup group)
     {
+        if (this._groups.ContainsKey(group.index))
+        {
+            this._groups.Remove(group.index);
+        }
         if (this._groupSets.ContainsKey(group.resMissionGroup.group_set_index))
         {
             MissionInfo.MissionGroupSet missionGroupSet = this._groupSets[group.resMissionGroup.group_set_index];
@@ -304,10 +308,6 @@ public class MissionInfo
                 this._groupSets.Remove(missionGroupSet.index);
                 MissionInfo.Return(missionGroupSet);
             }
-        }
-        if (this._groups.ContainsKey(group.index))
-        {
-            this._groups.Remove(group.index);
         }
         this._unrewardedGroups.Remove(group);
         this._timeLimitedGroups.Remove(group);

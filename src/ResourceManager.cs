@@ -93,4 +93,47 @@ public class ResourceManager : Singleton<ResourceManager>
 		public int index;
 		public string SpriteName;
 	}
+
+	// account area (issue 5)
+	Dictionary<int, ResItem> DicItem = Index<ResItem>("Item", r => r.index);
+	Dictionary<int, ResMessagePack> DicMessagePack = Index<ResMessagePack>("MessagePack", r => r.index);
+	Dictionary<int, ResMissionGroup> DicMissionGroup = Index<ResMissionGroup>("MissionGroup", r => r.index);
+	Dictionary<int, ResMission> DicMission = IndexMissions();
+	Dictionary<int, ResAccountLevel> DicAccountLevel = Index<ResAccountLevel>("AccountLevel", r => r.level);
+
+	static Dictionary<int, T> Index<T>(string table, System.Func<T, int> key)
+	{
+		Dictionary<int, T> dic = new Dictionary<int, T>();
+		foreach (T row in LoadTable<T>(table))
+			dic[key(row)] = row;
+		return dic;
+	}
+
+	static Dictionary<int, ResMission> IndexMissions()
+	{
+		Dictionary<int, ResMission> dic = Index<ResMission>("Mission", r => r.mission_index);
+		foreach (ResMission rm in dic.Values)
+			foreach (ResMission other in dic.Values)
+				if (other.group_index == rm.group_index && other.mission_index < rm.mission_index)
+					++rm.calculatedOrderInGroup;
+		return dic;
+	}
+
+	static T Find<T>(Dictionary<int, T> dic, int index) where T : class
+	{
+		T row;
+		return dic.TryGetValue(index, out row) ? row : null;
+	}
+
+	public ResItem GetResItem(int index) { return Find(DicItem, index); }
+	public ResMessagePack GetResMessage(int index) { return Find(DicMessagePack, index); }
+	public ResMissionGroup GetMissionGroup(int index) { return Find(DicMissionGroup, index); }
+	public ResMission GetMission(int index) { return Find(DicMission, index); }
+	public ResAccountLevel GetAccountLevel(int level) { return Find(DicAccountLevel, level); }
+
+	/// <summary>A set's groups are shown one after another when its first group names a next one.</summary>
+	public bool IsSequentialGroupInSet(ResMissionGroup first)
+	{
+		return first.next_mission_group_index > 0;
+	}
 }

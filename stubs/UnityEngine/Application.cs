@@ -60,11 +60,6 @@ namespace UnityEngine
 		public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
 	}
 
-	public static class Handheld
-	{
-		public static void Vibrate() { }
-	}
-
 	public static class Random
 	{
 		static System.Random s_random = new System.Random();

@@ -1,0 +1,18 @@
+/// <summary>
+/// A row of the Item table: the item's type, its name key and the count one stack of it holds.
+/// </summary>
+public class ResItem
+{
+	public enum eType
+	{
+		None = 0,
+		Hero = 1,
+		Item = 2,
+		EXPDrug = 3,
+	}
+
+	public int index;
+	public eType Type;
+	public string name = string.Empty;
+	public int iCount;
+}

@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+[Collection("World")]
+public class AccountTests
+{
+	/// <summary>Logs in, waits for the lobby's refresh, and gives the server's account of this client.</summary>
+	static GameServer.Account Enter()
+	{
+		TestWorld.Login();
+		Assert.True(TestWorld.RunUntil(() => MainLobbyController.mc != null && MainLobbyController.mc.bCompleteRefresh));
+		Engine.Step(5);
+		CloseAllPopups();
+		Singleton<AccountInfo>.instance.Mission.Clear();
+		return TestWorld.server.accounts.Find(Singleton<NetWorkObject>.instance.m_UserSeq);
+	}
+
+	/// <summary>Sends through the request's own Send (several requests are internal) and waits for the callback.</summary>
+	static ErrorCode Send(PacketCode code, params object[] args)
+	{
+		ErrorCode? result = null;
+		NetWork_Base p = Singleton<NetWorkObject>.instance.GetPacket(code, c => result = c);
+		p.GetType().GetMethod("Send").Invoke(p, args);
+		Assert.True(TestWorld.RunUntil(() => result.HasValue), "no reply to " + code);
+		return result.Value;
+	}
+
+	static string PopupText()
+	{
+		PopupMessagebox box = UnityEngine.Object.FindObjectOfType<PopupMessagebox>();
+		return box == null || !box.gameObject.activeSelf ? null : box.LbMessage.text;
+	}
+
+	static void CloseAllPopups()
+	{
+		for (PopupMessagebox box; (box = UnityEngine.Object.FindObjectOfType<PopupMessagebox>()) != null; Engine.Step())
+			NGUITools.Click(box.BtConfirm.gameObject.activeSelf ? box.BtConfirm.gameObject : box.BtNo.gameObject);
+	}
+
+	static MissionInfo.MissionGroup Group(int index, DateTime expired, params int[] missions)
+	{
+		List<MissionInfo.Mission> list = new List<MissionInfo.Mission>();
+		foreach (int m in missions)
+		{
+			MissionInfo.Mission mission = MissionInfo.GetMissionInstance();
+			Assert.True(mission.Set(m, 0, 0));
+			list.Add(mission);
+		}
+		MissionInfo.MissionGroup group = MissionInfo.GetMissionGroupInstance();
+		Assert.True(group.Set(list, index, 0, DateTime.MinValue, expired, DateTime.MinValue));
+		return group;
+	}
+
+	/// <summary>The sets of the given groups, as a mission list reply would build them.</summary>
+	static Dictionary<int, MissionInfo.MissionGroupSet> Sets(params MissionInfo.MissionGroup[] groups)
+	{
+		Dictionary<int, List<MissionInfo.MissionGroup>> bySet = new Dictionary<int, List<MissionInfo.MissionGroup>>();
+		foreach (MissionInfo.MissionGroup g in groups)
+		{
+			if (!bySet.ContainsKey(g.resMissionGroup.group_set_index))
+				bySet[g.resMissionGroup.group_set_index] = new List<MissionInfo.MissionGroup>();
+			bySet[g.resMissionGroup.group_set_index].Add(g);
+		}
+		Dictionary<int, MissionInfo.MissionGroupSet> sets = new Dictionary<int, MissionInfo.MissionGroupSet>();
+		foreach (KeyValuePair<int, List<MissionInfo.MissionGroup>> kv in bySet)
+		{
+			MissionInfo.MissionGroupSet set = MissionInfo.GetMissionGroupSetInstance();
+			Assert.True(set.Set(kv.Value));
+			sets[kv.Key] = set;
+		}
+		return sets;
+	}
+
+	[Fact]
+	public void QuestRewardShowsItemThenCompletedMissionAndFailingLevelGivesNothing()
+	{
+		Enter();
+		MissionInfo mi = Singleton<AccountInfo>.instance.Mission;
+		mi.AddMissionGroupSets(Sets(Group(10, DateTime.MinValue, 101, 102)));
+		Assert.False(mi.HasNotice());
+
+		Assert.Equal(ErrorCode.SUCCESS, Send(PacketCode.COMM_PROTOCOL_QUEST_REWARD, 1, 1));
+		Assert.Equal("EXP Potion x1", PopupText());
+		NGUITools.Click(UnityEngine.Object.FindObjectOfType<PopupMessagebox>().BtConfirm.gameObject);
+		Assert.Equal("Mission complete: Claim a quest reward", PopupText());
+		Assert.Equal(1, mi.GetMissionGroup(10).GetMission(101).progress);
+		Assert.True(mi.HasRewardableMission());
+		CloseAllPopups();
+
+		Assert.Equal(ErrorCode.ERROR_NOT_COMPLETE_QUEST_LEVEL, Send(PacketCode.COMM_PROTOCOL_QUEST_REWARD, 1, 3));
+		Assert.Equal("This quest level is not complete.", PopupText());
+		Assert.Empty(Singleton<AccountInfo>.instance.queueRewardable);
+	}
+
+	[Fact]
+	public void ConnectTimeRewardIsMarkedOnceAndResetsNextDay()
+	{
+		Enter();
+		Dictionary<int, OnlineRewardInfo> dic = Singleton<AccountInfo>.instance.DicOnlineReward;
+		dic[3] = new OnlineRewardInfo { reward_stage = 1, reward_time = 20 };
+		Assert.Equal(ErrorCode.SUCCESS, Send(PacketCode.COMM_PROTOCOL_REWARD_CONNECT_TIME, 1, 3));
+		Assert.True(dic[3].is_rewarded);
+		Assert.Equal(ErrorCode.ERROR_ALREADY_GET_REWARD_EVENT, Send(PacketCode.COMM_PROTOCOL_REWARD_CONNECT_TIME, 1, 3));
+		dic[3].RefreshNextDay();
+		Assert.False(dic[3].is_rewarded);
+		Assert.Equal(20, dic[3].reward_time);
+		dic[3].Clear();
+		Assert.Equal(0, dic[3].reward_time);
+	}
+
+	[Fact]
+	public void AttendanceCountsOncePerDay()
+	{
+		Enter();
+		AttendanceInfo att = Singleton<AccountInfo>.instance.attendance;
+		Assert.Equal(ErrorCode.SUCCESS, Send(PacketCode.COMM_PROTOCOL_CHECK_ATTENDANCE));
+		Assert.Equal(1, att.attendanceToday);
+		Assert.True(att.isAttended);
+		Assert.Equal(DateTime.Now.Date, att.prevAttendanceDate.Date);
+		att.isAttended = false;
+		Assert.Equal(ErrorCode.SUCCESS, Send(PacketCode.COMM_PROTOCOL_CHECK_ATTENDANCE));
+		Assert.Equal(1, att.attendanceToday);
+		Assert.False(att.isAttended);
+	}
+
+	[Fact]
+	public void BillingEndRereadsCrystalsAndMailboxButNothingIsPaid()
+	{
+		GameServer.Account acc = Enter();
+		Assert.True(MainLobbyController.mc.TopInfo.MailBoxNew.activeSelf);
+		Singleton<AccountInfo>.instance.iNewMessageCount = 0;
+		Assert.Equal(ErrorCode.SUCCESS, Send(PacketCode.COMM_PROTOCOL_BILLING_END));
+		Assert.Equal(acc.Int("crystal"), Singleton<AccountInfo>.instance.account.Crystal);
+		Assert.Equal(100, Singleton<AccountInfo>.instance.account.Crystal);
+		Assert.Equal(new[] { 100, 50, 30 }, Singleton<AccountInfo>.instance.iMailMaxCount);
+		Assert.False(MainLobbyController.mc.TopInfo.MailBoxNew.activeSelf);
+	}
+
+	[Fact]
+	public void SequentialSetShowsNextGroupAfterReward()
+	{
+		MissionInfo mi = new MissionInfo();
+		mi.AddMissionGroupSets(Sets(Group(10, DateTime.MinValue, 101, 102), Group(11, DateTime.MinValue, 111, 112), Group(20, DateTime.MinValue, 201)));
+		Assert.Equal(new[] { 10, 20 }, mi.GetMissionGroups().ConvertAll(g => g.index));
+
+		mi.OnReceiveReward(10, 101);
+		Assert.Equal(1, mi.GetMissionGroup(10).GetRewardedMissionCount());
+		Assert.True(mi.GetMissionGroup(11).IsMissionLocked(mi.GetMissionGroup(11).GetMission(112)));
+		mi.OnReceiveReward(10, 0);
+		Assert.Equal(new[] { 11, 20 }, mi.GetMissionGroups().ConvertAll(g => g.index));
+		Assert.False(mi.HasMissionGroup(10));
+	}
+
+	[Fact]
+	public void RewardedGroupLeavesTheIndexAndItsSetCanComeBack()
+	{
+		MissionInfo mi = new MissionInfo();
+		mi.AddMissionGroupSets(Sets(Group(20, DateTime.MinValue, 201)));
+		mi.OnReceiveReward(20, 0);
+		Assert.False(mi.HasMissionGroup(20));
+		Assert.Equal(0, mi.GetTotalMissionGroupCount());
+
+		mi.AddMissionGroup(Group(30, DateTime.MinValue, 301));
+		mi.RemoveGroup(30);
+		mi.AddMissionGroupSets(Sets(Group(30, DateTime.MinValue, 301)));
+		Assert.Equal(new[] { 30 }, mi.GetMissionGroups().ConvertAll(g => g.index));
+	}
+
+	[Fact]
+	public void MissionProgressFromReplyAndTimeLimitedExpiry()
+	{
+		MissionInfo mi = new MissionInfo();
+		mi.AddMissionGroupSets(Sets(Group(10, DateTime.MinValue, 101, 102), Group(20, AccountInfo.ServerTime.AddSeconds(-1), 201), Group(30, AccountInfo.ServerTime.AddHours(1), 301)));
+		mi.AddRewardables(JSONObject.Create("{\"859\":[{\"837\":102,\"844\":1},{\"837\":101,\"844\":1}]}"));
+		Assert.Equal(new List<int> { 101 }, mi.GetRewardableNotifyBuffer());
+		Assert.True(mi.HasNotice());
+
+		List<int> expired = new List<int>();
+		mi.GetExpiredTimeLimitedGroups(expired);
+		Assert.Equal(new List<int> { 20 }, expired);
+		mi.RemoveExpiredTimeLimitedGroups(expired);
+		Assert.Equal(new[] { 30 }, mi.GetTimeLimitedGroups().ConvertAll(g => g.index));
+	}
+
+	[Fact]
+	public void ConnectPackageReadsItemCountOfItsMessage()
+	{
+		PackageInfo pi = new PackageInfo();
+		pi.DicGrowthAlreadyGet[1] = true;
+		pi.SetConnectPackageInfo(1);
+		Assert.Equal(5, pi.rewardItemCount);
+		pi.Clear();
+		Assert.Empty(pi.DicGrowthAlreadyGet);
+	}
+
+	[Fact]
+	public void TrackingEventsReachTheAndroidBridgeOnlyAfterLogin()
+	{
+		Engine.Reset();
+		AndroidJavaObject.listCalls.Clear();
+		AppTrackingManager.instance.OnEvent_Tutorial();
+		Assert.Empty(AndroidJavaObject.listCalls);
+		AppTrackingManager.instance.OnEvent_Login("100001");
+		AppTrackingManager.instance.OnEvent_Tutorial();
+		AppTrackingManager.instance.OnEvent_RegisterNickName();
+		Assert.Equal(new[] { "_Partytrack_sendEventID", "_Tune_Login", "_Partytrack_sendEventID", "_Tune_Tutorial", "_Facebook_sendEventID" }, AndroidJavaObject.listCalls.ConvertAll(c => c.Key));
+		Assert.Equal(new object[] { 54985 }, AndroidJavaObject.listCalls[0].Value);
+		Assert.Equal(new object[] { "100001" }, AndroidJavaObject.listCalls[3].Value);
+	}
+}
