@@ -27,9 +27,13 @@ public class VersionChecker : Singleton<VersionChecker>
 	public string dllURL { get { return info.dllURL; } }
 	public string df { get { return info.df; } }
 	public int dllDownloadCount { get { return info.dllDownloadCount; } }
-	public bool PrintLog { get { return info.ShowPrintLog; } }
+	public void PrintLog(string msg) { if (info.ShowPrintLog) Debug.Log(msg); }
 	public string kakaoChatMsgID { get { return info.KakaoChatMsgID; } }
-	public string replaceStrings { get { return info.ReplaceStrings; } }
+	/// <summary>
+	/// The assembly check's strings (AlarmManager.CoCheck), comma-separated in the settings: URL prefix, the CodeBase part to
+	/// replace, its replacement, the trusted CodeBase prefix and scope name. With none set, a CodeBase is read as the file URL it is.
+	/// </summary>
+	public string[] replaceStrings { get { return (string.IsNullOrEmpty(info.ReplaceStrings) ? ",file://,file://,," : info.ReplaceStrings).Split(','); } }
 	public bool isVungleShowOnce { get { return info.VungleShowOnce; } }
 
 	public int garbageCycle

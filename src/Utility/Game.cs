@@ -26,5 +26,25 @@ namespace Utility
 		{
 			return System.Enum.Parse(typeof(T), name, ignoreCase);
 		}
+
+		// account area (issue 5)
+		public static string AppendString(string a, string b)
+		{
+			return string.Concat(a, b);
+		}
+
+		/// <summary>The SHA-1 of the text's UTF-8 bytes, as lowercase hex.</summary>
+		public static string GetSHA1(string text)
+		{
+			return System.Convert.ToHexString(System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(text))).ToLowerInvariant();
+		}
+
+		/// <summary>Quits the game; bSave writes the PlayerPrefs first.</summary>
+		public static void GameExit(bool bSave)
+		{
+			if (bSave)
+				PlayerPrefs.Save();
+			Application.Quit();
+		}
 	}
 }
