@@ -32,4 +32,8 @@ public class AccountData
 		GameKeyMax = res.key_max;
 		BattleStoneMax = res.battle_stone_max;
 	}
+	// guild war: the account's team (0-based), post and attacks left
+	public int GuildWarTeamIndex;
+	public eGuildWarRoll GuildWarRoll;
+	public int GuildWarRemainCount;
 }
