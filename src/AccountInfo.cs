@@ -58,6 +58,9 @@ public class AccountInfo : Singleton<AccountInfo>
 	public AttendanceInfo attendance = new AttendanceInfo();
 	public Dictionary<int, OnlineRewardInfo> DicOnlineReward = new Dictionary<int, OnlineRewardInfo>();
 	public MissionInfo Mission = new MissionInfo();
+	/// <summary>Minutes for one key, and for one battle stone, to come back.</summary>
+	public int KeyChargeTime;
+	public int BattleStoneChargeTime;
 
 	/// <summary>Mission progress in a reply: each mission it completes adds a message for ShowPopupRewardable.</summary>
 	public void AddRewardables(JSONObject json)
