@@ -9,9 +9,9 @@ public class AccountData
 	public int Level;
 	public int Exp;
 	public int Gold;
+	public int Crystal;
 
 	// account area (issue 5)
-	public int Crystal;
 	public int GameKey;
 	public int GameKeyMax;
 	public int BattleStone;
@@ -32,6 +32,7 @@ public class AccountData
 		GameKeyMax = res.key_max;
 		BattleStoneMax = res.battle_stone_max;
 	}
+
 	// guild war: the account's team (0-based), post and attacks left
 	public int GuildWarTeamIndex;
 	public eGuildWarRoll GuildWarRoll;

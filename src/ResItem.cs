@@ -1,18 +1,14 @@
 /// <summary>
-/// A row of the Item table: the item's type, its name key and the count one stack of it holds.
+/// A row of the item table (Resources/Item.json): a hero card, an equipment item or a consumable, with its name (or name key),
+/// grade and the count one stack holds.
 /// </summary>
 public class ResItem
 {
-	public enum eType
-	{
-		None = 0,
-		Hero = 1,
-		Item = 2,
-		EXPDrug = 3,
-	}
+	public enum eType { None, Hero, Item, EXPDrug }
 
 	public int index;
 	public eType Type;
-	public string name = string.Empty;
+	public string Name;
+	public int Grade;
 	public int iCount;
 }
