@@ -238,4 +238,15 @@ public class ChatManager : Singleton<ChatManager>
 		public int level;
 		public int crystal;
 	}
+
+	// account area (issue 5)
+	/// <summary>Tells every chatting player that this player found the big boss on that continent.</summary>
+	public void SendSystem_BigBossFind(int iContinent)
+	{
+		Singleton<NetWorkObject>.instance.SendChat(PacketCode.TCP_PROTOCOL_CHAT_SYSTEM, new System.Text.Json.Nodes.JsonObject
+		{
+			[packet_string.type] = (int)eChatType.CHAT_BIGBOSS,
+			[packet_string.number] = iContinent,
+		});
+	}
 }
