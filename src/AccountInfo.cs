@@ -58,6 +58,11 @@ public class AccountInfo : Singleton<AccountInfo>
 	public AttendanceInfo attendance = new AttendanceInfo();
 	public Dictionary<int, OnlineRewardInfo> DicOnlineReward = new Dictionary<int, OnlineRewardInfo>();
 	public MissionInfo Mission = new MissionInfo();
+	public AccountEnchantInfo AccountEnchant = new AccountEnchantInfo();
+	public PictorialInfo Pictorial = new PictorialInfo();
+	public ArenaInfo Arena = new ArenaInfo();
+	/// <summary>The soonest end of a running research, for its push notification (MaxValue: none running).</summary>
+	public DateTime dtSoonEndResearchTime = DateTime.MaxValue;
 	/// <summary>Minutes for one key, and for one battle stone, to come back.</summary>
 	public int KeyChargeTime;
 	public int BattleStoneChargeTime;

@@ -323,6 +323,8 @@ public partial class AlarmManager : MonoBehaviour
 
         for (i = 0; i < len; i++)
         {
+            // An assembly made in memory has no CodeBase or file to hash.
+            if (arr[i].IsDynamic) continue;
             // Each assembly's fragment is built from an empty builder, so the final text is the
             // fragments concatenated in GetAssemblies order.
             sb.Length = 0;
@@ -421,7 +423,7 @@ public partial class AlarmManager : MonoBehaviour
         }
         else if (!bBattle)
         {
-            if ((System.DateTime.Now - dtCheckStartTime).Minutes > 30)
+            if ((System.DateTime.Now - dtCheckStartTime).TotalMinutes > 30)
             {
                 Utility.Game.GameExit(true);
             }

@@ -10,6 +10,7 @@ public class AccountTests
 	/// <summary>Logs in, waits for the lobby's refresh, and gives the server's account of this client.</summary>
 	static GameServer.Account Enter()
 	{
+		MainLobbyController.StackOpenUI = new Stack<SUIState>();
 		TestWorld.Login();
 		Assert.True(TestWorld.RunUntil(() => MainLobbyController.mc != null && MainLobbyController.mc.bCompleteRefresh));
 		Engine.Step(5);
@@ -209,5 +210,111 @@ public class AccountTests
 		Assert.Equal(new[] { "_Partytrack_sendEventID", "_Tune_Login", "_Partytrack_sendEventID", "_Tune_Tutorial", "_Facebook_sendEventID" }, AndroidJavaObject.listCalls.ConvertAll(c => c.Key));
 		Assert.Equal(new object[] { 54985 }, AndroidJavaObject.listCalls[0].Value);
 		Assert.Equal(new object[] { "100001" }, AndroidJavaObject.listCalls[3].Value);
+	}
+
+	[Fact]
+	public void CollectionBookRewardTakesCrystalsAndShowsImage()
+	{
+		GameServer.Account acc = Enter();
+		PictorialInfo book = Singleton<AccountInfo>.instance.Pictorial;
+		book.DicBookData[7] = new PictorialInfo.BookData { iAwaken = 2 };
+		Assert.Equal(ErrorCode.SUCCESS, Send(PacketCode.COMM_PROTOCOL_PICTORIAL_BOOK_REWARD, 7, 2, 0));
+		Assert.Equal(130, Singleton<AccountInfo>.instance.account.Crystal);
+		Assert.Contains(2, book.DicBookData[7].setTakeReward);
+		Popup_MessageImage popup = UnityEngine.Object.FindObjectOfType<Popup_MessageImage>();
+		Assert.Equal("30 crystals", popup.LbMessage.text);
+		Assert.Equal("Icon_Jewel", popup.SpImage.spriteName);
+
+		Assert.Equal(ErrorCode.SUCCESS, Send(PacketCode.COMM_PROTOCOL_PICTORIAL_BOOK_REWARD, 7, 0, 1));
+		Assert.True(book.DicBookData[7].bTakeRewardDeathKnight);
+		Assert.Equal(ErrorCode.ERROR_ALREADY_REWARD_PICTORIAL_HERO_GROUP, Send(PacketCode.COMM_PROTOCOL_PICTORIAL_BOOK_REWARD, 7, 2, 0));
+		Assert.Equal(160, acc.Int("crystal"));
+	}
+
+	static AlarmManager Alarm()
+	{
+		Enter();
+		AndroidJavaObject.listCalls.Clear();
+		AlarmManager am = AlarmManager.instance;
+		Engine.Step();
+		return am;
+	}
+
+	static List<string> Calls()
+	{
+		List<string> list = AndroidJavaObject.listCalls.ConvertAll(c => c.Key + " " + string.Join(",", c.Value));
+		AndroidJavaObject.listCalls.Clear();
+		return list;
+	}
+
+	[Fact]
+	public void AlarmsCancelOnStartAndRegisterOnPauseFromTogglesAndTimers()
+	{
+		AlarmManager am = Alarm();
+		Assert.Equal(new List<string> { "CancleLocalPushAlarm 2", "CancleLocalPushAlarm 3", "CancleLocalPushAlarm 4", "CancleLocalPushAlarm 5" }, Calls());
+		AccountInfo ai = Singleton<AccountInfo>.instance;
+		ai.account.GameKey = 10;
+		ai.account.GameKeyMax = 13;
+		ai.KeyChargeTime = 5;
+		ai.account.BattleStone = ai.account.BattleStoneMax = 5;
+		ai.Arena.DicBattleCoolTime[1] = AccountInfo.ServerTime.AddMinutes(-1);
+		ai.Arena.DicBattleCoolTime[2] = AccountInfo.ServerTime.AddMinutes(10);
+		ai.dtSoonEndResearchTime = AccountInfo.ServerTime.AddDays(3);
+		ConfigManager.instance.SetValue(ConfigType.CT_Push_Research, "1");
+
+		am.SendMessage("OnApplicationPause", true);
+		List<string> calls = Calls();
+		Assert.Equal(2, calls.Count);
+		Assert.Equal("SendLocalPushAlarm 2,The Game,Your keys are full.,930", calls[0]);
+		Assert.Matches("^SendLocalPushAlarm 4,The Game,A trainer hero is back.,(629|630)$", calls[1]);
+		Assert.True(Vungle.bPaused);
+		am.SendMessage("OnApplicationPause", true);
+		Assert.Empty(Calls());
+
+		am.SendMessage("OnApplicationPause", false);
+		Assert.Equal(4, Calls().Count);
+		ConfigManager.instance.SetValue(ConfigType.CT_Push_Key, "0");
+		am.RegisterBigBossAlarm();
+		am.SendMessage("OnApplicationPause", true);
+		Assert.Equal(new List<string> { "SendLocalPushAlarm 1,The Game,A giant enemy was found.,30" }, Calls().GetRange(0, 1));
+	}
+
+	[Fact]
+	public void IdleQuitCountsTotalMinutesAndDelayedExitWaits()
+	{
+		AlarmManager am = Alarm();
+		am.SendMessage("OnLevelWasLoaded", 2);
+		typeof(AlarmManager).GetField("dtCheckStartTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(am, DateTime.Now.AddMinutes(-70));
+		Engine.Step();
+		Assert.True(Application.isQuitting);
+
+		am = Alarm();
+		am.DelayGameExit();
+		Engine.RunFor(19f);
+		Assert.False(Application.isQuitting);
+		Engine.RunFor(2f);
+		Assert.True(Application.isQuitting);
+	}
+
+	[Fact]
+	public void BattleEndVibratesUnlessAutoReplayIsOn()
+	{
+		AlarmManager am = Alarm();
+		int iCount = Handheld.iVibrateCount;
+		am.BattleStart();
+		am.BattleEnd();
+		Assert.Equal(iCount + 1, Handheld.iVibrateCount);
+		Singleton<AutoRestartManager>.instance.bAutoOn = true;
+		am.BattleEnd();
+		Assert.Equal(iCount + 1, Handheld.iVibrateCount);
+	}
+
+	[Fact]
+	public void AssemblyCheckHashesTheLoadedAssemblies()
+	{
+		AlarmManager am = Alarm();
+		am.CheckStart();
+		Assert.True(TestWorld.RunUntil(() => am.asmCheck.Length > 0), string.Join("\n", Engine.exceptions));
+		Assert.Matches("^[0-9a-f]{40}$", am.asmCheck);
 	}
 }

@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The hero collection book (AccountInfo.Pictorial): one page per hero group.
+/// </summary>
+public class PictorialInfo
+{
+	public class BookData
+	{
+		public int iAwaken;
+		public float HeroScore;
+		public bool bGetGift;
+		public bool bNeedPopup;
+		/// <summary>The awakening states whose book reward was taken, and the death knight's.</summary>
+		public HashSet<int> setTakeReward = new HashSet<int>();
+		public bool bTakeRewardDeathKnight;
+	}
+
+	public Dictionary<int, BookData> DicBookData = new Dictionary<int, BookData>();
+
+	// account area (issue 5)
+	public void SetTakeReward(int iHeroGroupId, int iAwakenState)
+	{
+		GetBookData(iHeroGroupId).setTakeReward.Add(iAwakenState);
+	}
+
+	public void SetTakeReward_DeathKnight(int iHeroGroupId)
+	{
+		GetBookData(iHeroGroupId).bTakeRewardDeathKnight = true;
+	}
+
+	BookData GetBookData(int iHeroGroupId)
+	{
+		BookData data;
+		if (!DicBookData.TryGetValue(iHeroGroupId, out data))
+			DicBookData[iHeroGroupId] = data = new BookData();
+		return data;
+	}
+}
