@@ -61,6 +61,7 @@ public class AccountInfo : Singleton<AccountInfo>
 	public AccountEnchantInfo AccountEnchant = new AccountEnchantInfo();
 	public PictorialInfo Pictorial = new PictorialInfo();
 	public ArenaInfo Arena = new ArenaInfo();
+	public PersonalRaidInfo PersonalRaid = new PersonalRaidInfo();
 	/// <summary>The soonest end of a running research, for its push notification (MaxValue: none running).</summary>
 	public DateTime dtSoonEndResearchTime = DateTime.MaxValue;
 	/// <summary>Minutes for one key, and for one battle stone, to come back.</summary>

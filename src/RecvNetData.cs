@@ -28,4 +28,25 @@ public static class RecvNetData
 	{
 		json.GetField(ref Singleton<AccountInfo>.instance.account.GameKey, packet_string.now_key);
 	}
+
+	// account area (issue 5)
+	/// <summary>The personal raid's state from its block; nonzero once a boss is found.</summary>
+	public static int ReadPersonalRaid_StateInfo(JSONObject json)
+	{
+		int iState = 0;
+		json.GetField(ref iState, packet_string.status);
+		Singleton<AccountInfo>.instance.PersonalRaid.Status = (SBigBossInfo.eStatus)iState;
+		return iState;
+	}
+
+	/// <summary>The boss found and when its raid ends (MinValue when unreadable).</summary>
+	public static void ReadPersonalRaid_PlayInfo(JSONObject json)
+	{
+		PersonalRaidInfo raid = Singleton<AccountInfo>.instance.PersonalRaid;
+		json.GetField(ref raid.iBossIndex, packet_string.boss_index);
+		string strTime = string.Empty;
+		json.GetField(ref strTime, packet_string.end_time);
+		if (!System.DateTime.TryParse(strTime, out raid.DtEndTime))
+			raid.DtEndTime = System.DateTime.MinValue;
+	}
 }

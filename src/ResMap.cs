@@ -8,4 +8,7 @@ public class ResMap
 	public int SpawnIndex;
 	public int IntroLoadingImgIndex;
 	public int OutroLoadingImgIndex;
+
+	// account area (issue 5)
+	public int Continent;
 }

@@ -317,4 +317,28 @@ public class AccountTests
 		Assert.True(TestWorld.RunUntil(() => am.asmCheck.Length > 0), string.Join("\n", Engine.exceptions));
 		Assert.Matches("^[0-9a-f]{40}$", am.asmCheck);
 	}
+
+	[Fact]
+	public void InstantCompleteFillsResultAndLevelsUp()
+	{
+		GameServer.Account acc = Enter();
+		AutoBattleResultData result = new AutoBattleResultData();
+		AutoBattleResultData seen = null;
+		ErrorCode? code = null;
+		NetWork_Precede_InstantComplete p = (NetWork_Precede_InstantComplete)Singleton<NetWorkObject>.instance.GetPacket(PacketCode.COMM_PROTOCOL_PRECEDE_INSTANTCOMPLETE, c => { code = c; seen = NetDataManager.AutoResultData; });
+		p.Send(0, 1001, 3, result);
+		Assert.True(TestWorld.RunUntil(() => code.HasValue));
+		Assert.Equal(ErrorCode.SUCCESS, code.Value);
+		Assert.Same(result, seen);
+		Assert.Null(NetDataManager.AutoResultData);
+		Assert.Equal(450, result.iGold);
+		Assert.Equal(3, result.listGetItem[0].Key.iSub_Value);
+		AccountData ad = Singleton<AccountInfo>.instance.account;
+		Assert.Equal(new[] { 2, 80, 10450, 19, 7 }, new[] { ad.Level, ad.Exp, ad.Gold, ad.GameKey, ad.Clearticket });
+		Assert.Equal("2", Popup_AccountLevelUp.instance.LbLevel.text);
+		Assert.Equal("5", Popup_AccountLevelUp.instance.LbKey.text);
+
+		Assert.Equal(ErrorCode.ERROR_Not_Enough_ClearTicket, Send(PacketCode.COMM_PROTOCOL_PRECEDE_INSTANTCOMPLETE, 0, 1001, 8, new AutoBattleResultData()));
+		Assert.Equal(7, acc.Int("clear_ticket"));
+	}
 }

@@ -1,0 +1,11 @@
+/// <summary>
+/// Client data kept apart from ResourceManager.
+/// </summary>
+public static class NetDataManager
+{
+	// account area (issue 5)
+	/// <summary>The caller's result data while an instant complete request runs; null otherwise.</summary>
+	public static AutoBattleResultData AutoResultData;
+	/// <summary>The exp potions held, as the last battle reply counted them.</summary>
+	public static int iExpPotions;
+}
