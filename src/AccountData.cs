@@ -23,13 +23,16 @@ public class AccountData
 	public int constellationResetCount;
 	public int AccountScorePoint;
 
-	/// <summary>The key and battle stone maxima of the account's level (AccountLevel table); unchanged for a level with no row.</summary>
+	/// <summary>
+	/// The key and battle stone maxima of the account's level (AccountLevel table), keys raised by the account enhancements;
+	/// unchanged for a level with no row.
+	/// </summary>
 	public void UpdateMaxValue()
 	{
 		ResAccountLevel res = Singleton<ResourceManager>.instance.GetAccountLevel(Level);
 		if (res == null)
 			return;
-		GameKeyMax = res.key_max;
+		GameKeyMax = res.key_max + (int)Singleton<AccountInfo>.instance.AccountEnchant.GetValue(ResGlobalBuff.eClass.Maxkey_Up);
 		BattleStoneMax = res.battle_stone_max;
 	}
 

@@ -71,7 +71,7 @@ namespace GameServer
 			return reply;
 		}
 
-		/// <summary>Puts count of that item row into the account's bag and describes the stack given.</summary>
+		/// <summary>A new stack of that item row: a fresh item seq, the row and the count.</summary>
 		static JsonObject Item(Session s, int iItemIndex, int iCount)
 		{
 			long seq = s.account.Add("next_item_seq", 1);

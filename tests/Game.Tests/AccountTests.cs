@@ -334,7 +334,7 @@ public class AccountTests
 		Assert.Equal(450, result.iGold);
 		Assert.Equal(3, result.listGetItem[0].Key.iSub_Value);
 		AccountData ad = Singleton<AccountInfo>.instance.account;
-		Assert.Equal(new[] { 2, 80, 10450, 19, 7 }, new[] { ad.Level, ad.Exp, ad.Gold, ad.GameKey, ad.Clearticket });
+		Assert.Equal(new[] { 2, 80, 10450, 19, 32, 7 }, new[] { ad.Level, ad.Exp, ad.Gold, ad.GameKey, ad.GameKeyMax, ad.Clearticket });
 		Assert.Equal("2", Popup_AccountLevelUp.instance.LbLevel.text);
 		Assert.Equal("5", Popup_AccountLevelUp.instance.LbKey.text);
 
