@@ -9,4 +9,11 @@ public class EquipmentInfo
 		ResItem item = Singleton<ResourceManager>.instance.GetResItem(itemIndex);
 		return item != null ? item.Grade : 0;
 	}
+
+	// stage list (issue 7)
+	public static int GetItemSetNumber(int itemIndex)
+	{
+		ResItem res = Singleton<ResourceManager>.instance.GetResItem(itemIndex);
+		return res != null ? res.SetNumber : 0;
+	}
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// Client data kept apart from ResourceManager.
 /// </summary>
@@ -8,4 +10,7 @@ public static class NetDataManager
 	public static AutoBattleResultData AutoResultData;
 	/// <summary>The exp potions held, as the last battle reply counted them.</summary>
 	public static int iExpPotions;
+	// dungeons (issue 7)
+	/// <summary>The caller's dictionary while an awakening dungeon list request runs; null otherwise.</summary>
+	public static Dictionary<int, List<ResAwakenDungeon>> DicAwakeMapDatas;
 }

@@ -49,4 +49,35 @@ public static class RecvNetData
 		if (!System.DateTime.TryParse(strTime, out raid.DtEndTime))
 			raid.DtEndTime = System.DateTime.MinValue;
 	}
+
+	// dungeons (issue 7)
+	/// <summary>0 when the type is None or the block is missing.</summary>
+	public static int GetItemIndex(ResItem.eType type, JSONObject json)
+	{
+		int iIndex = 0;
+		if (type != ResItem.eType.None && json != null)
+			json.GetField(ref iIndex, packet_string.item_index);
+		return iIndex;
+	}
+
+	public static void ReadBattleStoneInfo(JSONObject json)
+	{
+		json.GetField(ref Singleton<AccountInfo>.instance.account.BattleStone, packet_string.battle_stone);
+	}
+
+	/// <summary>The guild big boss notice of a reply: the state and the map (so the continent) it appeared on.</summary>
+	public static void ReadBigBossBattleNoti(JSONObject json)
+	{
+		JSONObject noti = json.GetField(packet_string.bigboss_open_notification);
+		if (noti == null)
+			return;
+		int iStatus = 0, iMap = 0;
+		noti.GetField(ref iStatus, packet_string.boss_status);
+		noti.GetField(ref iMap, packet_string.map_index);
+		SBigBossInfo boss = Singleton<AccountInfo>.instance.guild.BigBossInfo;
+		boss.Status = (SBigBossInfo.eStatus)iStatus;
+		ResMap rm = Singleton<ResourceManager>.instance.GetResMap(iMap);
+		if (rm != null)
+			boss.iContinent = rm.Continent;
+	}
 }
