@@ -168,7 +168,7 @@ namespace GameServer
 			int iGold = map.Int("gold") * iCount;
 			s.account.Add("gold", iGold);
 
-			var block = new JsonObject { [addgold] = iGold, [addkey] = 0, [addcrystal] = 0, [bigboss_appear] = false, [clear_ticket] = s.account.Int("clear_ticket") };
+			var block = new JsonObject { [addgold] = iGold, [addkey] = 0, [addcrystal] = 0, [bigboss_appear] = iMode == 0 && map.Int("bigboss") != 0, [clear_ticket] = s.account.Int("clear_ticket") };
 			var items = new JsonArray();
 			if (map.Int("item_index") > 0)
 				items.Add(new JsonObject { [item_type] = map.Int("item_type"), [item_info] = Item(s, map.Int("item_index"), iCount) });

@@ -322,6 +322,7 @@ public class AccountTests
 	public void InstantCompleteFillsResultAndLevelsUp()
 	{
 		GameServer.Account acc = Enter();
+		acc.data["cleared_maps"]["1001"]["bigboss"] = 1;
 		AutoBattleResultData result = new AutoBattleResultData();
 		AutoBattleResultData seen = null;
 		ErrorCode? code = null;
@@ -332,6 +333,7 @@ public class AccountTests
 		Assert.Same(result, seen);
 		Assert.Null(NetDataManager.AutoResultData);
 		Assert.Equal(450, result.iGold);
+		Assert.True(result.bBigBoss);
 		Assert.Equal(3, result.listGetItem[0].Key.iSub_Value);
 		AccountData ad = Singleton<AccountInfo>.instance.account;
 		Assert.Equal(new[] { 2, 80, 10450, 19, 32, 7 }, new[] { ad.Level, ad.Exp, ad.Gold, ad.GameKey, ad.GameKeyMax, ad.Clearticket });
