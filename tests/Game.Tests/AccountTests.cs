@@ -10,7 +10,6 @@ public class AccountTests
 	/// <summary>Logs in, waits for the lobby's refresh, and gives the server's account of this client.</summary>
 	static GameServer.Account Enter()
 	{
-		MainLobbyController.StackOpenUI = new Stack<SUIState>();
 		TestWorld.Login();
 		Assert.True(TestWorld.RunUntil(() => MainLobbyController.mc != null && MainLobbyController.mc.bCompleteRefresh));
 		Engine.Step(5);
