@@ -22,6 +22,7 @@ public class AccountInfo : Singleton<AccountInfo>
 	public EnemyPartyInfo EnemyParty = new EnemyPartyInfo();
 	public KabbalahInfo Kabbalah = new KabbalahInfo();
 	public BattleGainInfo BattleGain = new BattleGainInfo();
+	public ArenaInfo Arena = new ArenaInfo();
 	public bool IsShowArenaCup;
 	public int iNewMessageCount;
 	/// <summary>Messages of rewards received, shown one after another by ShowPopupRewardable.</summary>
@@ -60,7 +61,6 @@ public class AccountInfo : Singleton<AccountInfo>
 	public MissionInfo Mission = new MissionInfo();
 	public AccountEnchantInfo AccountEnchant = new AccountEnchantInfo();
 	public PictorialInfo Pictorial = new PictorialInfo();
-	public ArenaInfo Arena = new ArenaInfo();
 	public PersonalRaidInfo PersonalRaid = new PersonalRaidInfo();
 	/// <summary>The soonest end of a running research, for its push notification (MaxValue: none running).</summary>
 	public DateTime dtSoonEndResearchTime = DateTime.MaxValue;
