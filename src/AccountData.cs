@@ -7,4 +7,16 @@ public class AccountData
 	public int Level;
 	public int Exp;
 	public int Gold;
+
+	public int AccountScorePoint;
+	public int GameKey;
+	public int Crystal;
+	const int iBaseMaxGameKey = 100;
+	public int MaxGameKey = iBaseMaxGameKey;
+
+	/// <summary>Recomputes the maximums that account enhancements raise.</summary>
+	public void UpdateMaxValue()
+	{
+		MaxGameKey = iBaseMaxGameKey + (int)Singleton<AccountInfo>.instance.AccountEnchant.GetValue(ResGlobalBuff.eClass.Maxkey_Up);
+	}
 }

@@ -47,4 +47,20 @@ public class AccountInfo : Singleton<AccountInfo>
 			return;
 		Singleton_AssetUI<PopupMessagebox>.instance.OpenPopup(MessageBoxType.MBT_Confirm, bResult => ShowPopupRewardable(), Localization.Get("Rewardable_Title"), queueRewardable.Dequeue());
 	}
+
+	public AccountEnchantInfo AccountEnchant = new AccountEnchantInfo();
+	public PictorialInfo Pictorial = new PictorialInfo();
+	public GlobalBuffInfo GlobalBuff = new GlobalBuffInfo();
+	public HeroCombineInfoEx HeroCombineEx = new HeroCombineInfoEx();
+	public Dictionary<long, EquipmentInfo> Items = new Dictionary<long, EquipmentInfo>();
+	/// <summary>The end of the research that finishes first (MaxValue: none running).</summary>
+	public DateTime DTRecentlyResearchTime = DateTime.MaxValue;
+	/// <summary>The same soonest end, kept for the push notification.</summary>
+	public DateTime dtSoonEndResearchTime = DateTime.MaxValue;
+
+	/// <summary>The heroes the tutorial lends while it runs, else the account's own.</summary>
+	public Dictionary<long, HeroInfo> GetHeroDatasCheckTutorial()
+	{
+		return TutorialManager.isTutorial ? Singleton<TutorialManager>.instance.TutorialHeros : Heroes;
+	}
 }

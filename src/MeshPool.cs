@@ -47,4 +47,15 @@ public class MeshPool : Singleton<MeshPool>
 				Destroy(item.go);
 		listItem.RemoveAll(p => !p.bInUse);
 	}
+
+	/// <summary>A model taken by Get is free again, hidden under the pool.</summary>
+	public void Return(GameObject go)
+	{
+		PoolItem item = listItem.Find(p => p.go == go);
+		if (item == null)
+			return;
+		item.bInUse = false;
+		go.SetActive(false);
+		go.transform.SetParent(transform, false);
+	}
 }

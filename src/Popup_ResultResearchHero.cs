@@ -116,9 +116,11 @@ public class Popup_ResultResearchHero : SingletonUiInterface
                 // LocaleText Change
 				LbResultTextList[i].text = Localization.Get(LocKeys.Laboratory_EvolutionFail1);
 				LbResultTextList[i].color = new Color32(255, 0, 0, 255);
+				LbTranscendLevelUPText[i].text = string.Empty;
 			}
 			else
 			{
+				LbResultTextList[i].color = Color.white;
 				if (bIsRandom == true)
 				{
 					if (SingletonTemplate<Lab_ResearchHeroCtrl>.Instance.mTargetHeroList[i].isBirthGradeUP == true)

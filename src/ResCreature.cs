@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// A row of the creature table: the model prefab of a hero or monster.
 /// </summary>
@@ -5,4 +7,34 @@ public class ResCreature
 {
 	public int index;
 	public string ModelName;
+
+	public enum eType
+	{
+		Character,
+		DeathKnight,
+		Wishcharacter,
+		EXPCharacter,
+		EvolutionCharacter,
+		TranscendCharacter,
+		Boss,
+	}
+
+	public int Index { get { return index; } }
+	public eType Type;
+	/// <summary>The collection book page (hero group) of the creature.</summary>
+	public int GroupID;
+	public int BirthGrade;
+	/// <summary>Base value and growth a level of each stat, in UnitStat.EUnitStat order.</summary>
+	public float[] Stat = new float[0];
+	public float[] StatPerLevel = new float[0];
+	public float viewScale;
+	public float viewRotationY;
+	public Color color = Color.white;
+	public int[] HeroSkill = new int[0];
+	public int LeaderSkill;
+
+	public int GetHeroSkill(int i)
+	{
+		return i < HeroSkill.Length ? HeroSkill[i] : 0;
+	}
 }

@@ -42,7 +42,7 @@ public class ResourceManager : Singleton<ResourceManager>
 	}
 
 	/// <summary>The asset of that name from the bundle; bundles are not separate here, so every bundle holds every asset.</summary>
-	public static T LoadData<T>(string bundleName, string assetName, string ext, bool bUnloadBundle) where T : Object
+	public static T LoadData<T>(string bundleName, string assetName, string ext, bool bUnloadBundle = false) where T : Object
 	{
 		return Resources.Load(assetName, typeof(T)) as T;
 	}
@@ -86,6 +86,31 @@ public class ResourceManager : Singleton<ResourceManager>
 			go = (GameObject)Instantiate(LoadData<Object>(string.Empty, rc.ModelName, StringKeys.ext, false));
 		Renderer ren = go.GetComponentInChildren<Renderer>(true);
 		mt = ren != null ? ren.sharedMaterial : null;
+	}
+
+	/// <summary>A model that is no creature row, from its prefab and material paths.</summary>
+	public void Create3DModel(string strModelPath, string strMtrlPath, out GameObject go, out Material mt, bool bUsePool)
+	{
+		go = bUsePool ? MeshPool.instance.Get(strModelPath) : (GameObject)Instantiate(LoadData<Object>(string.Empty, strModelPath, StringKeys.ext));
+		mt = LoadData<Material>(string.Empty, strMtrlPath, string.Empty);
+	}
+
+	public void ReturnMesh(ResCreature rc, GameObject go)
+	{
+		MeshPool.instance.Return(go);
+	}
+
+	/// <summary>A creature's material is its model's own: it goes back to the pool with the model.</summary>
+	public void ReturnMtrl(ResCreature rc, Material mt)
+	{
+	}
+
+	public static void SetMaterial(GameObject go, Material mt)
+	{
+		if (mt == null)
+			return;
+		foreach (Renderer ren in go.GetComponentsInChildren<Renderer>(true))
+			ren.sharedMaterial = mt;
 	}
 
 	class ResLoadingImage

@@ -46,4 +46,10 @@ public class SingletonUiInterface : MonoBehaviour
 	public void OnDestroy()
 	{
 	}
+
+	/// <summary>Confirms and hides the popup, kept for its next opening.</summary>
+	public void CloseWindow()
+	{
+		CloseWindow(true, true, false);
+	}
 }

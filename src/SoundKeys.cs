@@ -4,4 +4,5 @@
 public static class SoundKeys
 {
 	public static string sound_lobby_touch_close = "sound_lobby_touch_close";
+	public static string sound_combat_result_fastsound = "sound_combat_result_fastsound";
 }

@@ -18,4 +18,10 @@ public class SoundManager : Singleton<SoundManager>
 	{
 		listPlayed.Clear();
 	}
+
+	/// <summary>Stops every clip of that type.</summary>
+	public void ClearType(eSoundType type)
+	{
+		listPlayed.RemoveAll(p => p.Key == type);
+	}
 }

@@ -27,4 +27,10 @@ public class TutorialManager : Singleton<TutorialManager>
 		bStarted = true;
 		Blocker.Block();
 	}
+
+	/// <summary>The tutorial's wish makes a first-level hero of the wished index, not kept by the account.</summary>
+	public HeroInfo GetLabWishDummyHero(int iWishHeroIndex)
+	{
+		return new HeroInfo(0, iWishHeroIndex) { level = 1, grade = HeroInfo.GetHeroBirthGrade(iWishHeroIndex) };
+	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 namespace Utility
 {
@@ -26,5 +27,54 @@ namespace Utility
 		{
 			return System.Enum.Parse(typeof(T), name, ignoreCase);
 		}
-	}
+	
+		/// <summary>One builder shared by the game's code; a user empties it before and after use.</summary>
+		public static System.Text.StringBuilder sharedSB = new System.Text.StringBuilder();
+
+		/// <summary>The game's own layers, by layer number.</summary>
+		public enum ECustomLayer
+		{
+			UI = 5,
+			SelectUnit = 9,
+		}
+
+		public static int GetCustomLayerMask(ECustomLayer eLayer)
+		{
+			return 1 << (int)eLayer;
+		}
+
+		/// <summary>Whether the pointer is on a UI widget: the UI camera's ray hits a collider of the UI layer.</summary>
+		public static bool IsHitUI()
+		{
+			GameObject goUI = GameObject.FindGameObjectWithTag(Singleton_StringKeys.UICamera);
+			Camera cam = goUI != null ? goUI.GetComponentInChildren<Camera>() : null;
+			RaycastHit hit;
+			return cam != null && Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit, Mathf.Infinity, GetCustomLayerMask(ECustomLayer.UI));
+		}
+
+		static readonly string[] s_MainAniNames = { "Attack01", "Attack02", "Skill01", "Skill02", "Win" };
+
+		/// <summary>The show animations (attacks, skills, win) the unit's model has.</summary>
+		public static void GetUnitMainAniNameList(GameObject go, ref List<string> list)
+		{
+			list.Clear();
+			Animation anim = go.GetComponent<Animation>();
+			if (anim == null)
+				return;
+			foreach (string name in s_MainAniNames)
+				if (anim[name] != null)
+					list.Add(name);
+		}
+
+		public static void ListRandomShuffle<T>(List<T> list)
+		{
+			for (int i = list.Count - 1; i > 0; i--)
+			{
+				int j = Random.Range(0, i + 1);
+				T tmp = list[i];
+				list[i] = list[j];
+				list[j] = tmp;
+			}
+		}
+}
 }

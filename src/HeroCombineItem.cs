@@ -1,0 +1,8 @@
+/// <summary>
+/// One combine formula of the account and how many times it has been made this period.
+/// </summary>
+public class HeroCombineItem
+{
+	public ResHeroCombineItem res;
+	public int iCompleteCount;
+}

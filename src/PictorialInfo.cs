@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The hero collection book (AccountInfo.Pictorial): one page per hero group.
+/// </summary>
+public class PictorialInfo
+{
+	public class BookData
+	{
+		public int iAwaken;
+		public float HeroScore;
+		public bool bGetGift;
+		public bool bNeedPopup;
+	}
+
+	public Dictionary<int, BookData> DicBookData = new Dictionary<int, BookData>();
+
+	/// <summary>A hero fills its group's page (made on first sight) and raises its awakening to the hero's.</summary>
+	public void SetAwaken(HeroInfo hInfo)
+	{
+		ResCreature rc = Singleton<ResourceManager>.instance.GetResCreature(hInfo.heroIndex);
+		if (rc == null)
+			return;
+		BookData data;
+		if (!DicBookData.TryGetValue(rc.GroupID, out data))
+			DicBookData[rc.GroupID] = data = new BookData();
+		if (hInfo.awakening > data.iAwaken)
+			data.iAwaken = hInfo.awakening;
+	}
+}

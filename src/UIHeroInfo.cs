@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// A hero slot: the hero's level and grade stars, with the party and lock marks.
+/// </summary>
+public class UIHeroInfo : MonoBehaviour
+{
+	public UILabel LbLevel;
+	public UISprite SpGrade;
+	public GameObject PartyMark;
+	public GameObject LockMark;
+
+	public HeroInfo hInfo { get; private set; }
+
+	GameObject m_CachedGameObject;
+	public GameObject cachedGameObject
+	{
+		get
+		{
+			if (m_CachedGameObject == null)
+				m_CachedGameObject = gameObject;
+			return m_CachedGameObject;
+		}
+	}
+
+	public void SetData(HeroInfo InHeroInfo, bool bShowParty, bool bShowLock)
+	{
+		hInfo = InHeroInfo;
+		LbLevel.text = "Lv." + InHeroInfo.level;
+		SpGrade.spriteName = "star_" + InHeroInfo.grade;
+		PartyMark.SetActive(bShowParty);
+		LockMark.SetActive(bShowLock);
+	}
+}
