@@ -17,14 +17,12 @@ namespace GameServer
 			ERROR_NOT_ENOUGH_MATERIAL_HERO = 359, ERROR_ALREADY_EXIST_RESOURCE_RESEARCH = 504, ERROR_NOT_YET_RESOURCE_RESEARCH = 505,
 			ERROR_IS_NOT_EXIST_RESOURCE_RESEARCH = 518, ERROR_INVALID_EVENT_ID = 7008, ERROR_ALREADY_MAX_COUNT = 7015;
 
-		const string crystal = "21", game_key = "22", hero_info = "31", hero_seq = "49", hero_index = "50", hero_level = "51", hero_grade = "52",
+		const string now_crystal = "42", now_key = "43", hero_info = "31", hero_seq = "49", hero_index = "50", hero_level = "51", hero_grade = "52",
 			grade = "56", item_type = "59", item_info = "60", ItemInfo = "61", item_seq = "62", item_index = "63", time = "76", hero_group_id = "86",
-			target_user_seq = "120", hero = "128", item = "129", after_gold = "240", target_hero = "254", sub_value = "346", awaken_state = "352",
+			target_user_seq = "120", hero = "128", item = "129", after_gold = "240", target_hero = "254", awaken_state = "352",
 			item_count = "417", new_hero = "420", count = "438", event_id = "540", end_time = "543", formula_index = "629", delete_item_num = "649",
 			resource_research_info = "679", item_transmutation = "778", as_point = "865", reinforce_index = "867", reinforce_level = "868",
 			grade_point = "907", use_count = "5026", array_hero_seq_ = "1004_{0}", array_del_item_seq_ = "1007_{0}", array_del_hero_seq_ = "1008_{0}";
-
-		const int iMaterialItemType = 1;
 
 		static string Time(DateTime dt) { return dt.ToString("yyyy-MM-dd HH:mm:ss"); }
 
@@ -89,7 +87,7 @@ namespace GameServer
 			reply[reinforce_index] = req.Int(reinforce_index);
 			reply[reinforce_level] = iLevel;
 			reply[as_point] = a.Long("as_point");
-			reply[game_key] = a.Long("game_key");
+			reply[now_key] = a.Long("game_key");
 			return reply;
 		}
 
@@ -110,8 +108,8 @@ namespace GameServer
 			a.Set("reinforce", new JsonObject());
 			JsonObject reply = Reply.Ok();
 			reply[as_point] = a.Long("as_point");
-			reply[crystal] = a.Long("crystal");
-			reply[game_key] = a.Long("game_key");
+			reply[now_crystal] = a.Long("crystal");
+			reply[now_key] = a.Long("game_key");
 			return reply;
 		}
 
@@ -280,7 +278,7 @@ namespace GameServer
 			return reply;
 		}
 
-		/// <summary>Starts count charges of a research row ("research_items": cost_key, minute, get_count, max_key) for their keys.</summary>
+		/// <summary>Starts count charges of a research row ("research_items": cost_key, minute, get_count, max_key, the item type) for their keys.</summary>
 		[Packet(COMM_PROTOCOL_START_RESOURCE_RESEARCH)]
 		static JsonObject StartResearch(Session s, JsonObject req)
 		{
@@ -302,17 +300,16 @@ namespace GameServer
 			Dic(a, "research")[index] = r;
 			JsonObject reply = ResearchWire(index, r);
 			reply[Keys.result] = Codes.SUCCESS;
-			reply[game_key] = a.Long("game_key");
+			reply[now_key] = a.Long("game_key");
 			return reply;
 		}
 
 		static JsonObject GiveItem(Account a, int index, int iCount)
 		{
-			long iHave = Dic(a, "materials").Long(index.ToString()) + iCount;
-			Dic(a, "materials")[index.ToString()] = iHave;
+			Dic(a, "materials")[index.ToString()] = Dic(a, "materials").Long(index.ToString()) + iCount;
 			JsonObject reply = Reply.Ok();
-			reply[item_type] = iMaterialItemType;
-			reply[item_info] = new JsonObject { [item_index] = index, [item_count] = iHave, [sub_value] = iCount };
+			reply[item_type] = Dic(a, "research_items").Obj(index.ToString()).Int("type");
+			reply[item_info] = new JsonObject { [item_index] = index, [item_count] = iCount };
 			return reply;
 		}
 
@@ -347,7 +344,7 @@ namespace GameServer
 			Dic(a, "research").Remove(index);
 			a.Add("game_key", (long)Math.Floor(fLeft * r.Int("use_count")));
 			JsonObject reply = GiveItem(a, req.Int(item_index), (int)Math.Floor((1 - fLeft) * r.Int("count")));
-			reply[game_key] = a.Long("game_key");
+			reply[now_key] = a.Long("game_key");
 			return reply;
 		}
 	}

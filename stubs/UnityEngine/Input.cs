@@ -22,21 +22,27 @@ namespace UnityEngine
 		static HashSet<KeyCode> s_setQueued = new HashSet<KeyCode>(), s_setDown = new HashSet<KeyCode>(), s_setUp = new HashSet<KeyCode>(), s_setHeld = new HashSet<KeyCode>();
 		static Dictionary<string, float> s_dicAxis = new Dictionary<string, float>();
 		static Touch[] s_touches = new Touch[0];
+		// Keys pressed with HoldKey stay held until ReleaseKey.
+		static HashSet<KeyCode> s_setHold = new HashSet<KeyCode>();
 
 		public static Vector3 mousePosition { get; set; }
 		public static void PressKey(KeyCode key) { lock (s_setQueued) s_setQueued.Add(key); }
 		public static void ClickMouse(int button, Vector3 position) { mousePosition = position; PressKey(KeyCode.Mouse0 + button); }
 		public static void SetMouse(Vector3 position) { mousePosition = position; }
+		public static void HoldKey(KeyCode key) { lock (s_setQueued) { s_setQueued.Add(key); s_setHold.Add(key); } }
+		public static void ReleaseKey(KeyCode key) { lock (s_setQueued) s_setHold.Remove(key); }
 		public static void SetTouches(params Touch[] touches) { s_touches = touches ?? new Touch[0]; }
 		public static void SetAxis(string axisName, float value) { s_dicAxis[axisName] = value; }
 
 		internal static void BeginFrame()
 		{
 			s_setUp.Clear();
-			s_setUp.UnionWith(s_setDown);
-			s_setHeld.ExceptWith(s_setDown);
 			lock (s_setQueued)
 			{
+				foreach (KeyCode key in s_setHeld)
+					if (!s_setHold.Contains(key))
+						s_setUp.Add(key);
+				s_setHeld.ExceptWith(s_setUp);
 				s_setDown = new HashSet<KeyCode>(s_setQueued);
 				s_setQueued.Clear();
 			}
@@ -44,7 +50,7 @@ namespace UnityEngine
 		}
 		internal static void Reset()
 		{
-			s_setQueued.Clear(); s_setDown.Clear(); s_setUp.Clear(); s_setHeld.Clear();
+			s_setQueued.Clear(); s_setDown.Clear(); s_setUp.Clear(); s_setHeld.Clear(); s_setHold.Clear();
 			s_dicAxis.Clear();
 			s_touches = new Touch[0];
 			mousePosition = Vector3.zero;
