@@ -152,13 +152,11 @@ public class Lab_ResearchResCtrl : SingletonTemplate<Lab_ResearchResCtrl>
     // 푸시 노티피케이션용 연구 종료 시간 갱신
     private void RefreshPushNotification()
     {
-        // Unlike CalcRecentlyResearchTime this keeps the last Research slot in list order, not the
-        // earliest end time.
         Singleton<AccountInfo>.instance.dtSoonEndResearchTime = System.DateTime.MaxValue;
 
         for (int i = 0; i < mResourceItemList.Count; i++)
         {
-            if (mResourceItemList[i].eCurState == EState.Research)
+            if (mResourceItemList[i].eCurState == EState.Research && mResourceItemList[i].dtEndTime < Singleton<AccountInfo>.instance.dtSoonEndResearchTime)
             {
                 Singleton<AccountInfo>.instance.dtSoonEndResearchTime = mResourceItemList[i].dtEndTime;
             }

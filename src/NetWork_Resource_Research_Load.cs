@@ -64,9 +64,8 @@ class NetWork_Resource_Research_Load : NetWork_Base
                 if (endTime < Singleton<AccountInfo>.instance.DTRecentlyResearchTime)
                     Singleton<AccountInfo>.instance.DTRecentlyResearchTime = endTime;
 
-                // Overwritten on every parsed entry, so it holds the last parsed entry's end time,
-                // not the soonest.
-                Singleton<AccountInfo>.instance.dtSoonEndResearchTime = endTime;
+                if (endTime < Singleton<AccountInfo>.instance.dtSoonEndResearchTime)
+                    Singleton<AccountInfo>.instance.dtSoonEndResearchTime = endTime;
 			}
 
             
