@@ -8,6 +8,11 @@ public class AccountData
 	public int Exp;
 	public int Gold;
 
+	// guild war: the account's team (0-based), post and attacks left
+	public int GuildWarTeamIndex;
+	public eGuildWarRoll GuildWarRoll;
+	public int GuildWarRemainCount;
+
 	public int AccountScorePoint;
 	public int GameKey;
 	public int Crystal;
