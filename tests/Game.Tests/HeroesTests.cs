@@ -1,12 +1,52 @@
 using System;
 using System.Collections.Generic;
+using System.Text.Json.Nodes;
 using Chart;
+using GameServer;
 using UnityEngine;
 using Xunit;
 
 [Collection("World")]
 public class HeroesTests
 {
+	static Account ServerAccount() { return TestWorld.server.accounts.Find(Singleton<NetWorkObject>.instance.m_UserSeq); }
+
+	/// <summary>Logs in and gives the client the heroes and items the server holds for the account.</summary>
+	static AccountInfo Login()
+	{
+		TutorialManager.isTutorial = false;
+		TestWorld.Login();
+		AccountInfo ai = Singleton<AccountInfo>.instance;
+		foreach (JsonNode n in ServerAccount().data.Arr("heroes"))
+		{
+			JsonObject h = (JsonObject)n;
+			ai.Heroes[h.Long("seq")] = new HeroInfo(h.Long("seq"), h.Int("index")) { level = h.Int("level"), grade = h.Int("grade"), awakening = h.Int("awaken") };
+		}
+		foreach (JsonNode n in ServerAccount().data.Arr("items"))
+		{
+			JsonObject i = (JsonObject)n;
+			ai.Items[i.Long("seq")] = new EquipmentInfo { uid = i.Long("seq"), index = i.Int("index"), grade = i.Int("grade") };
+		}
+		return ai;
+	}
+
+	static PopupMessagebox Popup() { return UnityEngine.Object.FindObjectOfType<PopupMessagebox>(); }
+
+	[Fact]
+	public void GradePointsGiveTheGiftOnceAndUnknownGroupFails()
+	{
+		AccountInfo ai = Login();
+		foreach (HeroInfo h in ai.Heroes.Values)
+			ai.Pictorial.SetAwaken(h);
+		PictorialInfo.BookData page = ai.Pictorial.DicBookData[1];
+		Assert.Equal(3, page.iAwaken);
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<Network_Give_Hero_Grade_Point>(PacketCode.COMM_PROTOCOL_GIVE_HERO_GRADE_POINT, p => p.Send(1, 40)));
+		Assert.False(page.bGetGift);
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<Network_Give_Hero_Grade_Point>(PacketCode.COMM_PROTOCOL_GIVE_HERO_GRADE_POINT, p => p.Send(1, 60)));
+		Assert.True(page.bGetGift && page.bNeedPopup);
+		Assert.Equal(ErrorCode.ERROR_NOT_FOUND_PICTORIAL_HERO_GROUP, TestWorld.Request<Network_Give_Hero_Grade_Point>(PacketCode.COMM_PROTOCOL_GIVE_HERO_GRADE_POINT, p => p.Send(99, 1)));
+	}
+
 	[Fact]
 	public void EvolutionResultFillsSlotsAndResetsColourAndTranscendText()
 	{
