@@ -104,6 +104,15 @@ public class HeroesTests
 	}
 
 	[Fact]
+	public void NpcSkillLevelsFollowGradeForHeroAndLeaderSkills()
+	{
+		Engine.Reset();
+		NPCInfo npc = new NPCInfo(1, 1001) { grade = 4, allSkillLevel = 7 };
+		Assert.Equal(new[] { 4, 4, 4, 7 }, new[] { npc.GetSkillLevel(11), npc.GetSkillLevel(12), npc.GetSkillLevel(20), npc.GetSkillLevel(30) });
+		Assert.Equal(1, new NPCInfo(2, 9999).GetSkillLevel(11));
+	}
+
+	[Fact]
 	public void FriendHeroesSortBySlot()
 	{
 		List<FriendHeroInfo> list = new List<FriendHeroInfo> { new FriendHeroInfo { slotNum = 3 }, new FriendHeroInfo { slotNum = 1 }, new FriendHeroInfo { slotNum = 2 } };
