@@ -21,4 +21,10 @@ public class ConfigManager : Singleton<ConfigManager>
 	{
 		return type == ConfigType.CT_Resolution ? "2" : "1";
 	}
+
+	// account area (issue 5)
+	public bool GetWantedBool(ConfigType type)
+	{
+		return GetWantedValue(type) == "1";
+	}
 }
