@@ -9,9 +9,9 @@ public class AccountData
 	public int Level;
 	public int Exp;
 	public int Gold;
+	public int Crystal;
 
 	// account area (issue 5)
-	public int Crystal;
 	public int GameKey;
 	public int GameKeyMax;
 	public int BattleStone;

@@ -94,4 +94,18 @@ public class AccountInfo : Singleton<AccountInfo>
 		else
 			Singleton_AssetUI<PopupMessagebox>.instance.OpenPopup(MessageBoxType.MBT_Confirm, null, Localization.Get("GetItem_Title"), msg);
 	}
+
+	/// <summary>The friends by user seq.</summary>
+	public Dictionary<long, FriendInfo_Simple> DicFriends = new Dictionary<long, FriendInfo_Simple>();
+
+	/// <summary>Whether the account holds price of that currency; unless bQuiet, a shortage is told in a message box.</summary>
+	public bool CheckEnoughPrice(eConsumeType type, int price, bool bQuiet)
+	{
+		int iHave = type == eConsumeType.Gold ? account.Gold : type == eConsumeType.Crystal ? account.Crystal : 0;
+		if (iHave >= price)
+			return true;
+		if (!bQuiet)
+			Singleton_AssetUI<PopupMessagebox>.instance.OpenPopup(MessageBoxType.MBT_Confirm, null, null, NetWork_Base.GetNetErrorMessage(type == eConsumeType.Gold ? ErrorCode.ERROR_GameGold_shortage : ErrorCode.ERROR_Not_Enough_Crystal));
+		return false;
+	}
 }

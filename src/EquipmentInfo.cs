@@ -7,4 +7,11 @@ public class EquipmentInfo
 	public int index;
 	public int grade;
 	public bool isNew;
+
+	/// <summary>The grade in the item table; 0 for an unknown item.</summary>
+	public static int GetItemGrade(int itemIndex)
+	{
+		ResItem item = Singleton<ResourceManager>.instance.GetResItem(itemIndex);
+		return item != null ? item.Grade : 0;
+	}
 }

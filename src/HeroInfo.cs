@@ -65,4 +65,10 @@ public class HeroInfo
 	{
 		return GetHeroBirthGrade(a.heroIndex).CompareTo(GetHeroBirthGrade(b.heroIndex));
 	}
+
+	/// <summary>The awakened title of that hero (localization HeroAwake_index).</summary>
+	public static string GetHeroAwake(int heroIndex)
+	{
+		return Localization.Get("HeroAwake_" + heroIndex);
+	}
 }

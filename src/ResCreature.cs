@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A row of the creature table: the model prefab of a hero or monster.
+/// A row of the creature table: the model prefab of a hero or monster, its name and grade.
 /// </summary>
 public class ResCreature
 {
@@ -37,4 +37,7 @@ public class ResCreature
 	{
 		return i < HeroSkill.Length ? HeroSkill[i] : 0;
 	}
+
+	public string Name;
+	public int Grade;
 }

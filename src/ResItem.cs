@@ -15,4 +15,7 @@ public class ResItem
 	public eType Type;
 	public string name = string.Empty;
 	public int iCount;
+	/// <summary>The shown name and grade of a hero card or an equipment item.</summary>
+	public string Name;
+	public int Grade;
 }

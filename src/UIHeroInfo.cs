@@ -31,4 +31,14 @@ public class UIHeroInfo : MonoBehaviour
 		PartyMark.SetActive(bShowParty);
 		LockMark.SetActive(bShowLock);
 	}
+
+	/// <summary>Another player's hero, from its values.</summary>
+	public void SetData(int heroIndex, int upgrade, int level, int deathKnightLevel, int grade, bool bShowParty, bool bShowLock, bool bShowLevel)
+	{
+		LbLevel.text = "Lv." + level;
+		LbLevel.cachedGameObject.SetActive(bShowLevel);
+		SpGrade.spriteName = "star_" + grade;
+		PartyMark.SetActive(bShowParty);
+		LockMark.SetActive(bShowLock);
+	}
 }
