@@ -28,4 +28,57 @@ public static class RecvNetData
 	{
 		json.GetField(ref Singleton<AccountInfo>.instance.account.GameKey, packet_string.now_key);
 	}
+
+	/// <summary>A hero block; null when the block is missing or names no hero.</summary>
+	public static HeroInfo ReadHeroData(JSONObject json)
+	{
+		if (json == null || json.IsNull)
+			return null;
+		long lSeq = 0;
+		int iIndex = 0;
+		json.GetField(ref lSeq, packet_string.hero_seq);
+		json.GetField(ref iIndex, packet_string.hero_index);
+		if (lSeq <= 0)
+			return null;
+		HeroInfo hero = new HeroInfo(lSeq, iIndex);
+		json.GetField(ref hero.level, packet_string.hero_level);
+		json.GetField(ref hero.grade, packet_string.hero_grade);
+		json.GetField(ref hero.awakening, packet_string.awaken_state);
+		return hero;
+	}
+
+	/// <summary>An equipment block; null when the block is missing or names no item.</summary>
+	public static EquipmentInfo ReadItemData(JSONObject json)
+	{
+		if (json == null || json.IsNull)
+			return null;
+		EquipmentInfo item = new EquipmentInfo();
+		json.GetField(ref item.uid, packet_string.item_seq);
+		json.GetField(ref item.index, packet_string.item_index);
+		json.GetField(ref item.grade, packet_string.grade);
+		return item.uid > 0 ? item : null;
+	}
+
+	/// <summary>The account's event combine formulas and how often each was made (combine_event_info: event_id, formula_index, hero_index, count).</summary>
+	public static void ReadEventHeroCombine(JSONObject json)
+	{
+		JSONObject list = json.GetField(packet_string.combine_event_info);
+		if (list == null || list.IsNull)
+			return;
+		HeroCombineInfoEx combine = Singleton<AccountInfo>.instance.HeroCombineEx;
+		for (int i = 0; i < list.Count; i++)
+		{
+			int iFormula = 0, iCount = 0;
+			list[i].GetField(ref iFormula, packet_string.formula_index);
+			list[i].GetField(ref iCount, packet_string.count);
+			HeroCombineItem item = combine.GetHeroCombineItem(HeroCombineInfoEx.CalcIndex(ResHeroCombineItem.EDataType.Event, iFormula, 0));
+			if (item == null)
+			{
+				ResHeroCombineItem res = new ResHeroCombineItem { DataType = ResHeroCombineItem.EDataType.Event, FormulaIndex = iFormula };
+				list[i].GetField(ref res.ResultHeroIndex, packet_string.hero_index);
+				item = combine.AddItem(res);
+			}
+			item.iCompleteCount = iCount;
+		}
+	}
 }

@@ -18,4 +18,5 @@ public class ResItem
 	/// <summary>The shown name and grade of a hero card or an equipment item.</summary>
 	public string Name;
 	public int Grade;
+	public int Index { get { return index; } }
 }

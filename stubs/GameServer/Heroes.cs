@@ -20,7 +20,7 @@ namespace GameServer
 		const string now_crystal = "42", now_key = "43", hero_info = "31", hero_seq = "49", hero_index = "50", hero_level = "51", hero_grade = "52",
 			grade = "56", item_type = "59", item_info = "60", ItemInfo = "61", item_seq = "62", item_index = "63", time = "76", hero_group_id = "86",
 			target_user_seq = "120", hero = "128", item = "129", after_gold = "240", target_hero = "254", awaken_state = "352",
-			item_count = "417", new_hero = "420", count = "438", event_id = "540", end_time = "543", formula_index = "629", delete_item_num = "649",
+			item_count = "417", new_hero = "420", count = "438", event_id = "540", end_time = "543", formula_index = "629", delete_item_num = "649", combine_event_info = "5039",
 			resource_research_info = "679", item_transmutation = "778", as_point = "865", reinforce_index = "867", reinforce_level = "868",
 			grade_point = "907", use_count = "5026", array_hero_seq_ = "1004_{0}", array_del_item_seq_ = "1007_{0}", array_del_hero_seq_ = "1008_{0}";
 
@@ -139,7 +139,7 @@ namespace GameServer
 
 		/// <summary>
 		/// Makes a formula's hero from owned material heroes for its gold ("combine" keys: the formula index, or
-		/// "event:formula" for an event's formula), up to its most times a day.
+		/// "event:formula" for an event's formula), up to its most times a day; the reply lists the event formulas' counts.
 		/// </summary>
 		[Packet(COMM_PROTOCOL_HERO_COMBINE)]
 		static JsonObject HeroCombine(Session s, JsonObject req)
@@ -181,6 +181,12 @@ namespace GameServer
 			reply[count] = formula.Int("count");
 			reply[time] = Time(DateTime.Today.AddDays(1));
 			reply[delete_item_num] = 0;
+			JsonArray events = new JsonArray();
+			foreach (var kv in Dic(a, "combine"))
+				if (kv.Key.Contains(':'))
+					events.Add(new JsonObject { [event_id] = int.Parse(kv.Key.Split(':')[0]), [formula_index] = int.Parse(kv.Key.Split(':')[1]),
+						[hero_index] = ((JsonObject)kv.Value).Int("result"), [count] = ((JsonObject)kv.Value).Int("count") });
+			reply[combine_event_info] = events;
 			return reply;
 		}
 
