@@ -15,4 +15,11 @@ public delegate void UnitDelegate(Unit ut);
 /// </summary>
 public class Unit : MonoBehaviour
 {
+	/// <summary>Shader property ids of the unit materials.</summary>
+	public static class ShaderPropertyString
+	{
+		public static readonly int _Color = Shader.PropertyToID("_Color");
+		public static readonly int _ConstellationColor = Shader.PropertyToID("_ConstellationColor");
+		public static readonly int _Amount = Shader.PropertyToID("_Amount");
+	}
 }
