@@ -22,7 +22,7 @@ public class HeroCombineInfoEx
 
 	public HeroCombineItem AddItem(ResHeroCombineItem res)
 	{
-		HeroCombineItem item = new HeroCombineItem { res = res };
+		HeroCombineItem item = new HeroCombineItem();
 		DicItem[CalcIndex(res.DataType, res.FormulaIndex, 0)] = item;
 		return item;
 	}

@@ -3,6 +3,5 @@
 /// </summary>
 public class HeroCombineItem
 {
-	public ResHeroCombineItem res;
 	public int iCompleteCount;
 }

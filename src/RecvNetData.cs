@@ -59,7 +59,7 @@ public static class RecvNetData
 		return item.uid > 0 ? item : null;
 	}
 
-	/// <summary>The account's event combine formulas and how often each was made (combine_event_info: event_id, formula_index, hero_index, count).</summary>
+	/// <summary>The account's event combine formulas and how often each was made (combine_event_info: event_id, formula_index, count).</summary>
 	public static void ReadEventHeroCombine(JSONObject json)
 	{
 		JSONObject list = json.GetField(packet_string.combine_event_info);
@@ -73,11 +73,7 @@ public static class RecvNetData
 			list[i].GetField(ref iCount, packet_string.count);
 			HeroCombineItem item = combine.GetHeroCombineItem(HeroCombineInfoEx.CalcIndex(ResHeroCombineItem.EDataType.Event, iFormula, 0));
 			if (item == null)
-			{
-				ResHeroCombineItem res = new ResHeroCombineItem { DataType = ResHeroCombineItem.EDataType.Event, FormulaIndex = iFormula };
-				list[i].GetField(ref res.ResultHeroIndex, packet_string.hero_index);
-				item = combine.AddItem(res);
-			}
+				item = combine.AddItem(new ResHeroCombineItem { DataType = ResHeroCombineItem.EDataType.Event, FormulaIndex = iFormula });
 			item.iCompleteCount = iCount;
 		}
 	}

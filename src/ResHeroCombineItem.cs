@@ -1,5 +1,5 @@
 /// <summary>
-/// A hero combine formula: the hero made, the gold it costs, how often it can be made.
+/// A hero combine formula: a table formula or an event's.
 /// </summary>
 public class ResHeroCombineItem
 {
@@ -11,7 +11,4 @@ public class ResHeroCombineItem
 
 	public EDataType DataType;
 	public int FormulaIndex;
-	public int ResultHeroIndex;
-	public int Gold;
-	public int MaxCount;
 }

@@ -10,8 +10,6 @@ public class UIHeroInfo : MonoBehaviour
 	public GameObject PartyMark;
 	public GameObject LockMark;
 
-	public HeroInfo hInfo { get; private set; }
-
 	GameObject m_CachedGameObject;
 	public GameObject cachedGameObject
 	{
@@ -25,7 +23,6 @@ public class UIHeroInfo : MonoBehaviour
 
 	public void SetData(HeroInfo InHeroInfo, bool bShowParty, bool bShowLock)
 	{
-		hInfo = InHeroInfo;
 		LbLevel.text = "Lv." + InHeroInfo.level;
 		SpGrade.spriteName = "star_" + InHeroInfo.grade;
 		PartyMark.SetActive(bShowParty);

@@ -185,7 +185,7 @@ namespace GameServer
 			foreach (var kv in Dic(a, "combine"))
 				if (kv.Key.Contains(':'))
 					events.Add(new JsonObject { [event_id] = int.Parse(kv.Key.Split(':')[0]), [formula_index] = int.Parse(kv.Key.Split(':')[1]),
-						[hero_index] = ((JsonObject)kv.Value).Int("result"), [count] = ((JsonObject)kv.Value).Int("count") });
+						[count] = ((JsonObject)kv.Value).Int("count") });
 			reply[combine_event_info] = events;
 			return reply;
 		}
