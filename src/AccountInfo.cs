@@ -78,6 +78,9 @@ public class AccountInfo : Singleton<AccountInfo>
 	/// <summary>Mission progress in a reply: each mission it completes adds a message for ShowPopupRewardable.</summary>
 	public void AddRewardables(JSONObject json)
 	{
+		JSONObject missions = json.GetField(packet_string.mission_result);
+		if (missions != null)
+			listMissionResult.Add(missions);
 		Mission.AddRewardables(json);
 		List<int> list = Mission.GetRewardableNotifyBuffer();
 		foreach (int iMission in list)
@@ -94,6 +97,11 @@ public class AccountInfo : Singleton<AccountInfo>
 		else
 			Singleton_AssetUI<PopupMessagebox>.instance.OpenPopup(MessageBoxType.MBT_Confirm, null, Localization.Get("GetItem_Title"), msg);
 	}
+
+	// dungeons (issue 7)
+	public PersonalRaidInfo PersonalRaid = new PersonalRaidInfo();
+	/// <summary>The mission progress blocks of replies, for the mission screens.</summary>
+	public List<JSONObject> listMissionResult = new List<JSONObject>();
 
 	/// <summary>The friends by user seq.</summary>
 	public Dictionary<long, FriendInfo_Simple> DicFriends = new Dictionary<long, FriendInfo_Simple>();

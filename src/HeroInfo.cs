@@ -65,6 +65,8 @@ public class HeroInfo
 	{
 		return GetHeroBirthGrade(a.heroIndex).CompareTo(GetHeroBirthGrade(b.heroIndex));
 	}
+	// dungeons (issue 7)
+	public int exp;
 
 	/// <summary>The awakened title of that hero (localization HeroAwake_index).</summary>
 	public static string GetHeroAwake(int heroIndex)

@@ -40,4 +40,19 @@ public class ResCreature
 
 	public string Name;
 	public int Grade;
+
+	// stage list (issue 7)
+	public enum eType
+	{
+		Character,
+		DeathKnight,
+		Wishcharacter,
+		EXPCharacter,
+		EvolutionCharacter,
+		TranscendCharacter,
+		Boss,
+	}
+
+	public eType Type;
+	public string IconName = string.Empty;
 }

@@ -29,6 +29,14 @@ namespace Utility
 		}
 
 		// account area (issue 5)
+		// dungeons (issue 7)
+		public static WaitForSeconds WaitSeconds_1 = new WaitForSeconds(1f);
+
+		public static string AppendForamtString(string format, params object[] args)
+		{
+			return string.Format(format, args);
+		}
+
 		public static string AppendString(string a, string b)
 		{
 			return string.Concat(a, b);
@@ -46,6 +54,24 @@ namespace Utility
 			if (bSave)
 				PlayerPrefs.Save();
 			Application.Quit();
+		}
+
+		/// <summary>hh:mm:ss, digits only (the result is used as a format).</summary>
+		public static string GetTimeFormat(int h, int m, int s)
+		{
+			return string.Format("{0:D2}:{1:D2}:{2:D2}", h, m, s);
+		}
+
+		public static string GetTimeFormat(int m, int s)
+		{
+			return string.Format("{0:D2}:{1:D2}", m, s);
+		}
+
+		/// <summary>Writes the assemblies loaded to the log, for a report of a tampered client.</summary>
+		public static void SendAsmInfos()
+		{
+			foreach (System.Reflection.Assembly asm in System.AppDomain.CurrentDomain.GetAssemblies())
+				Debug.Log(asm.FullName);
 		}
 
 		/// <summary>One builder for building texts; empty it before and after use.</summary>
