@@ -42,17 +42,5 @@ public class ResCreature
 	public int Grade;
 
 	// stage list (issue 7)
-	public enum eType
-	{
-		Character,
-		DeathKnight,
-		Wishcharacter,
-		EXPCharacter,
-		EvolutionCharacter,
-		TranscendCharacter,
-		Boss,
-	}
-
-	public eType Type;
 	public string IconName = string.Empty;
 }
