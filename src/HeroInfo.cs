@@ -14,8 +14,8 @@ public class HeroInfo
 	}
 
 	public long uid;
-	public int level;
-	public int grade;
+	public int level = 1;
+	public int grade = 1;
 	public int awakening;
 	public int transcendLevel;
 	public int upgrade;
@@ -67,6 +67,14 @@ public class HeroInfo
 	}
 	// dungeons (issue 7)
 	public int exp;
+
+	/// <summary>What the hero drops when it dies in battle.</summary>
+	public List<int> listDeadDropItem = new List<int>();
+
+	public void AddDeadDropItem(int itemId)
+	{
+		listDeadDropItem.Add(itemId);
+	}
 
 	/// <summary>The awakened title of that hero (localization HeroAwake_index).</summary>
 	public static string GetHeroAwake(int heroIndex)

@@ -56,6 +56,31 @@ namespace Utility
 			Application.Quit();
 		}
 
+		/// <summary>Modes the battle plays itself: the player's touches do not command units.</summary>
+		public static bool IsAutoPlayMode(eBattleMode mode)
+		{
+			return mode == eBattleMode.GUILDWAR;
+		}
+
+		public enum ECustomLayer { SelectUnit, PickableObject, Navi }
+
+		/// <summary>The layer objects of that kind are on (units, pickable objects, walkable ground).</summary>
+		public static int GetLayer(ECustomLayer layer)
+		{
+			return 8 + (int)layer;
+		}
+
+		public static int GetCustomLayerMask(ECustomLayer layer)
+		{
+			return 1 << GetLayer(layer);
+		}
+
+		/// <summary>Whether the pointer is over a UI widget, so a touch belongs to the UI and not to the battle.</summary>
+		public static bool IsHitUI()
+		{
+			return UICamera.hoveredObject != null;
+		}
+
 		/// <summary>hh:mm:ss, digits only (the result is used as a format).</summary>
 		public static string GetTimeFormat(int h, int m, int s)
 		{
@@ -89,27 +114,6 @@ namespace Utility
 		public static string GetGuildWarSquadFormat(int iSquad)
 		{
 			return string.Format(Localization.Get("GW_SquadFormat"), iSquad);
-		}
-
-		/// <summary>The game's own layers, by layer number.</summary>
-		public enum ECustomLayer
-		{
-			UI = 5,
-			SelectUnit = 9,
-		}
-
-		public static int GetCustomLayerMask(ECustomLayer eLayer)
-		{
-			return 1 << (int)eLayer;
-		}
-
-		/// <summary>Whether the pointer is on a UI widget: the UI camera's ray hits a collider of the UI layer.</summary>
-		public static bool IsHitUI()
-		{
-			GameObject goUI = GameObject.FindGameObjectWithTag(Singleton_StringKeys.UICamera);
-			Camera cam = goUI != null ? goUI.GetComponentInChildren<Camera>() : null;
-			RaycastHit hit;
-			return cam != null && Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit, Mathf.Infinity, GetCustomLayerMask(ECustomLayer.UI));
 		}
 
 		static readonly string[] s_MainAniNames = { "Attack01", "Attack02", "Skill01", "Skill02", "Win" };

@@ -256,7 +256,7 @@ public class HeroesTests
 		Assert.Equal("Evolution failed.", popup.LbResultTextList[0].text);
 		Assert.Equal("Evolution succeeded.", popup.LbResultTextList[1].text);
 		Assert.Equal("Transcend +2", popup.LbTranscendLevelUPText[1].text);
-		Assert.Equal("Lv.0", popup.uiHeroInfoList[1].LbLevel.text);
+		Assert.Equal("Lv.1", popup.uiHeroInfoList[1].LbLevel.text);
 		popup.OnClickConfirm();
 		Assert.False(popup.gameObject.activeSelf);
 
