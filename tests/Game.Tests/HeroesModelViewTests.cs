@@ -17,7 +17,7 @@ public class HeroesModelViewTests
 		GameObject prefab = Resources.Load<GameObject>(name);
 		if (prefab.GetComponent<Animation>() != null)
 			return;
-		prefab.layer = (int)Utility.Game.ECustomLayer.SelectUnit;
+		prefab.layer = Utility.Game.GetLayer(Utility.Game.ECustomLayer.SelectUnit);
 		prefab.AddComponent<SphereCollider>();
 		Animation anim = prefab.AddComponent<Animation>();
 		foreach (string clip in new[] { "Idle", "Attack01", "Skill01" })
