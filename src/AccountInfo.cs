@@ -49,17 +49,60 @@ public class AccountInfo : Singleton<AccountInfo>
 		Singleton_AssetUI<PopupMessagebox>.instance.OpenPopup(MessageBoxType.MBT_Confirm, bResult => ShowPopupRewardable(), Localization.Get("Rewardable_Title"), queueRewardable.Dequeue());
 	}
 
-	// dungeons (issue 7)
-	public PersonalRaidInfo PersonalRaid = new PersonalRaidInfo();
-	/// <summary>The mission progress blocks of replies, for the mission screens.</summary>
-	public List<JSONObject> listMissionResult = new List<JSONObject>();
+	public AccountEnchantInfo AccountEnchant = new AccountEnchantInfo();
+	public PictorialInfo Pictorial = new PictorialInfo();
+	public GlobalBuffInfo GlobalBuff = new GlobalBuffInfo();
+	public HeroCombineInfoEx HeroCombineEx = new HeroCombineInfoEx();
+	public Dictionary<long, EquipmentInfo> Items = new Dictionary<long, EquipmentInfo>();
+	/// <summary>The end of the research that finishes first (MaxValue: none running).</summary>
+	public DateTime DTRecentlyResearchTime = DateTime.MaxValue;
+	/// <summary>The same soonest end, kept for the push notification.</summary>
+	public DateTime dtSoonEndResearchTime = DateTime.MaxValue;
 
+	/// <summary>The heroes the tutorial lends while it runs, else the account's own.</summary>
+	public Dictionary<long, HeroInfo> GetHeroDatasCheckTutorial()
+	{
+		return TutorialManager.isTutorial ? Singleton<TutorialManager>.instance.TutorialHeros : Heroes;
+	}
+
+	// account area (issue 5)
+	/// <summary>The account's data has come from the server (a level is set).</summary>
+	public static bool IsValidate { get { return IsInstantiate() && s_Instance.account.Level > 0; } }
+	public static bool IsInstantiate() { return s_Instance != null; }
+
+	/// <summary>Mailbox capacities: messages, hearts, keys.</summary>
+	public int[] iMailMaxCount = new int[3];
+	public AttendanceInfo attendance = new AttendanceInfo();
+	public Dictionary<int, OnlineRewardInfo> DicOnlineReward = new Dictionary<int, OnlineRewardInfo>();
+	public MissionInfo Mission = new MissionInfo();
+
+	/// <summary>Mission progress in a reply: each mission it completes adds a message for ShowPopupRewardable.</summary>
 	public void AddRewardables(JSONObject json)
 	{
 		JSONObject missions = json.GetField(packet_string.mission_result);
 		if (missions != null)
 			listMissionResult.Add(missions);
+		Mission.AddRewardables(json);
+		List<int> list = Mission.GetRewardableNotifyBuffer();
+		foreach (int iMission in list)
+			queueRewardable.Enqueue(string.Format(Localization.Get("Mission_Rewardable"), Localization.Get(Singleton<ResourceManager>.instance.GetMission(iMission).name)));
+		list.Clear();
 	}
+
+	/// <summary>The message of an item received; bQueue leaves it for ShowPopupRewardable, else it opens now.</summary>
+	public static void ShowPopup_GetItem(ItemInfo item, HeroInfo hero = null, eGetItemLoc loc = eGetItemLoc.None, bool bQueue = false)
+	{
+		string msg = string.Format(Localization.Get("GetItem_Message"), Localization.Get(item.resItem.name), item.iSub_Value);
+		if (bQueue)
+			instance.queueRewardable.Enqueue(msg);
+		else
+			Singleton_AssetUI<PopupMessagebox>.instance.OpenPopup(MessageBoxType.MBT_Confirm, null, Localization.Get("GetItem_Title"), msg);
+	}
+
+	// dungeons (issue 7)
+	public PersonalRaidInfo PersonalRaid = new PersonalRaidInfo();
+	/// <summary>The mission progress blocks of replies, for the mission screens.</summary>
+	public List<JSONObject> listMissionResult = new List<JSONObject>();
 
 	/// <summary>The friends by user seq.</summary>
 	public Dictionary<long, FriendInfo_Simple> DicFriends = new Dictionary<long, FriendInfo_Simple>();

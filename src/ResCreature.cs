@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// A row of the creature table: the model prefab of a hero or monster, its name and grade.
 /// </summary>
@@ -5,10 +7,7 @@ public class ResCreature
 {
 	public int index;
 	public string ModelName;
-	public string Name;
-	public int Grade;
 
-	// stage list (issue 7)
 	public enum eType
 	{
 		Character,
@@ -20,7 +19,29 @@ public class ResCreature
 		Boss,
 	}
 
+	public int Index { get { return index; } }
 	public eType Type;
+	/// <summary>The collection book page (hero group) of the creature.</summary>
+	public int GroupID;
+	public int BirthGrade;
+	/// <summary>Base value and growth a level of each stat, in UnitStat.EUnitStat order.</summary>
+	public float[] Stat = new float[0];
+	public float[] StatPerLevel = new float[0];
+	public float viewScale;
+	public float viewRotationY;
+	public Color color = Color.white;
+	public int[] HeroSkill = new int[0];
+	public int LeaderSkill;
+
+	public int GetHeroSkill(int i)
+	{
+		return i < HeroSkill.Length ? HeroSkill[i] : 0;
+	}
+
+	public string Name;
+	public int Grade;
+
+	// stage list (issue 7)
 	public string IconName = string.Empty;
 
 	// battle stats at level 1; AttackSpeed is the time between attacks, Range the reach of an attack

@@ -1,14 +1,24 @@
 /// <summary>
-/// A row of the item table (Resources/Item.json): a hero card or an equipment item, with its name and grade.
+/// A row of the Item table: the item's type, its name key and the count one stack of it holds.
 /// </summary>
 public class ResItem
 {
-	public enum eType { None, Hero, Item }
+	public enum eType
+	{
+		None = 0,
+		Hero = 1,
+		Item = 2,
+		EXPDrug = 3,
+	}
 
 	public int index;
 	public eType Type;
+	public string name = string.Empty;
+	public int iCount;
+	/// <summary>The shown name and grade of a hero card or an equipment item.</summary>
 	public string Name;
 	public int Grade;
+	public int Index { get { return index; } }
 
 	// stage list (issue 7)
 	public string IconName = string.Empty;

@@ -94,6 +94,31 @@ public class ResourceManager : Singleton<ResourceManager>
 		mt = ren != null ? ren.sharedMaterial : null;
 	}
 
+	/// <summary>A model that is no creature row, from its prefab and material paths.</summary>
+	public void Create3DModel(string strModelPath, string strMtrlPath, out GameObject go, out Material mt, bool bUsePool)
+	{
+		go = bUsePool ? MeshPool.instance.Get(strModelPath) : (GameObject)Instantiate(LoadData<Object>(string.Empty, strModelPath, StringKeys.ext));
+		mt = LoadData<Material>(string.Empty, strMtrlPath, string.Empty);
+	}
+
+	public void ReturnMesh(ResCreature rc, GameObject go)
+	{
+		MeshPool.instance.Return(go);
+	}
+
+	/// <summary>A creature's material is its model's own: it goes back to the pool with the model.</summary>
+	public void ReturnMtrl(ResCreature rc, Material mt)
+	{
+	}
+
+	public static void SetMaterial(GameObject go, Material mt)
+	{
+		if (mt == null)
+			return;
+		foreach (Renderer ren in go.GetComponentsInChildren<Renderer>(true))
+			ren.sharedMaterial = mt;
+	}
+
 	Dictionary<int, ResSkill> DicSkill;
 
 	/// <summary>Null for an unknown skill.</summary>
@@ -132,6 +157,47 @@ public class ResourceManager : Singleton<ResourceManager>
 	{
 		public int index;
 		public string SpriteName;
+	}
+
+	// account area (issue 5)
+	Dictionary<int, ResMessagePack> DicMessagePack = Index<ResMessagePack>("MessagePack", r => r.index);
+	Dictionary<int, ResMissionGroup> DicMissionGroup = Index<ResMissionGroup>("MissionGroup", r => r.index);
+	Dictionary<int, ResMission> DicMission = IndexMissions();
+	Dictionary<int, ResAccountLevel> DicAccountLevel = Index<ResAccountLevel>("AccountLevel", r => r.level);
+
+	static Dictionary<int, T> Index<T>(string table, System.Func<T, int> key)
+	{
+		Dictionary<int, T> dic = new Dictionary<int, T>();
+		foreach (T row in LoadTable<T>(table))
+			dic[key(row)] = row;
+		return dic;
+	}
+
+	static Dictionary<int, ResMission> IndexMissions()
+	{
+		Dictionary<int, ResMission> dic = Index<ResMission>("Mission", r => r.mission_index);
+		foreach (ResMission rm in dic.Values)
+			foreach (ResMission other in dic.Values)
+				if (other.group_index == rm.group_index && other.mission_index < rm.mission_index)
+					++rm.calculatedOrderInGroup;
+		return dic;
+	}
+
+	static T Find<T>(Dictionary<int, T> dic, int index) where T : class
+	{
+		T row;
+		return dic.TryGetValue(index, out row) ? row : null;
+	}
+
+	public ResMessagePack GetResMessage(int index) { return Find(DicMessagePack, index); }
+	public ResMissionGroup GetMissionGroup(int index) { return Find(DicMissionGroup, index); }
+	public ResMission GetMission(int index) { return Find(DicMission, index); }
+	public ResAccountLevel GetAccountLevel(int level) { return Find(DicAccountLevel, level); }
+
+	/// <summary>A set's groups are shown one after another when its first group names a next one.</summary>
+	public bool IsSequentialGroupInSet(ResMissionGroup first)
+	{
+		return first.next_mission_group_index > 0;
 	}
 
 	public ResItem GetResItem(int index)
