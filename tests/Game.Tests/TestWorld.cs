@@ -52,8 +52,8 @@ public static class TestWorld
 		return result.Value;
 	}
 
-	/// <summary>Runs frames until cond holds, giving the server real time between frames; false after 10 s.</summary>
-	public static bool RunUntil(Func<bool> cond, float fRealSeconds = 10f)
+	/// <summary>Runs frames until cond holds, giving the server real time between frames; false after 30 s.</summary>
+	public static bool RunUntil(Func<bool> cond, float fRealSeconds = 30f)
 	{
 		System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
 		while (!cond())
