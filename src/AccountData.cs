@@ -23,10 +23,7 @@ public class AccountData
 	public int constellationResetCount;
 	public int AccountScorePoint;
 
-	/// <summary>
-	/// The key and battle stone maxima of the account's level (AccountLevel table), keys raised by the account enhancements;
-	/// unchanged for a level with no row.
-	/// </summary>
+	/// <summary>The key and battle stone maxima of the account's level (AccountLevel table) and its enhancements; unchanged for a level with no row.</summary>
 	public void UpdateMaxValue()
 	{
 		ResAccountLevel res = Singleton<ResourceManager>.instance.GetAccountLevel(Level);
@@ -35,7 +32,6 @@ public class AccountData
 		GameKeyMax = res.key_max + (int)Singleton<AccountInfo>.instance.AccountEnchant.GetValue(ResGlobalBuff.eClass.Maxkey_Up);
 		BattleStoneMax = res.battle_stone_max;
 	}
-
 	// guild war: the account's team (0-based), post and attacks left
 	public int GuildWarTeamIndex;
 	public eGuildWarRoll GuildWarRoll;

@@ -36,4 +36,17 @@ public class PictorialInfo
 			DicBookData[iHeroGroupId] = data = new BookData();
 		return data;
 	}
+
+	/// <summary>A hero fills its group's page (made on first sight) and raises its awakening to the hero's.</summary>
+	public void SetAwaken(HeroInfo hInfo)
+	{
+		ResCreature rc = Singleton<ResourceManager>.instance.GetResCreature(hInfo.heroIndex);
+		if (rc == null)
+			return;
+		BookData data;
+		if (!DicBookData.TryGetValue(rc.GroupID, out data))
+			DicBookData[rc.GroupID] = data = new BookData();
+		if (hInfo.awakening > data.iAwaken)
+			data.iAwaken = hInfo.awakening;
+	}
 }

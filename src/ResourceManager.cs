@@ -94,6 +94,31 @@ public class ResourceManager : Singleton<ResourceManager>
 		mt = ren != null ? ren.sharedMaterial : null;
 	}
 
+	/// <summary>A model that is no creature row, from its prefab and material paths.</summary>
+	public void Create3DModel(string strModelPath, string strMtrlPath, out GameObject go, out Material mt, bool bUsePool)
+	{
+		go = bUsePool ? MeshPool.instance.Get(strModelPath) : (GameObject)Instantiate(LoadData<Object>(string.Empty, strModelPath, StringKeys.ext));
+		mt = LoadData<Material>(string.Empty, strMtrlPath, string.Empty);
+	}
+
+	public void ReturnMesh(ResCreature rc, GameObject go)
+	{
+		MeshPool.instance.Return(go);
+	}
+
+	/// <summary>A creature's material is its model's own: it goes back to the pool with the model.</summary>
+	public void ReturnMtrl(ResCreature rc, Material mt)
+	{
+	}
+
+	public static void SetMaterial(GameObject go, Material mt)
+	{
+		if (mt == null)
+			return;
+		foreach (Renderer ren in go.GetComponentsInChildren<Renderer>(true))
+			ren.sharedMaterial = mt;
+	}
+
 	Dictionary<int, ResSkill> DicSkill;
 
 	/// <summary>Null for an unknown skill.</summary>

@@ -16,6 +16,14 @@ public delegate void UnitDelegate(Unit ut);
 /// </summary>
 public class Unit : MonoBehaviour
 {
+	/// <summary>Shader property ids of the unit materials.</summary>
+	public static class ShaderPropertyString
+	{
+		public static readonly int _Color = Shader.PropertyToID("_Color");
+		public static readonly int _ConstellationColor = Shader.PropertyToID("_ConstellationColor");
+		public static readonly int _Amount = Shader.PropertyToID("_Amount");
+	}
+
 	public GameController gc;
 	public HeroInfo heroInfo;
 	public ResCreature res_Creature;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 namespace Utility
 {
@@ -27,6 +28,7 @@ namespace Utility
 			return System.Enum.Parse(typeof(T), name, ignoreCase);
 		}
 
+		// account area (issue 5)
 		// dungeons (issue 7)
 		public static WaitForSeconds WaitSeconds_1 = new WaitForSeconds(1f);
 
@@ -35,7 +37,6 @@ namespace Utility
 			return string.Format(format, args);
 		}
 
-		// account area (issue 5)
 		public static string AppendString(string a, string b)
 		{
 			return string.Concat(a, b);
@@ -113,6 +114,31 @@ namespace Utility
 		public static string GetGuildWarSquadFormat(int iSquad)
 		{
 			return string.Format(Localization.Get("GW_SquadFormat"), iSquad);
+		}
+
+		static readonly string[] s_MainAniNames = { "Attack01", "Attack02", "Skill01", "Skill02", "Win" };
+
+		/// <summary>The show animations (attacks, skills, win) the unit's model has.</summary>
+		public static void GetUnitMainAniNameList(GameObject go, ref List<string> list)
+		{
+			list.Clear();
+			Animation anim = go.GetComponent<Animation>();
+			if (anim == null)
+				return;
+			foreach (string name in s_MainAniNames)
+				if (anim[name] != null)
+					list.Add(name);
+		}
+
+		public static void ListRandomShuffle<T>(List<T> list)
+		{
+			for (int i = list.Count - 1; i > 0; i--)
+			{
+				int j = Random.Range(0, i + 1);
+				T tmp = list[i];
+				list[i] = list[j];
+				list[j] = tmp;
+			}
 		}
 
 		public static readonly string stringSpace = " ";
