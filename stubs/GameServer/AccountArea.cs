@@ -71,7 +71,7 @@ namespace GameServer
 			return reply;
 		}
 
-		/// <summary>Puts count of that item row into the account's bag and describes the stack given.</summary>
+		/// <summary>A new stack of that item row: a fresh item seq, the row and the count.</summary>
 		static JsonObject Item(Session s, int iItemIndex, int iCount)
 		{
 			long seq = s.account.Add("next_item_seq", 1);
@@ -168,7 +168,7 @@ namespace GameServer
 			int iGold = map.Int("gold") * iCount;
 			s.account.Add("gold", iGold);
 
-			var block = new JsonObject { [addgold] = iGold, [addkey] = 0, [addcrystal] = 0, [bigboss_appear] = false, [clear_ticket] = s.account.Int("clear_ticket") };
+			var block = new JsonObject { [addgold] = iGold, [addkey] = 0, [addcrystal] = 0, [bigboss_appear] = iMode == 0 && map.Int("bigboss") != 0, [clear_ticket] = s.account.Int("clear_ticket") };
 			var items = new JsonArray();
 			if (map.Int("item_index") > 0)
 				items.Add(new JsonObject { [item_type] = map.Int("item_type"), [item_info] = Item(s, map.Int("item_index"), iCount) });
