@@ -1,3 +1,5 @@
+using System;
+
 /// <summary>
 /// The account's own values (AccountInfo.account).
 /// </summary>
@@ -9,18 +11,26 @@ public class AccountData
 	public int Gold;
 	public int Crystal;
 
-	// dungeons (issue 7)
+	// account area (issue 5)
 	public int GameKey;
 	public int GameKeyMax;
 	public int BattleStone;
+	public int BattleStoneMax;
+	public int Clearticket;
+	public int HeroDungeonTicket;
+	public DateTime HeroDungeonTicketChargeTime;
 	public int constellationEnterCount;
 	public int constellationResetCount;
 	public int AccountScorePoint;
 
-	/// <summary>A level holds at most 20 keys plus one per level.</summary>
+	/// <summary>The key and battle stone maxima of the account's level (AccountLevel table) and its enhancements; unchanged for a level with no row.</summary>
 	public void UpdateMaxValue()
 	{
-		GameKeyMax = 20 + Level;
+		ResAccountLevel res = Singleton<ResourceManager>.instance.GetAccountLevel(Level);
+		if (res == null)
+			return;
+		GameKeyMax = res.key_max + (int)Singleton<AccountInfo>.instance.AccountEnchant.GetValue(ResGlobalBuff.eClass.Maxkey_Up);
+		BattleStoneMax = res.battle_stone_max;
 	}
 	// guild war: the account's team (0-based), post and attacks left
 	public int GuildWarTeamIndex;

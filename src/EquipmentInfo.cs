@@ -1,8 +1,13 @@
 /// <summary>
-/// An equipment item.
+/// One piece of equipment of an account or of a hero.
 /// </summary>
 public class EquipmentInfo
 {
+	public long uid;
+	public int index;
+	public int grade;
+	public bool isNew;
+
 	/// <summary>The grade in the item table; 0 for an unknown item.</summary>
 	public static int GetItemGrade(int itemIndex)
 	{
@@ -16,7 +21,4 @@ public class EquipmentInfo
 		ResItem res = Singleton<ResourceManager>.instance.GetResItem(itemIndex);
 		return res != null ? res.SetNumber : 0;
 	}
-
-	public long uid;
-	public int index;
 }

@@ -21,6 +21,14 @@ public class UIHeroInfo : MonoBehaviour
 		}
 	}
 
+	public void SetData(HeroInfo InHeroInfo, bool bShowParty, bool bShowLock)
+	{
+		LbLevel.text = "Lv." + InHeroInfo.level;
+		SpGrade.spriteName = "star_" + InHeroInfo.grade;
+		PartyMark.SetActive(bShowParty);
+		LockMark.SetActive(bShowLock);
+	}
+
 	/// <summary>Another player's hero, from its values.</summary>
 	public void SetData(int heroIndex, int upgrade, int level, int deathKnightLevel, int grade, bool bShowParty, bool bShowLock, bool bShowLevel)
 	{
