@@ -80,10 +80,9 @@ public class CupTests
 		Assert.Equal(ArenaCupDatas.EUserState.Apply, Datas.eUserState);
 	}
 
-	/// <summary>The request class is internal: its Send is called by name.</summary>
 	static ErrorCode LeagueResult(int iGrade, int iIndex)
 	{
-		return TestWorld.Request<NetWork_Base>(PacketCode.COMM_PROTOCOL_WINNERSCUP_LEAGUE_TOTAL_RESULT, p => p.GetType().GetMethod("Send").Invoke(p, new object[] { iGrade, iIndex }));
+		return TestWorld.Request<NetWork_WinnersCup_League_Total_Result>(PacketCode.COMM_PROTOCOL_WINNERSCUP_LEAGUE_TOTAL_RESULT, p => p.Send(iGrade, iIndex));
 	}
 
 	[Fact]
