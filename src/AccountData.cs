@@ -7,6 +7,7 @@ public class AccountData
 	public int Level;
 	public int Exp;
 	public int Gold;
+	public int Crystal;
 
 	// guild war: the account's team (0-based), post and attacks left
 	public int GuildWarTeamIndex;
