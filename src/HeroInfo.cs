@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// One hero of an account.
 /// </summary>
@@ -7,7 +9,17 @@ public class HeroInfo
 
 	// dungeons (issue 7)
 	public int exp;
-	public int level;
+
+	public long uid;
+	public int level = 1;
+	public int grade = 1;
+	/// <summary>What the hero drops when it dies in battle.</summary>
+	public List<int> listDeadDropItem = new List<int>();
+
+	public void AddDeadDropItem(int itemId)
+	{
+		listDeadDropItem.Add(itemId);
+	}
 
 	/// <summary>The awakened title of that hero (localization HeroAwake_index).</summary>
 	public static string GetHeroAwake(int heroIndex)
