@@ -32,6 +32,9 @@ public static class Scenes
 	static readonly System.Collections.Generic.Dictionary<eBattleMode, string> s_dicController = new System.Collections.Generic.Dictionary<eBattleMode, string>
 	{
 		{ eBattleMode.ARENA, "GameController_Arena" },
+		{ eBattleMode.BIGBOSS, "GameController_BigBoss" },
+		{ eBattleMode.CONSTELLATION, "GameController_Constellation" },
+		{ eBattleMode.TUTORIAL, "GameController_Tutorial" },
 	};
 
 	/// <summary>A battle scene for each map of the table, with the controller of the map's mode.</summary>

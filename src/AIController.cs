@@ -68,7 +68,12 @@ public class AIController : MonoBehaviour
 				break;
 			case State.MoveNextArea:
 				if (Step(vMovePos, 0.1f))
+				{
 					state = State.Wait;
+					// arrived at the area's trigger
+					if (owner.gc.currentTrigger != null && owner.gc.currentTrigger.bCheckStart && owner.GetTeamIndex() == 0)
+						++owner.gc.currentTrigger.UnitCount;
+				}
 				break;
 			case State.Ready:
 				state = State.FindTarget;

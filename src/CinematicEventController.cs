@@ -1,13 +1,32 @@
+using System.Collections;
+using UnityEngine;
+
 /// <summary>
-/// Plays a boss's entrance; there is no film here, so it ends at once and calls back.
+/// A boss's entrance: the boss comes on (if it waits unspawned) and the camera holds on it for Duration
+/// seconds; then the callback runs.
 /// </summary>
 public class CinematicEventController
 {
+	public static float Duration = 3f;
 	public Unit unitPlaying;
 
 	public void Play(EmptyDelegate callback, Unit ut)
 	{
 		unitPlaying = ut;
+		ut.gc.StartCoroutine(Playing(callback, ut));
+	}
+
+	IEnumerator Playing(EmptyDelegate callback, Unit ut)
+	{
+		if (!ut.isSpawn)
+			ut.Spawn(true);
+		CameraMover cm = ut.gc.cameraMover;
+		if (cm != null)
+			cm.SetFollower(ut);
+		yield return new WaitForSeconds(Duration);
+		if (cm != null)
+			cm.SetFollower(null);
+		unitPlaying = null;
 		if (callback != null)
 			callback();
 	}

@@ -44,7 +44,7 @@ public class GameController : MonoBehaviour
 	public CameraMover cameraMover;
 	public UIBattleMain BattleUI;
 	public AreaTrigger currentTrigger;
-	public CinematicEventController cinematicEventController;
+	public CinematicEventController cinematicEventController = new CinematicEventController();
 	public ScreenChanger screenChanger;
 	public bool bSpawnBossBeforeCinema;
 	public bool bEndCinematicEvent;
@@ -85,6 +85,7 @@ public class GameController : MonoBehaviour
 				case BattleState.BattleEnd: yield return StartCoroutine(BattleEnd()); break;
 				case BattleState.BattleMoving:
 					ChangeArea(currentArea + 1);
+					ChangeStateAIControllers(AIController.State.MoveNextArea);
 					battleState = BattleState.BattleWaiting;
 					break;
 				default:
@@ -298,7 +299,7 @@ public class GameController : MonoBehaviour
 
 	public SpawnPoint FindPlayerStartPoint(int iTeamIndex, int iSlot)
 	{
-		return FindSpawnPointAreaBySlot(iTeamIndex, currentArea, iSlot);
+		return FindSpawnPointAreaBySlot(iTeamIndex, 0, iSlot);
 	}
 
 	public SpawnPoint GetSpawnPoint(int index)
@@ -415,6 +416,13 @@ public class GameController : MonoBehaviour
 			Unit ut = ListUnit[i];
 			if (!ut.isSpawn && !ut.isDied && ut.area == currentArea && ut.GetTeamIndex() != 0 && ut.spawnData.Wave <= 0)
 			{
+				// the area's boss; without bSpawnBossBeforeCinema its entrance (BattleReady) brings it on
+				if (ut.res_Creature.Type == ResCreature.eType.Boss)
+				{
+					unitBoss = ut;
+					if (!bSpawnBossBeforeCinema)
+						continue;
+				}
 				ut.Spawn(true);
 				AddCurrentAreaUnit(ut);
 			}

@@ -402,8 +402,8 @@ public class GameController_Tutorial : GameController
 			}
 			else
 			{
-				// If ut is not found, i ends at MyUnit.Count, and the length check below skips the
-				// prompt when that is 2 or more.
+				// If ut is not found, i ends at MyUnit.Count, and the check below skips the prompt when
+				// that is 2 or more; a slot without a button has no prompt.
 				int i = 0;
 		
 				for (;i<MyUnit.Count;++i)
@@ -414,7 +414,7 @@ public class GameController_Tutorial : GameController
 				
 				// Only the first two party slots have skill-button prompts, matching
 				// TouchSkillObjs' fixed size of 2.
-				if (TouchSkillObjs.Length > i)
+				if (TouchSkillObjs.Length > i && TouchSkillObjs[i] != null)
 				{
 					TouchSkillObjs[i].UsingSkillComplete();
 				}

@@ -26,4 +26,25 @@ public class HeroInfo
 	{
 		return Localization.Get("HeroAwake_" + heroIndex);
 	}
+
+	public static class StringKey
+	{
+		public static string SkillLevel = "SkillLevel";
+	}
+
+	public HeroInfo()
+	{
+	}
+
+	public HeroInfo(long InUID, int iResIndex)
+	{
+		uid = InUID;
+		heroIndex = iResIndex;
+	}
+
+	/// <summary>Every skill of a hero is at its grade.</summary>
+	public virtual int GetSkillLevel(int index)
+	{
+		return grade;
+	}
 }

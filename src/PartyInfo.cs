@@ -47,4 +47,15 @@ public class PartyInfo
 	{
 		return eFormation;
 	}
+
+	public void RemoveAllSlot()
+	{
+		for (int i = 0; i < SlotUID.Length; ++i)
+			SlotUID[i] = 0;
+	}
+
+	public void AddPartySlot(int slot, long uid)
+	{
+		SlotUID[slot] = uid;
+	}
 }

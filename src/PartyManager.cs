@@ -19,4 +19,24 @@ public class PartyManager
 	{
 		return listParty[index];
 	}
+
+	// The party of each battle mode: the story party is the first; another mode's is made on its first use.
+	public Dictionary<eBattleMode, int> dicPartyIndex = new Dictionary<eBattleMode, int> { { eBattleMode.STORY, 0 } };
+
+	public void ChangePartyType(eBattleMode mode)
+	{
+		int i;
+		if (!dicPartyIndex.TryGetValue(mode, out i))
+		{
+			i = dicPartyIndex[mode] = listParty.Count;
+			listParty.Add(new PartyInfo());
+		}
+		iCurrentParty = i;
+	}
+
+	/// <summary>The friends' heroes lent to the party are given back.</summary>
+	public void PartyFriendClear()
+	{
+		party.PartyFriend.Clear();
+	}
 }

@@ -18,6 +18,8 @@ public class ResCreature
 		EvolutionCharacter,
 		TranscendCharacter,
 		Boss,
+		TowerA,
+		TowerB,
 	}
 
 	public eType Type;
@@ -33,4 +35,31 @@ public class ResCreature
 	public float Critical;
 	public float Evasion;
 	public int UltimateSkill;
+
+	/// <summary>The constellation of a constellation dungeon; each has its map effect set, named after the member.</summary>
+	public enum eConstellation
+	{
+		None,
+		Aries,
+		Taurus,
+		Gemini,
+		Cancer,
+		Leo,
+		Virgo,
+		Libra,
+		Scorpio,
+		Sagittarius,
+		Capricorn,
+		Aquarius,
+		Pisces,
+		Max,
+	}
+
+	public int[] HeroSkill = new int[0];
+	public int LeaderSkill;
+
+	public int GetHeroSkill(int i)
+	{
+		return i < HeroSkill.Length ? HeroSkill[i] : 0;
+	}
 }

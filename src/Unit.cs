@@ -150,7 +150,7 @@ public class Unit : MonoBehaviour
 	}
 
 	/// <summary>Damage the calculator has worked out; the hit is reported, a kill counted for the attacker.</summary>
-	public void TakeDamage(Unit Attacker, float fDamage, bool bCrit, bool bEvasion, Skill sk, float fOrigDamage)
+	public virtual void TakeDamage(Unit Attacker, float fDamage, bool bCrit, bool bEvasion, Skill sk, float fOrigDamage)
 	{
 		if (isDied)
 			return;

@@ -8,4 +8,5 @@ public enum eBattleMode
 	EVENTMAP,
 	GUILDWAR,
 	ARENA,
+	CONSTELLATION,
 }
