@@ -30,6 +30,12 @@ public class TutorialManager : Singleton<TutorialManager>
 		Blocker.Block();
 	}
 
+	/// <summary>The tutorial's wish makes a first-level hero of the wished index, not kept by the account.</summary>
+	public HeroInfo GetLabWishDummyHero(int iWishHeroIndex)
+	{
+		return new HeroInfo(0, iWishHeroIndex) { level = 1, grade = HeroInfo.GetHeroBirthGrade(iWishHeroIndex) };
+	}
+
 	// The tutorial battle (GameController_Tutorial): the heroes lent to it and their party slots (table
 	// TutorialHero), its skill prompts, and how far the NPC's lines have gone.
 	public int iNpcMessage;

@@ -37,6 +37,37 @@ public class ModesTests
 	}
 
 	[Fact]
+	public void BigBoss_FriendsHelpAsFakeUnitsAndTheResultLeavesThemOut()
+	{
+		PartyInfo party = EnterLobby(1501, 1502);
+		party.PartyFriend.Add(new FriendHeroInfo { slotNum = 2, hInfo = new HeroInfo { uid = 300, heroIndex = 1503, level = 1 } });
+		GameController_BigBoss gc = StartBattle<GameController_BigBoss>(1801, eBattleMode.BIGBOSS);
+		Assert.Equal(3, gc.MyUnit.Count);
+		Unit fake = gc.MyUnit[2];
+		Assert.True(fake is Unit_FakeMine && fake.isFakeMine && fake.isSpawn);
+		Assert.Equal(fake.GetMaxMana() * 0.5f, fake.GetMana());
+		Assert.Empty(party.PartyFriend);
+
+		// the lent hero heals the most hurt hero when its mana is full
+		Assert.True(Engine.RunUntil(() => gc.battleState == GameController.BattleState.BattleBegin, 30));
+		gc.MyUnit[1].SetHP(1);
+		fake.SetMana(fake.GetMaxMana());
+		Engine.Step(2);
+		Assert.True(gc.MyUnit[1].GetHP() > 1);
+		Assert.True(fake.GetMana() < fake.GetMaxMana());
+
+		UIBattleMain ui = gc.BattleUI;
+		Assert.True(Engine.RunUntil(() => ui.ResultWindow.activeSelf, 120));
+		Assert.Equal(AreaClearType.Clear, gc.areaClearType);
+		Assert.Equal(new long[] { 100, 101 }, ui.ResultHeroSeqs);
+		Assert.Equal("0/0", ui.lbResultArea.text);
+		Assert.Equal(gc.MyUnit.FindAll(u => u.isDied).Count.ToString(), ui.lbResultDied.text);
+		NGUITools.Click(ui.btnResultOk.gameObject);
+		Assert.True(InLobby());
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
 	public void Constellation_HeroesGoFirstForTheChosenTowerAndTheBossEndsTheStage()
 	{
 		EnterLobby(1501, 1502, 1503);
