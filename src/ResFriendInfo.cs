@@ -5,7 +5,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 /// </summary>
 public static class ResFriendInfo
 {
-	public static int MaxFriendMember;		// 친구 최대 수
+	public static int MaxFriendMember;		// + 우정포인트의 최대 수량
 	
 	public static int MaxAcceptFriend;		// 받기 수락 최대 수량
 	
