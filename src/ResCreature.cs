@@ -17,6 +17,8 @@ public class ResCreature
 		EvolutionCharacter,
 		TranscendCharacter,
 		Boss,
+		TowerA,
+		TowerB,
 	}
 
 	public int Index { get { return index; } }
@@ -54,6 +56,25 @@ public class ResCreature
 	public float Critical;
 	public float Evasion;
 	public int UltimateSkill;
+
+	/// <summary>The constellation of a constellation dungeon; each has its map effect set, named after the member.</summary>
+	public enum eConstellation
+	{
+		None,
+		Aries,
+		Taurus,
+		Gemini,
+		Cancer,
+		Leo,
+		Virgo,
+		Libra,
+		Scorpio,
+		Sagittarius,
+		Capricorn,
+		Aquarius,
+		Pisces,
+		Max,
+	}
 
 	/// <summary>The hero line the creature belongs to; the winners cup bans heroes by it.</summary>
 	public int UpgradeID;

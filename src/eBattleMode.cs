@@ -8,5 +8,6 @@ public enum eBattleMode
 	EVENTMAP,
 	GUILDWAR,
 	ARENA,
+	CONSTELLATION,
 	ARENACUP,
 }
