@@ -120,4 +120,6 @@ public class AccountInfo : Singleton<AccountInfo>
 			Singleton_AssetUI<PopupMessagebox>.instance.OpenPopup(MessageBoxType.MBT_Confirm, null, null, NetWork_Base.GetNetErrorMessage(type == eConsumeType.Gold ? ErrorCode.ERROR_GameGold_shortage : ErrorCode.ERROR_Not_Enough_Crystal));
 		return false;
 	}
+
+	public ArenaCupInfo ArenaCup = new ArenaCupInfo();
 }

@@ -129,4 +129,12 @@ public static class RecvNetData
 		if (rm != null)
 			boss.iContinent = rm.Continent;
 	}
+
+	public static void ReadKavalaData(JSONObject json, out int id, out int lv)
+	{
+		id = 0;
+		lv = 0;
+		json.GetField(ref id, packet_string.kavala_index);
+		json.GetField(ref lv, packet_string.kavala_level);
+	}
 }

@@ -75,4 +75,7 @@ public class ResCreature
 		Pisces,
 		Max,
 	}
+
+	/// <summary>The hero line the creature belongs to; the winners cup bans heroes by it.</summary>
+	public int UpgradeID;
 }

@@ -9,4 +9,5 @@ public enum eBattleMode
 	GUILDWAR,
 	ARENA,
 	CONSTELLATION,
+	ARENACUP,
 }
