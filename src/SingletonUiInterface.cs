@@ -6,18 +6,9 @@ using UnityEngine;
 /// </summary>
 public class SingletonUiInterface : MonoBehaviour
 {
-	GameObject m_CachedGameObject;
 	ResultDelegate m_ResultDelegate;
 
-	public GameObject cachedGameObject
-	{
-		get
-		{
-			if (m_CachedGameObject == null)
-				m_CachedGameObject = gameObject;
-			return m_CachedGameObject;
-		}
-	}
+	public GameObject cachedGameObject { get { return gameObject; } }
 
 	public virtual void Init()
 	{

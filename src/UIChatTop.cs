@@ -15,16 +15,7 @@ public class UIChatTop : MonoBehaviour
 	protected float HideTime;
 	protected float WaitHideTime;
 
-	GameObject m_CachedGameObject;
-	public GameObject cachedGameObject
-	{
-		get
-		{
-			if (m_CachedGameObject == null)
-				m_CachedGameObject = gameObject;
-			return m_CachedGameObject;
-		}
-	}
+	public GameObject cachedGameObject { get { return gameObject; } }
 
 	protected virtual void OnEnable()
 	{

@@ -10,16 +10,7 @@ public class UIFriendMember_Simple : MonoBehaviour
 	public UILabel LbAccountInfo;
 	public UIHeroInfo uiHeroInfo;
 
-	GameObject m_CachedGameObject;
-	public GameObject cachedGameObject
-	{
-		get
-		{
-			if (m_CachedGameObject == null)
-				m_CachedGameObject = gameObject;
-			return m_CachedGameObject;
-		}
-	}
+	public GameObject cachedGameObject { get { return gameObject; } }
 
 	public void SetData(FriendInfo_Simple info)
 	{

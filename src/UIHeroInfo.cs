@@ -10,16 +10,7 @@ public class UIHeroInfo : MonoBehaviour
 	public GameObject PartyMark;
 	public GameObject LockMark;
 
-	GameObject m_CachedGameObject;
-	public GameObject cachedGameObject
-	{
-		get
-		{
-			if (m_CachedGameObject == null)
-				m_CachedGameObject = gameObject;
-			return m_CachedGameObject;
-		}
-	}
+	public GameObject cachedGameObject { get { return gameObject; } }
 
 	public void SetData(HeroInfo InHeroInfo, bool bShowParty, bool bShowLock)
 	{

@@ -9,16 +9,7 @@ public class UILobby : MonoBehaviour, IManagerUI
 	public UIButton BtArenaCup;
 	public UIGrid BottomRightGrid;
 
-	GameObject m_CachedGameObject;
-	public GameObject cachedGameObject
-	{
-		get
-		{
-			if (m_CachedGameObject == null)
-				m_CachedGameObject = gameObject;
-			return m_CachedGameObject;
-		}
-	}
+	public GameObject cachedGameObject { get { return gameObject; } }
 
 	void Awake()
 	{
