@@ -31,8 +31,6 @@ namespace GameServer
 		[Packet(TCP_PROTOCOL_CHAT_ENTER_CHANNEL)]
 		static JsonObject EnterChannel(Session s, JsonObject req)
 		{
-			if (s.account == null)
-				return Reply.Error(ERROR_No_user_information);
 			int iChannel = req.Int(number);
 			if (iChannel <= 0)
 				iChannel = 1;
@@ -48,9 +46,7 @@ namespace GameServer
 		static JsonObject Line(Session s, JsonObject req, out JsonObject error)
 		{
 			error = null;
-			if (s.account == null)
-				error = Reply.Error(ERROR_No_user_information);
-			else if (State(s).iChannel <= 0)
+			if (State(s).iChannel <= 0)
 				error = Reply.Error(ERROR_ChatNotEnterChannel);
 			else if (req.Str(text).Length == 0 || req.Str(text).Length > MaxChatLength)
 				error = Reply.Error(ERROR_Chat_Size);
@@ -118,8 +114,6 @@ namespace GameServer
 		[Packet(COMM_PROTOCOL_CONFORM_MEGAPHONE)]
 		static JsonObject ConformMegaphone(Session s, JsonObject req)
 		{
-			if (s.account == null)
-				return Reply.Error(ERROR_No_user_information);
 			if (s.account.Int("level") < MegaphoneLevel)
 				return Reply.Error(ERROR_NOT_ENOUGH_ACCOUNT_LEVEL);
 			if (!s.account.Spend("crystal", MegaphoneCrystal))
@@ -149,8 +143,6 @@ namespace GameServer
 		[Packet(TCP_PROTOCOL_CHAT_SYSTEM)]
 		static JsonObject SystemNotice(Session s, JsonObject req)
 		{
-			if (s.account == null)
-				return Reply.Error(ERROR_No_user_information);
 			JsonObject notice = (JsonObject)req.DeepClone();
 			notice[result] = 0;
 			notice[user_seq] = s.iUserSeq;
@@ -165,7 +157,7 @@ namespace GameServer
 		static JsonObject RequestFriend(Session s, JsonObject req)
 		{
 			Account target = s.server.accounts.Find(req.Long(target_user_seq));
-			if (s.account == null || target == null || target == s.account)
+			if (target == null || target == s.account)
 				return Reply.Error(ERROR_No_user_information);
 			JsonArray friends = s.account.data.Arr("friends") ?? new JsonArray();
 			foreach (JsonNode n in friends)
@@ -187,8 +179,6 @@ namespace GameServer
 		[Packet(COMM_PROTOCOL_KAKAO_GROUP_INVITE)]
 		static JsonObject KakaoGroupInvite(Session s, JsonObject req)
 		{
-			if (s.account == null)
-				return Reply.Error(ERROR_No_user_information);
 			JsonArray invited = s.account.data.Arr("kakao_invited_chats");
 			if (invited == null)
 				s.account.Set("kakao_invited_chats", invited = new JsonArray());

@@ -9,6 +9,7 @@ namespace GameServer
 		public const int SUCCESS = 0;
 		/// <summary>Answered for an unknown packet code or a request the handler could not read.</summary>
 		public const int ERROR_NOT_EXIST_PARAM = -1;
+		public const int ERROR_No_user_information = 1;
 		public const int ERROR_Platforms_factor_error = 4;
 	}
 

@@ -22,7 +22,6 @@ namespace GameServer
 		const int COMM_PROTOCOL_WINNERSCUP_TOP_LEAGUE_INDEX_LOAD = 5308;
 		const int COMM_PROTOCOL_WINNERSCUP_LEAGUE_TOTAL_RESULT = 5309;
 		const int COMM_PROTOCOL_WINNERSCUP_SELECT_TARGET = 5310;
-		const int ERROR_No_user_information = 1;
 		const int ERROR_WINNERSCUP_NOT_FOUND_ARENA_LEAGUE = 653;
 		const int ERROR_WINNERSCUP_NOT_APPLY_USER = 654;
 		const int ERROR_WINNERSCUP_NOT_MATCH_ROUND = 655;
@@ -86,8 +85,6 @@ namespace GameServer
 		[Packet(COMM_PROTOCOL_WINNERSCUP_MAINLOBBY)]
 		static JsonObject MainLobby(Session s, JsonObject req)
 		{
-			if (s.account == null)
-				return Reply.Error(ERROR_No_user_information);
 			JsonObject cup = s.account.data.Obj("cup") ?? new JsonObject();
 			JsonObject reply = Reply.Ok();
 			reply[status_info] = new JsonObject
@@ -127,8 +124,6 @@ namespace GameServer
 		[Packet(COMM_PROTOCOL_WINNERSCUP_ROUND_INFO)]
 		static JsonObject RoundInfo(Session s, JsonObject req)
 		{
-			if (s.account == null)
-				return Reply.Error(ERROR_No_user_information);
 			int iRound = req.Int(round), iParam = req.Int(round_param), iGrade = req.Int(winnerscup_grade), iIndex = req.Int(winnerscup_grade_index);
 			if (iRound != 16 && iRound != 8 && iRound != 4 && iRound != 2)
 				return Reply.Error(ERROR_WINNERSCUP_INVALID_ROUND_INDEX);
@@ -186,8 +181,6 @@ namespace GameServer
 		[Packet(COMM_PROTOCOL_WINNERSCUP_TOP_LEAGUE_INDEX_LOAD)]
 		static JsonObject TopLeagueIndexLoad(Session s, JsonObject req)
 		{
-			if (s.account == null)
-				return Reply.Error(ERROR_No_user_information);
 			var leagues = s.server.accounts.All().Select(Entry).Where(e => e != null)
 				.Select(e => (e.Int("grade"), e.Int("grade_index"))).Distinct().OrderBy(l => l.Item1).ThenBy(l => l.Item2).ToList();
 			JsonArray list = new JsonArray();
@@ -201,8 +194,6 @@ namespace GameServer
 		[Packet(COMM_PROTOCOL_WINNERSCUP_LEAGUE_TOTAL_RESULT)]
 		static JsonObject LeagueTotalResult(Session s, JsonObject req)
 		{
-			if (s.account == null)
-				return Reply.Error(ERROR_No_user_information);
 			List<Account> league = League(s, req.Int(winnerscup_grade), req.Int(winnerscup_grade_index));
 			if (league.Count == 0)
 				return Reply.Error(ERROR_WINNERSCUP_NOT_FOUND_ARENA_LEAGUE);
@@ -227,7 +218,7 @@ namespace GameServer
 		[Packet(COMM_PROTOCOL_WINNERSCUP_SELECT_TARGET)]
 		static JsonObject SelectTarget(Session s, JsonObject req)
 		{
-			JsonObject mine = s.account == null ? null : Entry(s.account);
+			JsonObject mine = Entry(s.account);
 			if (mine == null)
 				return Reply.Error(ERROR_WINNERSCUP_NOT_APPLY_USER);
 			int iRound = req.Int(round);

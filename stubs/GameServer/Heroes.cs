@@ -71,8 +71,6 @@ namespace GameServer
 		static JsonObject ReinforceLevelUp(Session s, JsonObject req)
 		{
 			Account a = s.account;
-			if (a == null)
-				return Reply.Error(ERROR_No_user_information);
 			string index = req.Int(reinforce_index).ToString();
 			int iCount = req.Int(count);
 			int iMax = Dic(a, "reinforce_max").Int(index, -1);
@@ -96,8 +94,6 @@ namespace GameServer
 		static JsonObject ReinforceReset(Session s, JsonObject req)
 		{
 			Account a = s.account;
-			if (a == null)
-				return Reply.Error(ERROR_No_user_information);
 			if (!a.Spend("crystal", a.Long("reinforce_reset_crystal")))
 				return Reply.Error(ERROR_Not_Enough_Crystal);
 			long iSpent = 0;
@@ -118,8 +114,6 @@ namespace GameServer
 		static JsonObject GiveHeroGradePoint(Session s, JsonObject req)
 		{
 			Account a = s.account;
-			if (a == null)
-				return Reply.Error(ERROR_No_user_information);
 			if (!(Dic(a, "book")[req.Int(hero_group_id).ToString()] is JsonObject page))
 				return Reply.Error(ERROR_NOT_FOUND_PICTORIAL_HERO_GROUP);
 			if (req.Int(grade_point) <= 0)
@@ -145,8 +139,6 @@ namespace GameServer
 		static JsonObject HeroCombine(Session s, JsonObject req)
 		{
 			Account a = s.account;
-			if (a == null)
-				return Reply.Error(ERROR_No_user_information);
 			int iEvent = req.Int(event_id), iFormula = req.Int(formula_index);
 			JsonObject formula = Dic(a, "combine")[iEvent > 0 ? iEvent + ":" + iFormula : iFormula.ToString()] as JsonObject;
 			if (formula == null)
@@ -195,8 +187,6 @@ namespace GameServer
 		static JsonObject HeroCompose(Session s, JsonObject req)
 		{
 			Account a = s.account;
-			if (a == null)
-				return Reply.Error(ERROR_No_user_information);
 			JsonArray heroes = List(a, "heroes");
 			JsonObject target = FindSeq(heroes, req.Long(hero_seq));
 			JsonObject genie = FindSeq(heroes, req.Long(string.Format(array_hero_seq_, 1)));
@@ -220,8 +210,6 @@ namespace GameServer
 		static JsonObject ItemTransmutation(Session s, JsonObject req)
 		{
 			Account a = s.account;
-			if (a == null)
-				return Reply.Error(ERROR_No_user_information);
 			JsonArray items = List(a, "items");
 			List<JsonObject> used = new List<JsonObject>();
 			foreach (string part in req.Str(item_transmutation).Split(',', StringSplitOptions.RemoveEmptyEntries))
@@ -274,8 +262,6 @@ namespace GameServer
 		[Packet(COMM_PROTOCOL_LOAD_RESOURCE_RESEARCH)]
 		static JsonObject LoadResearch(Session s, JsonObject req)
 		{
-			if (s.account == null)
-				return Reply.Error(ERROR_No_user_information);
 			JsonArray list = new JsonArray();
 			foreach (var kv in Dic(s.account, "research"))
 				list.Add(ResearchWire(kv.Key, (JsonObject)kv.Value));
@@ -289,8 +275,6 @@ namespace GameServer
 		static JsonObject StartResearch(Session s, JsonObject req)
 		{
 			Account a = s.account;
-			if (a == null)
-				return Reply.Error(ERROR_No_user_information);
 			string index = req.Int(item_index).ToString();
 			if (!(Dic(a, "research_items")[index] is JsonObject row))
 				return Reply.Error(ERROR_IS_NOT_EXIST_RESOURCE_RESEARCH);
@@ -324,8 +308,6 @@ namespace GameServer
 		static JsonObject GetResearch(Session s, JsonObject req)
 		{
 			Account a = s.account;
-			if (a == null)
-				return Reply.Error(ERROR_No_user_information);
 			string index = req.Int(item_index).ToString();
 			if (!(Dic(a, "research")[index] is JsonObject r))
 				return Reply.Error(ERROR_NOT_YET_RESOURCE_RESEARCH);
@@ -340,8 +322,6 @@ namespace GameServer
 		static JsonObject CancelResearch(Session s, JsonObject req)
 		{
 			Account a = s.account;
-			if (a == null)
-				return Reply.Error(ERROR_No_user_information);
 			string index = req.Int(item_index).ToString();
 			if (!(Dic(a, "research")[index] is JsonObject r))
 				return Reply.Error(ERROR_NOT_YET_RESOURCE_RESEARCH);

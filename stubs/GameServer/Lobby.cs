@@ -23,8 +23,6 @@ namespace GameServer
 		static JsonObject MainLobbyCall(Session s, JsonObject req)
 		{
 			Account a = s.account;
-			if (a == null)
-				return Reply.Error(ERROR_No_user_information);
 			JsonObject reply = Reply.Ok();
 			reply[nickname] = a.Str("nickname");
 			reply[level] = a.Int("level");
@@ -42,8 +40,6 @@ namespace GameServer
 		[Packet(COMM_PROTOCOL_SPLASH_INFO)]
 		static JsonObject SplashInfo(Session s, JsonObject req)
 		{
-			if (s.account == null)
-				return Reply.Error(ERROR_No_user_information);
 			JsonArray list = new JsonArray();
 			foreach (JsonNode n in s.account.data.Arr("splash") ?? new JsonArray())
 				list.Add(new JsonObject { [url] = ((JsonObject)n).Str("url"), [mode_type] = ((JsonObject)n).Int("mode") });
@@ -56,8 +52,6 @@ namespace GameServer
 		[Packet(COMM_PROTOCOL_LOAD_EVENT_MAP)]
 		static JsonObject LoadEventMap(Session s, JsonObject req)
 		{
-			if (s.account == null)
-				return Reply.Error(ERROR_No_user_information);
 			JsonArray list = new JsonArray();
 			foreach (JsonNode n in s.account.data.Arr("event_maps") ?? new JsonArray())
 			{

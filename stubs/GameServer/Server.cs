@@ -195,6 +195,9 @@ namespace GameServer
 					Console.Error.WriteLine("GameServer: no answer for packet " + code);
 					return Reply.Error(Codes.ERROR_NOT_EXIST_PARAM);
 				}
+				// Every answer but the login's is for a logged-in account.
+				if (s.account == null && code != Codes.WEB_PROTOCOL_ACCOUNT_AUTH)
+					return Reply.Error(Codes.ERROR_No_user_information);
 				try { return h(s, req); }
 				catch (Exception e)
 				{
