@@ -57,10 +57,6 @@ public class ChatTests
 	/// <summary>In the lobby (with no screens left from other tests), whose entry joins the chat.</summary>
 	internal static GameServer.Server Lobby()
 	{
-		MainLobbyController.StackOpenUI = new System.Collections.Generic.Stack<SUIState>();
-		TutorialManager.isTutorial = false;
-		WaitingIndicator.PlayIndicator = false;
-		LoadingController.SetLoadSceneInfo(null);
 		ChatData.Clear();
 		GameServer.Server server = TestWorld.Login();
 		Assert.True(TestWorld.RunUntil(() => MainLobbyController.mc != null && MainLobbyController.mc.bCompleteRefresh));

@@ -179,7 +179,6 @@ public class DungeonsTests
 	[Fact]
 	public void StageListFromWorldMapToPartyScreen()
 	{
-		MainLobbyController.StackOpenUI.Clear();
 		TestWorld.Login(true);
 		Assert.True(TestWorld.RunUntil(() => ai.stage.currentEventMap != null));
 		ai.stage.DicSubStage[100] = 1;
@@ -231,6 +230,5 @@ public class DungeonsTests
 		Assert.True(TestWorld.RunUntil(() => Active("UIPartyMng(Clone)") != null));
 		Assert.Equal("Forest Road", UnityEngine.Object.FindObjectOfType<UIPartyMng>().LbMapName.text);
 		Assert.Empty(Engine.exceptions);
-		MainLobbyController.StackOpenUI.Clear();
 	}
 }

@@ -61,10 +61,6 @@ public class GuildWarTests
 	/// <summary>Into the lobby, then the lobby opens the guild war screen and it loads the war.</summary>
 	static UIGuildWar OpenWar(Action<JsonObject> changeWar = null)
 	{
-		MainLobbyController.StackOpenUI = new Stack<SUIState>();
-		TutorialManager.isTutorial = false;
-		WaitingIndicator.PlayIndicator = false;
-		LoadingController.SetLoadSceneInfo(null);
 		TestWorld.Login();
 		Assert.True(TestWorld.RunUntil(() => MainLobbyController.mc != null && MainLobbyController.mc.bCompleteRefresh));
 		if (changeWar != null)

@@ -14,21 +14,9 @@ public class UIHeroMng : MonoBehaviour, IManagerUI
 [Collection("World")]
 public class LobbyTests
 {
-	static void ClearStatics()
-	{
-		MainLobbyController.StackOpenUI = new Stack<SUIState>();
-		TutorialManager.isTutorial = false;
-		WaitingIndicator.PlayIndicator = false;
-		Popup_DestinyRandomBox.isGambling = false;
-		UIHeroMngMain.IsVisit = false;
-		LoadingController.SetLoadSceneInfo(null);
-		UILoading.PrevSpriteName = string.Empty;
-	}
-
 	/// <summary>Title, Loading and MainLobby as the game runs them, until the enter-lobby refresh is complete.</summary>
 	static MainLobbyController EnterLobby()
 	{
-		ClearStatics();
 		TestWorld.Login();
 		Assert.True(TestWorld.RunUntil(() => MainLobbyController.mc != null && MainLobbyController.mc.bCompleteRefresh));
 		Engine.Step(20);
@@ -49,7 +37,6 @@ public class LobbyTests
 	[Fact]
 	public void LoadingShowsProgressThenLobbyIsBuiltAndRefreshed()
 	{
-		ClearStatics();
 		TestWorld.Login();
 		UILoading ui = Object.FindObjectOfType<UILoading>();
 		Assert.NotNull(ui);

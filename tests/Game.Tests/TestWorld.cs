@@ -24,6 +24,12 @@ public static class TestWorld
 		Engine.Reset();
 		Engine.PlayerPrefsPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-prefs-" + Environment.ProcessId + ".json");
 		MainLobbyController.StackOpenUI = new System.Collections.Generic.Stack<SUIState>();
+		TutorialManager.isTutorial = false;
+		WaitingIndicator.PlayIndicator = false;
+		Popup_DestinyRandomBox.isGambling = false;
+		UIHeroMngMain.IsVisit = false;
+		LoadingController.SetLoadSceneInfo(null);
+		UILoading.PrevSpriteName = string.Empty;
 		PlayerPrefs.DeleteAll();
 		server = new GameServer.Server();
 		int port = server.Start(0);
