@@ -69,6 +69,11 @@ public static class Program
 		case "show":
 			Console.Write(Show());
 			break;
+		case "pause":
+		case "resume":
+			Engine.Pause(words[0] == "pause");
+			Frame();
+			break;
 		case "key":
 			KeyCode key;
 			if (words.Length > 1 && Enum.TryParse(words[1], true, out key))
@@ -94,7 +99,7 @@ public static class Program
 			Frame();
 			break;
 		default:
-			Console.WriteLine("commands: click NAME, type NAME TEXT, key Escape, show, wait SECONDS, quit");
+			Console.WriteLine("commands: click NAME, type NAME TEXT, key Escape, show, pause, resume, wait SECONDS, quit");
 			break;
 		}
 		return true;

@@ -12,6 +12,7 @@ public class TitleController : MonoBehaviour
 	void Start()
 	{
 		packet_string.InitString();
+		AlarmManager.instance.WakeUp();
 		authPacket = (NetWork_AuthCheck)Singleton<NetWorkObject>.instance.GetPacket(PacketCode.WEB_PROTOCOL_ACCOUNT_AUTH, OnAuth, 0f);
 		authPacket.Send(AuthLinkInfo.EType.GUEST, AuthLinkInfo.GetPlatformSequence(), string.Empty, string.Empty);
 	}
@@ -35,6 +36,7 @@ public class TitleController : MonoBehaviour
 		if (!net.IsConnectedTo(selected.TcpURL, selected.TcpPort))
 			net.Connect(selected.TcpURL, selected.TcpPort);
 		Debug.Log(string.Format("logged in as user {0} on {1}", net.m_UserSeq, selected.WorldName));
+		AppTrackingManager.instance.OnEvent_Login(net.m_UserSeq.ToString());
 
 		LoadingController.SetLoadSceneInfo(null);
 		SceneManager.LoadScene(LoadingController.LoadingScene);

@@ -32,6 +32,8 @@ namespace UnityEngine
 				s_listSceneNames.Add(name);
 		}
 		public static void Post(Action action) { s_queuePost.Enqueue(action); }
+		// The app going to the background (true) and coming back (false), as the device reports it.
+		public static void Pause(bool bPause) { Broadcast("OnApplicationPause", bPause); }
 
 		public static void Reset()
 		{

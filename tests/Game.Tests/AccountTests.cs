@@ -232,11 +232,9 @@ public class AccountTests
 
 	static AlarmManager Alarm()
 	{
-		Enter();
 		AndroidJavaObject.listCalls.Clear();
-		AlarmManager am = AlarmManager.instance;
-		Engine.Step();
-		return am;
+		Enter();
+		return AlarmManager.instance;
 	}
 
 	static List<string> Calls()
@@ -250,7 +248,8 @@ public class AccountTests
 	public void AlarmsCancelOnStartAndRegisterOnPauseFromTogglesAndTimers()
 	{
 		AlarmManager am = Alarm();
-		Assert.Equal(new List<string> { "CancleLocalPushAlarm 2", "CancleLocalPushAlarm 3", "CancleLocalPushAlarm 4", "CancleLocalPushAlarm 5" }, Calls());
+		Assert.Equal(new List<string> { "CancleLocalPushAlarm 2", "CancleLocalPushAlarm 3", "CancleLocalPushAlarm 4", "CancleLocalPushAlarm 5",
+			"_Partytrack_sendEventID 54985", "_Tune_Login " + NetWorkObject.instance.m_UserSeq }, Calls());
 		AccountInfo ai = Singleton<AccountInfo>.instance;
 		ai.account.GameKey = 10;
 		ai.account.GameKeyMax = 13;
@@ -282,7 +281,8 @@ public class AccountTests
 	public void IdleQuitCountsTotalMinutesAndDelayedExitWaits()
 	{
 		AlarmManager am = Alarm();
-		am.SendMessage("OnLevelWasLoaded", 2);
+		Engine.Step();
+		Assert.False(Application.isQuitting);
 		typeof(AlarmManager).GetField("dtCheckStartTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(am, DateTime.Now.AddMinutes(-70));
 		Engine.Step();
 		Assert.True(Application.isQuitting);
