@@ -3,10 +3,19 @@
 /// </summary>
 public static class AccountDataController
 {
-	/// <summary>cb gets true when the data came, false when the server answered an error.</summary>
+	/// <summary>The login token whose whole account the client holds.</summary>
+	static string strLoadedToken;
+
+	/// <summary>cb gets true when the data came, false when the server answered an error. The first load after a login asks for the whole account.</summary>
 	public static void RequestAccountData(ResultDelegate cb)
 	{
-		NetWork_MainLobbyCall call = (NetWork_MainLobbyCall)Singleton<NetWorkObject>.instance.GetPacket(PacketCode.COMM_PROTOCOL_MAINLOBBY_CALL, code => cb(code == ErrorCode.SUCCESS), 0f);
-		call.Send(0);
+		string strToken = Singleton<NetWorkObject>.instance.m_Token;
+		NetWork_MainLobbyCall call = (NetWork_MainLobbyCall)Singleton<NetWorkObject>.instance.GetPacket(PacketCode.COMM_PROTOCOL_MAINLOBBY_CALL, code =>
+		{
+			if (code == ErrorCode.SUCCESS)
+				strLoadedToken = strToken;
+			cb(code == ErrorCode.SUCCESS);
+		}, 0f);
+		call.Send(strToken != strLoadedToken ? NetWork_MainLobbyCall.TypeWholeAccount : 0);
 	}
 }

@@ -84,6 +84,7 @@ public class NetWork_Precede_InstantComplete : NetWork_Base
 
                 //보스출현
                 Singleton<ChatManager>.instance.SendSystem_BigBossFind(Res_Map.Continent);
+                RecvNetData.ReadBigBossBattleNoti(jsonPacket);
                 NetDataManager.AutoResultData.SetBigBoss();
             }
 

@@ -258,10 +258,11 @@ public class Network_DestinyRollDice : NetWork_Base
         }
         #endregion
 
-        // Key and stone info are read only after SUCCESS. Unlike the buy handler, no reward popup
+        // Key, stone and gold info are read only after SUCCESS. Unlike the buy handler, no reward popup
         // is shown here.
         RecvNetData.ReadGameKeyInfo(Root);
         RecvNetData.ReadBattleStoneInfo(Root);
+        Root.GetField(ref Singleton<AccountInfo>.instance.account.Gold, packet_string.now_gold);
 
         Singleton<AccountInfo>.instance.AddRewardables(Root);
 

@@ -1,14 +1,14 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The account's story progress (stars per map, highest cleared stage per continent and difficulty)
+/// The account's story progress (stars per map, highest open stage per continent and difficulty)
 /// and the event maps the server announced.
 /// </summary>
 public class StageInfo
 {
 	public List<EventMap> ListEventMapInfo = new List<EventMap>();
 	public Dictionary<int, int> DicStageStar = new Dictionary<int, int>();
-	/// <summary>Key: continent * 100 + difficulty.</summary>
+	/// <summary>The highest open stage (1 for a continent with nothing cleared); key: continent * 100 + difficulty.</summary>
 	public Dictionary<int, int> DicSubStage = new Dictionary<int, int>();
 
 	/// <summary>The event running now; null when there is none.</summary>
@@ -42,11 +42,11 @@ public class StageInfo
 
 	public int ContinentNum { get { return Singleton<ResourceManager>.instance.GetContinentCount(); } }
 
-	/// <summary>The last continent open on the first difficulty: the first one, and each after one whose stages are all cleared.</summary>
+	/// <summary>The last continent open on the first difficulty: the first one, and each after it whose first stage is open.</summary>
 	public int GetStory_EasyContinent()
 	{
 		int iContinent = 1;
-		while (iContinent < ContinentNum && GetStory_SubStage(iContinent, ResMap.eDifficulty.Normal) >= Singleton<ResourceManager>.instance.GetStoryMaps(iContinent, ResMap.eDifficulty.Normal).Count)
+		while (iContinent < ContinentNum && GetStory_SubStage(iContinent + 1, ResMap.eDifficulty.Normal) > 0)
 			++iContinent;
 		return iContinent;
 	}

@@ -356,7 +356,7 @@ protected Bounds mExpandBounds;
 		else
 		{
 			int highStage = Singleton<AccountInfo>.instance.stage.GetStory_SubStage(resMap.Continent, resMap.Difficulty);
-			// A story stage is unlocked when the highest cleared sub-stage for this continent and
+			// A story stage is unlocked when the highest open sub-stage for this continent and
 			// difficulty has reached this stage's number.
 			isEnable = highStage >= this.resMap.Stage;
 			if (resMap.isStoryText)

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The bar over every lobby screen: the screen's title, the account's gold and the new-mail badge.
+/// The bar over every lobby screen: the screen's title, the account's gold (as the last reply left it) and the
+/// new-mail badge.
 /// </summary>
 public class UITopInfo : MonoBehaviour
 {
@@ -12,6 +13,11 @@ public class UITopInfo : MonoBehaviour
 	public void ChangedUI(eUI ui)
 	{
 		LbTitle.text = ui == eUI.UI_LOBBY ? string.Empty : Localization.Get(ui.ToString());
+		LbGold.text = Singleton<AccountInfo>.instance.account.Gold.ToString();
+	}
+
+	void Update()
+	{
 		LbGold.text = Singleton<AccountInfo>.instance.account.Gold.ToString();
 	}
 

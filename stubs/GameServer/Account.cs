@@ -14,6 +14,8 @@ namespace GameServer
 		public string strDeviceId = "";
 		public long lAuthSeq;
 		public string strToken = "";
+		/// <summary>When the account last logged in.</summary>
+		public DateTime dtLogin;
 		public JsonObject data;
 
 		public int Int(string name, int def = 0) { return data.Int(name, def); }
@@ -78,6 +80,7 @@ namespace GameServer
 				found = Make(iNextSeq++, platformSeq, deviceId);
 			found.lAuthSeq = iNextAuthSeq++;
 			found.strToken = Guid.NewGuid().ToString("N");
+			found.dtLogin = DateTime.Now;
 			return found;
 		}
 	}

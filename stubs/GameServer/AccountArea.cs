@@ -25,6 +25,7 @@ namespace GameServer
 		const string message_key_count = "641", is_deathknight = "833", reward_deathknight = "834", mission_index = "837";
 		const string mission_progress = "844", mission_result = "859", as_point = "865", add_as_point = "866";
 		const string event_condition_id = "5015", clear_info = "864", clear_count = "854", reset_count = "863", start_time = "102";
+		const string personalraid = "660", bigboss_open_notification = "668";
 
 		static string Now() { return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture); }
 
@@ -92,7 +93,7 @@ namespace GameServer
 			if (p.Int(strTaken) != 0)
 				return Reply.Error(ERROR_ALREADY_REWARD_PICTORIAL_HERO_GROUP);
 			p[strTaken] = 1;
-			int iCrystal = s.account.Int("pictorial_crystal");
+			int iCrystal = p.Int("crystal");
 			s.account.Add("crystal", iCrystal);
 			JsonObject reply = Reply.Ok();
 			reply[hero_group_id] = req.Int(hero_group_id);
@@ -107,7 +108,7 @@ namespace GameServer
 		static JsonObject RewardConnectTime(Session s, JsonObject req)
 		{
 			JsonObject r = Row(s, "online_rewards", req.Int(event_condition_id));
-			if (r == null || r.Int("event_id") != req.Int(event_id) || s.account.Int("online_minutes") < r.Int("minutes"))
+			if (r == null || r.Int("event_id") != req.Int(event_id) || (DateTime.Now - s.account.dtLogin).TotalMinutes < r.Int("minutes"))
 				return Reply.Error(ERROR_INVALID_EVENT_REWARD_STEP);
 			if (r.Int("rewarded") != 0)
 				return Reply.Error(ERROR_ALREADY_GET_REWARD_EVENT);
@@ -151,7 +152,8 @@ namespace GameServer
 
 		/// <summary>
 		/// Clears a map the account has cleared before repeat_count times at once: one clear ticket and the map's keys
-		/// per run; gold and exp per run, a level for each exp_per_level * level of exp.
+		/// per run; gold and exp per run, a level for each exp_per_level * level of exp. A story map may find the big
+		/// boss ("bigboss": its map) or a personal raid boss ("raid": its index).
 		/// </summary>
 		[Packet(PRECEDE_INSTANTCOMPLETE)]
 		static JsonObject PrecedeInstantComplete(Session s, JsonObject req)
@@ -201,6 +203,16 @@ namespace GameServer
 			JsonObject reply = Reply.Ok();
 			reply[mode_type] = iMode;
 			reply[iMode == 1 ? awakenmode : iMode == 2 ? heromode : storymode] = block;
+			if (iMode == 0 && map.Int("bigboss") != 0)
+			{
+				s.account.Set("bigboss", map.Int("bigboss"));
+				reply[bigboss_open_notification] = DungeonsArea.BigBoss(s.account);
+			}
+			if (iMode == 0 && map.Int("raid") != 0)
+			{
+				s.account.Set("personal_raid", map.Int("raid"));
+				reply[personalraid] = DungeonsArea.PersonalRaid(s.account);
+			}
 			if (iMode == 1)
 				reply[clear_info] = new JsonObject { [clear_count] = s.account.Add("awaken_clear_count", iCount), [reset_count] = s.account.Int("awaken_reset_count"), [start_time] = Now() };
 			CountMissions(s, PRECEDE_INSTANTCOMPLETE, reply);

@@ -29,7 +29,7 @@ namespace GameServer
 		const string dice_type = "499", dice_info = "490", normal_dice = "492", odd_dice = "493", even_dice = "494", refresh_time = "394";
 		const string betting_type = "504", betting_rate = "497", position = "491", roll_result = "505", dice_spot = "501", item_index = "63";
 		const string start_pass_reward = "502", block_reward = "503", event_info = "546", event_detail = "5009", event_type = "548";
-		const string event_subtype = "564", event_value = "547", now_crystal = "42", now_key = "43";
+		const string event_subtype = "564", event_value = "547", now_crystal = "42", now_key = "43", boss_status = "99";
 		const string strDateFormat = "yyyy-MM-dd HH:mm:ss";
 
 		/// <summary>Awakening dungeons: map, week, level, and per area exp, gold, lucky gold, crystal, key.</summary>
@@ -289,21 +289,41 @@ namespace GameServer
 			List<Account> board = s.server.accounts.All().Where(x => x.data.Obj(strBoss) != null && x.data.Obj(strBoss).Int("floor") > 0)
 				.OrderByDescending(x => x.data.Obj(strBoss).Int("floor")).ThenBy(x => x.data.Obj(strBoss).Long("time")).ToList();
 			var list = new JsonArray();
-			JsonObject mine = null;
+			JsonObject own = s.account.data.Obj(strBoss);
+			var mine = new JsonObject { [floor] = own.Int("floor"), [time] = own.Long("time"), [last_floor] = own.Int("last_floor"), [last_time] = own.Long("last_time"), [grade] = 0, [rank] = 0 };
 			for (int i = 0; i < board.Count; i++)
 			{
 				JsonObject rec = board[i].data.Obj(strBoss);
 				list.Add(new JsonObject { [user_seq] = board[i].iUserSeq, [db_index] = 1, [level] = board[i].Int("level", 1), [nickname] = board[i].Str("nickname"), [floor] = rec.Int("floor"), [time] = rec.Long("time"), [rank] = i + 1 });
 				if (board[i] == s.account)
-					mine = new JsonObject { [floor] = rec.Int("floor"), [time] = rec.Long("time"), [last_floor] = rec.Int("last_floor"), [last_time] = rec.Long("last_time"), [grade] = 1 + i * 3 / board.Count, [rank] = i + 1 };
+				{
+					mine[grade] = 1 + i * 3 / board.Count;
+					mine[rank] = i + 1;
+				}
 			}
 			JsonObject r = Reply.Ok();
 			r[personalraid] = new JsonObject { [my_tdg_info] = mine, [info] = list };
 			return r;
 		}
 
-		/// <summary>Dice counts and the next free die (tomorrow); sent with every dice reply, failed ones too.</summary>
-		static JsonObject DiceInfo(Account a)
+		/// <summary>The personal raid boss the account has found ("personal_raid": its boss index), lasting until tomorrow; null when none.</summary>
+		internal static JsonObject PersonalRaid(Account a)
+		{
+			if (a.Int("personal_raid") == 0)
+				return null;
+			return new JsonObject { [status] = 1, [boss_index] = a.Int("personal_raid"), [end_time] = DateTime.Now.Date.AddDays(1).ToString(strDateFormat) };
+		}
+
+		/// <summary>The big boss the account's guild has found ("bigboss": its map index); null when none.</summary>
+		internal static JsonObject BigBoss(Account a)
+		{
+			if (a.Int("bigboss") == 0)
+				return null;
+			return new JsonObject { [boss_status] = 1, [map_index] = a.Int("bigboss") };
+		}
+
+		/// <summary>Dice counts and the next free die (tomorrow); sent with every dice reply, failed ones too and the lobby's.</summary>
+		internal static JsonObject DiceInfo(Account a)
 		{
 			return new JsonObject { [normal_dice] = a.Int("dice_0"), [odd_dice] = a.Int("dice_1"), [even_dice] = a.Int("dice_2"), [refresh_time] = DateTime.Now.Date.AddDays(1).ToString(strDateFormat) };
 		}
@@ -393,6 +413,7 @@ namespace GameServer
 					roll[block_reward] = new JsonObject { [item_index] = iGoldItemIndex, [bmsg] = 1 };
 				}
 				r[roll_result] = roll;
+				r[now_gold] = a.Long("gold");
 				Wallet(r, a);
 			}
 			r[dice_info] = DiceInfo(a);

@@ -48,13 +48,13 @@ namespace GameServer
 			return null;
 		}
 
-		static JsonObject HeroWire(JsonObject h)
+		internal static JsonObject HeroWire(JsonObject h)
 		{
 			return new JsonObject { [hero_seq] = h.Long("seq"), [hero_index] = h.Int("index"), [hero_level] = h.Int("level"),
 				[hero_grade] = h.Int("grade"), [awaken_state] = h.Int("awaken") };
 		}
 
-		static JsonObject ItemWire(JsonObject i)
+		internal static JsonObject ItemWire(JsonObject i)
 		{
 			return new JsonObject { [item_seq] = i.Long("seq"), [item_index] = i.Int("index"), [grade] = i.Int("grade") };
 		}

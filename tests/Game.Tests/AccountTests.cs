@@ -98,9 +98,12 @@ public class AccountTests
 	[Fact]
 	public void ConnectTimeRewardIsMarkedOnceAndResetsNextDay()
 	{
-		Enter();
+		GameServer.Account acc = Enter();
 		Dictionary<int, OnlineRewardInfo> dic = Singleton<AccountInfo>.instance.DicOnlineReward;
-		dic[3] = new OnlineRewardInfo { reward_stage = 1, reward_time = 20 };
+		Assert.Equal(ErrorCode.ERROR_INVALID_EVENT_REWARD_STEP, Send(PacketCode.COMM_PROTOCOL_REWARD_CONNECT_TIME, 1, 3));
+		Assert.False(dic[3].is_rewarded);
+		CloseAllPopups();
+		acc.dtLogin = DateTime.Now.AddMinutes(-20);
 		Assert.Equal(ErrorCode.SUCCESS, Send(PacketCode.COMM_PROTOCOL_REWARD_CONNECT_TIME, 1, 3));
 		Assert.True(dic[3].is_rewarded);
 		Assert.Equal(ErrorCode.ERROR_ALREADY_GET_REWARD_EVENT, Send(PacketCode.COMM_PROTOCOL_REWARD_CONNECT_TIME, 1, 3));
@@ -216,7 +219,6 @@ public class AccountTests
 	{
 		GameServer.Account acc = Enter();
 		PictorialInfo book = Singleton<AccountInfo>.instance.Pictorial;
-		book.DicBookData[7] = new PictorialInfo.BookData { iAwaken = 2 };
 		Assert.Equal(ErrorCode.SUCCESS, Send(PacketCode.COMM_PROTOCOL_PICTORIAL_BOOK_REWARD, 7, 2, 0));
 		Assert.Equal(130, Singleton<AccountInfo>.instance.account.Crystal);
 		Assert.Contains(2, book.DicBookData[7].setTakeReward);
@@ -321,7 +323,8 @@ public class AccountTests
 	public void InstantCompleteFillsResultAndLevelsUp()
 	{
 		GameServer.Account acc = Enter();
-		acc.data["cleared_maps"]["1001"]["bigboss"] = 1;
+		acc.data["cleared_maps"]["1001"]["bigboss"] = 1801;
+		acc.data["cleared_maps"]["1001"]["raid"] = 2;
 		AutoBattleResultData result = new AutoBattleResultData();
 		AutoBattleResultData seen = null;
 		ErrorCode? code = null;
@@ -333,6 +336,9 @@ public class AccountTests
 		Assert.Null(NetDataManager.AutoResultData);
 		Assert.Equal(450, result.iGold);
 		Assert.True(result.bBigBoss);
+		Assert.Equal(SBigBossInfo.eStatus.Find, Singleton<AccountInfo>.instance.guild.BigBossInfo.Status);
+		Assert.Equal(1, Singleton<AccountInfo>.instance.guild.BigBossInfo.iContinent);
+		Assert.Equal(2, Singleton<AccountInfo>.instance.PersonalRaid.iBossIndex);
 		Assert.Equal(3, result.listGetItem[0].Key.iSub_Value);
 		AccountData ad = Singleton<AccountInfo>.instance.account;
 		Assert.Equal(new[] { 2, 80, 10450, 19, 32, 7 }, new[] { ad.Level, ad.Exp, ad.Gold, ad.GameKey, ad.GameKeyMax, ad.Clearticket });

@@ -10,14 +10,6 @@ public class DungeonsTests
 	static AccountInfo ai { get { return Singleton<AccountInfo>.instance; } }
 	static GameServer.Account Server() { return TestWorld.server.accounts.Find(NetWorkObject.instance.m_UserSeq); }
 
-	static HeroInfo PartyHero()
-	{
-		HeroInfo hero = new HeroInfo { heroIndex = 1001, level = 1 };
-		ai.Heroes[77] = hero;
-		ai.PartyManager.party.SlotUID[0] = 77;
-		return hero;
-	}
-
 	[Fact]
 	public void AwakenListGroupsWeeksKeepsLastClearMarkAndTakesPrices()
 	{
@@ -38,14 +30,14 @@ public class DungeonsTests
 	[Fact]
 	public void AwakenRunPaysClearedAreasAndRollsBackOnClose()
 	{
-		TestWorld.Login();
-		HeroInfo hero = PartyHero();
+		TestWorld.Login(true);
+		HeroInfo hero = ai.Heroes[1];
 		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_AwakenDGStart>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_START, p => p.Send(3002)));
 		Assert.Equal(3000, ai.BattleGain.GetAreaInfo(2).iGold);
 		Assert.Equal(Server().Int("game_key"), ai.account.GameKey);
 
 		NetWork_AwakenDGEnd end = null;
-		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_AwakenDGEnd>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_END, p => { end = p; p.Send(3002, 3, new long[] { 77, 0 }); }));
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_AwakenDGEnd>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_END, p => { end = p; p.Send(3002, 3, new long[] { 1, 0 }); }));
 		Assert.Equal(6000 + (end.IsLucky ? 600 : 0), end.IncGold);
 		Assert.Equal(Server().Long("gold"), ai.account.Gold);
 		Assert.Equal(5, ai.account.Level);
@@ -53,12 +45,12 @@ public class DungeonsTests
 		Assert.Equal(13, hero.level);
 		Assert.Equal(1, ai.account.constellationEnterCount);
 		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_AwakenDGStart>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_START, p => p.Send(3001)));
-		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_AwakenDGEnd>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_END, p => p.Send(3001, 1, new long[] { 77 })));
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_AwakenDGEnd>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_END, p => p.Send(3001, 1, new long[] { 1 })));
 		Assert.Equal(14, hero.level);
 		Assert.Equal(1, ai.account.constellationEnterCount);
 
 		GameController.gc = new GameObject("Battle").AddComponent<GameController>();
-		Assert.Equal(ErrorCode.ERROR_Not_AwakenDungeon_Week, TestWorld.Request<NetWork_AwakenDGEnd>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_END, p => p.Send(3002, 3, new long[] { 77 })));
+		Assert.Equal(ErrorCode.ERROR_Not_AwakenDungeon_Week, TestWorld.Request<NetWork_AwakenDGEnd>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_END, p => p.Send(3002, 3, new long[] { 1 })));
 		PopupMessagebox box = UnityEngine.Object.FindObjectOfType<PopupMessagebox>();
 		Assert.Equal("This dungeon was not entered this week.", box.LbMessage.text);
 		NGUITools.Click(box.BtConfirm.gameObject);
@@ -67,7 +59,7 @@ public class DungeonsTests
 		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_AwakenDGStart>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_START, p => p.Send(3001)));
 		hero.level = 99;
 		TestWorld.server.On((int)PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_END, (s, req) => GameServer.Reply.Error((int)ErrorCode.ERROR_DUNGEON_COLOSSEUM_CLOSE));
-		Assert.Equal(ErrorCode.ERROR_DUNGEON_COLOSSEUM_CLOSE, TestWorld.Request<NetWork_AwakenDGEnd>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_END, p => p.Send(3001, 3, new long[] { 77 })));
+		Assert.Equal(ErrorCode.ERROR_DUNGEON_COLOSSEUM_CLOSE, TestWorld.Request<NetWork_AwakenDGEnd>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_END, p => p.Send(3001, 3, new long[] { 1 })));
 		Assert.Equal(14, hero.level);
 	}
 
@@ -90,9 +82,7 @@ public class DungeonsTests
 	[Fact]
 	public void PersonalRaidStartEndAndRankBoard()
 	{
-		GameServer.Server server = TestWorld.Login();
-		PartyHero();
-		ai.PersonalRaid.iBossIndex = 1;
+		GameServer.Server server = TestWorld.Login(true);
 		Assert.Equal(ErrorCode.ERROR_PersonalRaid_not_same_boss, TestWorld.Request<NetWork_PersonalRaidEnd>(PacketCode.COMM_PROTOCOL_PERSONALRAID_END, p => p.Send(4001, true, 1f)));
 		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_PersonalRaidStart>(PacketCode.COMM_PROTOCOL_PERSONALRAID_START, p => p.Send(4001, 1)));
 		Assert.Equal(800, ai.BattleGain.GetAreaInfo(0).iGold);
@@ -112,6 +102,8 @@ public class DungeonsTests
 		Assert.Equal(new[] { 3, 1 }, ai.PersonalRaid.ListRankInfo.ConvertAll(r => r.iFloor).ToArray());
 		Assert.Equal(1, ai.PersonalRaid.iRankFloor);
 		Assert.Equal(2, ai.PersonalRaid.iLastRank);
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_PersonalRaidRank>(PacketCode.COMM_PROTOCOL_PERSONALRAID_RANK, p => p.Send(2)));
+		Assert.Equal(new[] { 0, 0 }, new[] { ai.PersonalRaid.iRankFloor, ai.PersonalRaid.iLastRank });
 	}
 
 	[Fact]
@@ -119,7 +111,8 @@ public class DungeonsTests
 	{
 		TestWorld.Login();
 		DestinyDiceCtrl dice = SingletonTemplate<DestinyDiceCtrl>.Instance;
-		dice.iPosition = 0;
+		Server().Set("dice_position", 19);
+		dice.iPosition = 19;
 		dice.DicBlockRate.Clear();
 		Assert.Equal(ErrorCode.ERROR_Not_Enough_Crystal, TestWorld.Request<Network_DestinyBuyDice>(PacketCode.COMM_PROTOCOL_DESTINY_BUY_DICE, p => p.Send(0, 1000)));
 		Assert.Equal(2, dice.sNormalDice);
@@ -136,6 +129,8 @@ public class DungeonsTests
 		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<Network_DestinyRollDice>(PacketCode.COMM_PROTOCOL_DESTINY_ROLL_DICE, p => p.Send(1)));
 		Assert.Equal(1, dice.iLastDiceSpot % 2);
 		Assert.Equal(Server().Int("dice_position"), dice.iPosition);
+		Assert.True(ai.account.Gold > 10000);
+		Assert.Equal(Server().Long("gold"), ai.account.Gold);
 		Assert.Equal(1, dice.sOddDice);
 		Assert.Equal(Server().Int("dice_bet_rate") == 0, dice.listReward.Exists(r => r.type == DestinyDiceCtrl.ERewardType.BlockMission));
 		DestinyDiceCtrl.DiceEvent ev = Assert.Single(dice.eventInfo.listEvent);
@@ -181,11 +176,9 @@ public class DungeonsTests
 	{
 		TestWorld.Login(true);
 		Assert.True(TestWorld.RunUntil(() => ai.stage.currentEventMap != null));
-		ai.stage.DicSubStage[100] = 1;
-		ai.stage.DicStageStar[1001] = 3;
 		UIStageButton.CurrentContinent = 0;
-		ai.guild.BigBossInfo.iContinent = 1;
-		ai.guild.BigBossInfo.Status = SBigBossInfo.eStatus.Find;
+		Server().data["cleared_maps"]["1001"]["bigboss"] = 1801;
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_Precede_InstantComplete>(PacketCode.COMM_PROTOCOL_PRECEDE_INSTANTCOMPLETE, p => p.Send(0, 1001, 1, new AutoBattleResultData())));
 		Click("BtWorldMap");
 		Click("Continent2");
 		Assert.Equal("Closed", Popup_Tooltip.instance.LbMessage.text);
@@ -200,7 +193,8 @@ public class DungeonsTests
 		Assert.Equal("Monsters block the road to the castle.", first.StoryText.text);
 		Assert.Equal("starsystem_05", first.SpStarCount[2].spriteName);
 		UIMapItem second = Active("Map1002").GetComponent<UIMapItem>();
-		Assert.True(second.Go_Lock.activeSelf);
+		Assert.False(second.Go_Lock.activeSelf);
+		Assert.True(Active("Map1003").GetComponent<UIMapItem>().Go_Lock.activeSelf);
 		Assert.Equal("starsystem_12", second.SpGoldExp.spriteName);
 		Assert.True(second.BtDefault.transform.Find("Unit2/BossMark").gameObject.activeSelf);
 		UIMapItem boss = Active("Map1801").GetComponent<UIMapItem>();

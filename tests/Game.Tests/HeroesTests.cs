@@ -11,26 +11,12 @@ public class HeroesTests
 {
 	static Account ServerAccount() { return TestWorld.server.accounts.Find(Singleton<NetWorkObject>.instance.m_UserSeq); }
 
-	/// <summary>Logs in and gives the client the heroes and items the server holds for the account.</summary>
+	/// <summary>Logs in; the account's heroes and items come with the login.</summary>
 	static AccountInfo Login()
 	{
 		TutorialManager.isTutorial = false;
-		TestWorld.Login();
-		AccountInfo ai = Singleton<AccountInfo>.instance;
-		ai.account.Level = 1;
-		ai.account.GameKey = ServerAccount().Int("game_key");
-		ai.account.UpdateMaxValue();
-		foreach (JsonNode n in ServerAccount().data.Arr("heroes"))
-		{
-			JsonObject h = (JsonObject)n;
-			ai.Heroes[h.Long("seq")] = new HeroInfo(h.Long("seq"), h.Int("index")) { level = h.Int("level"), grade = h.Int("grade"), awakening = h.Int("awaken") };
-		}
-		foreach (JsonNode n in ServerAccount().data.Arr("items"))
-		{
-			JsonObject i = (JsonObject)n;
-			ai.Items[i.Long("seq")] = new EquipmentInfo { uid = i.Long("seq"), index = i.Int("index"), grade = i.Int("grade") };
-		}
-		return ai;
+		TestWorld.Login(true);
+		return Singleton<AccountInfo>.instance;
 	}
 
 	static PopupMessagebox Popup() { return UnityEngine.Object.FindObjectOfType<PopupMessagebox>(); }
@@ -227,8 +213,6 @@ public class HeroesTests
 	public void GradePointsGiveTheGiftOnceAndUnknownGroupFails()
 	{
 		AccountInfo ai = Login();
-		foreach (HeroInfo h in ai.Heroes.Values)
-			ai.Pictorial.SetAwaken(h);
 		PictorialInfo.BookData page = ai.Pictorial.DicBookData[1];
 		Assert.Equal(3, page.iAwaken);
 		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<Network_Give_Hero_Grade_Point>(PacketCode.COMM_PROTOCOL_GIVE_HERO_GRADE_POINT, p => p.Send(1, 40)));

@@ -66,6 +66,29 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void GuestLoginBringsTheWholeAccountAndTheTopBarFollowsGold()
+	{
+		MainLobbyController mc = EnterLobby();
+		AccountInfo ai = Singleton<AccountInfo>.instance;
+		Assert.Equal(6, ai.Heroes.Count);
+		Assert.Equal(3, ai.Heroes[1].awakening);
+		Assert.Equal(6, ai.Items.Count);
+		Assert.Equal(new long[] { 1, 2, 0, 0, 0 }, ai.PartyManager.party.SlotUID);
+		Assert.Equal(new[] { 100, 20, 30, 10, 20 }, new[] { ai.account.Crystal, ai.account.GameKey, ai.account.GameKeyMax, ai.account.Clearticket, ai.account.AccountScorePoint });
+		Assert.Equal(2, ai.Pictorial.DicBookData[7].iAwaken);
+		Assert.Equal(3, ai.stage.DicStageStar[1001]);
+		Assert.Equal(2, ai.stage.GetStory_SubStage(1, ResMap.eDifficulty.Normal));
+		Assert.Equal(2, SingletonTemplate<DestinyDiceCtrl>.Instance.sNormalDice);
+		Assert.Equal(new[] { 3, 4 }, ai.DicOnlineReward.Keys);
+		Assert.Equal(60, ai.DicOnlineReward[4].reward_time);
+		Assert.Equal(1, ai.PersonalRaid.iBossIndex);
+
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<Network_HeroCombine>(PacketCode.COMM_PROTOCOL_HERO_COMBINE, p => { p.isTableData = true; p.Send(1, new long[] { 3, 4 }); }));
+		Engine.Step();
+		Assert.Equal("9000", mc.TopInfo.LbGold.text);
+	}
+
+	[Fact]
 	public void BackKeyClosesPopupThenAsksToExitAndYesQuits()
 	{
 		MainLobbyController mc = EnterLobby();
