@@ -234,6 +234,7 @@ public class AccountTests
 
 	static AlarmManager Alarm()
 	{
+		Engine.Reset();
 		AndroidJavaObject.listCalls.Clear();
 		Enter();
 		return AlarmManager.instance;
