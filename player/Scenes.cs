@@ -36,6 +36,8 @@ public static class Scenes
 		{ eBattleMode.CONSTELLATION, "GameController_Constellation" },
 		{ eBattleMode.TUTORIAL, "GameController_Tutorial" },
 		{ eBattleMode.ARENACUP, "GameController_ArenaCup" },
+		{ eBattleMode.GUILDWAR, "GameController_Arena" },
+		{ eBattleMode.PERSONALRAID, "GameController_BigBoss" },
 	};
 
 	/// <summary>A battle scene for each map of the table, with the controller of the map's mode.</summary>
@@ -62,7 +64,7 @@ public static class Scenes
 		GameObject ground = new GameObject("Ground");
 		ground.layer = Utility.Game.GetLayer(Utility.Game.ECustomLayer.Navi);
 		ground.AddComponent<BoxCollider>().size = new Vector3(400f, 0.01f, 400f);
-		bool bArena = map.Mode == eBattleMode.ARENA || map.Mode == eBattleMode.ARENACUP;
+		bool bArena = map.Mode == eBattleMode.ARENA || map.Mode == eBattleMode.ARENACUP || map.Mode == eBattleMode.GUILDWAR;
 		for (int team = 0; team < 2; ++team)
 			for (int i = 0; i < 20; ++i)
 			{

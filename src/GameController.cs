@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// Base of the battle modes' controllers. Start sets the battle up, then runs the coroutine of each
 /// battleState in turn: BattleWaiting → BattleReady → BattleBegin → BattleEnd → BattleMoving (next area)
-/// or BattleExit → the calculator's End, then Exit.
+/// or BattleExit → the calculator's End, the mode's end request to the server, then Exit.
 /// </summary>
 public class GameController : MonoBehaviour
 {
@@ -54,10 +54,6 @@ public class GameController : MonoBehaviour
 	{
 		gc = this;
 		Init();
-		InitSpawnPoints();
-		SetupMyUnits();
-		SetupFriends();
-		SetupEnemies();
 		ApplyUnitGlobalBuff();
 		CheckBossCinemaShow();
 		InitBattleUI();
@@ -90,10 +86,37 @@ public class GameController : MonoBehaviour
 					break;
 				default:
 					yield return StartCoroutine(CalculateGameManager.instance.GetCalculateGame().End(this));
+					yield return StartCoroutine(SendBattleEnd());
 					Exit();
 					yield break;
 			}
 		}
+	}
+
+	/// <summary>The mode's end request with the battle's result, its reply awaited; the modes without one send nothing.</summary>
+	IEnumerator SendBattleEnd()
+	{
+		bool bReplied = false;
+		NetworkDelegate cb = code => bReplied = true;
+		bool bClear = areaClearType == AreaClearType.Clear;
+		List<Unit> heroes = MyUnit.FindAll(u => !u.isFakeMine);
+		switch (SceneController.Mode)
+		{
+			case eBattleMode.CONSTELLATION:
+				((NetWork_AwakenDGEnd)Singleton<NetWorkObject>.instance.GetPacket(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_END, cb)).Send(SceneController.MapInfo.Index, currentArea + (bClear ? 1 : 0), heroes.ConvertAll(u => u.heroInfo.uid).ToArray());
+				break;
+			case eBattleMode.PERSONALRAID:
+				((NetWork_PersonalRaidEnd)Singleton<NetWorkObject>.instance.GetPacket(PacketCode.COMM_PROTOCOL_PERSONALRAID_END, cb)).Send(SceneController.MapInfo.Index, bClear, TotalRealBattleTime);
+				break;
+			case eBattleMode.GUILDWAR:
+				// a win takes 3 stars, one less for each hero lost, at least 1
+				((NetWork_GuildWarEnd)Singleton<NetWorkObject>.instance.GetPacket(PacketCode.COMM_PROTOCOL_GUILDWAR_END, cb)).Send(bClear ? Mathf.Max(1, 3 - heroes.FindAll(u => u.isDied).Count) : 0);
+				break;
+			default:
+				yield break;
+		}
+		while (!bReplied)
+			yield return null;
 	}
 
 	protected virtual void Init()
@@ -105,6 +128,10 @@ public class GameController : MonoBehaviour
 			cameraMover = FindObjectOfType<CameraMover>();
 		CalculateGameManager.instance.GetCalculateGame().Reset();
 		Singleton<EffectPool>.instance.PrecacheCommonEffect();
+		InitSpawnPoints();
+		SetupMyUnits();
+		SetupFriends();
+		SetupEnemies();
 	}
 
 	/// <summary>The scene's points tagged SpawnPoint; the areas are those of the map's spawn table.</summary>

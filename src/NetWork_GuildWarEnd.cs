@@ -14,6 +14,14 @@ public class NetWork_GuildWarEnd : NetWork_Base
 	/// <summary>The stars the battle took.</summary>
 	public int iTakeStar;
 
+	/// <summary>The battle's stars (0: lost); no more than the 3 a guard gives one attacker, less those taken before.</summary>
+	public void Send(int iStar)
+	{
+		packet.Add(packet_string.is_elite, is_elite);
+		packet.Add(packet_string.star, System.Math.Min(iStar, 3 - iLoseStarByMeCount));
+		Singleton<NetWorkObject>.instance.Send(this);
+	}
+
 	public override void Recv(string Packet)
 	{
 		JSONObject Root = JSONObject.Create(Packet);

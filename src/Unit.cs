@@ -96,6 +96,7 @@ public class Unit : MonoBehaviour
 			go.transform.SetParent(tr, false);
 			UltimateSkill = go.AddComponent(System.Type.GetType(rs.ClassName)) as Skill;
 			UltimateSkill.Init(rs, Skill.ESkillType.Ultimate, string.Empty, this, gc, 1f);
+			UltimateSkill.SetAutoAI(team != 0);
 			Skills.Add(UltimateSkill);
 		}
 		dHP = GetMaxHP();

@@ -10,4 +10,5 @@ public enum eBattleMode
 	ARENA,
 	CONSTELLATION,
 	ARENACUP,
+	PERSONALRAID,
 }

@@ -1,4 +1,4 @@
-// The plain stand-in for the game's server: the guild war (war lobby, guild visits, guard info, attack party).
+// The plain stand-in for the game's server: the guild war (war lobby, guild visits, guard info, attack party, battle end).
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -6,12 +6,12 @@ namespace GameServer
 	/// <summary>
 	/// The war is the account's "guildwar" data: state (1: war on), team, roll, remain, league, squad, guilds (uid,
 	/// name, team, star, mark, bg, line, color, members: uid, name, roll, star, hero, power, remain, party),
-	/// logs (atk_guild, atk, def_guild, def, star) and posts (name, text).
+	/// logs (atk_guild, atk, def_guild, def, star), posts (name, text) and the guard attacked now (target).
 	/// </summary>
 	static class GuildWarArea
 	{
 		const int COMM_PROTOCOL_GUILDWAR_LOADMAINLOBBY = 5204, COMM_PROTOCOL_GUIDLWAR_VISIT_GUILD = 5207,
-			COMM_PROTOCOL_GUILDWAR_LOADATTACK_PARTY = 5208, COMM_PROTOCOL_GUILDWAR_GUARD_INFO = 5214;
+			COMM_PROTOCOL_GUILDWAR_LOADATTACK_PARTY = 5208, COMM_PROTOCOL_GUILDWAR_END = 5212, COMM_PROTOCOL_GUILDWAR_GUARD_INFO = 5214;
 		const int ERROR_GUILDWAR_NOT_LOAD_MEMBER = 553, ERROR_GUILDWAR_NOT_ING = 555, ERROR_GUILDWAR_NOT_STAR = 556,
 			ERROR_GUILDWAR_NOT_MY_PLAYED_COUNT = 557, ERROR_GUILDWAR_NOT_TARGET = 558, ERROR_GUILDWAR_NOT_GUARD_MEMBER = 568;
 		const int WAR_ING = 1, Collector = 3;
@@ -185,8 +185,34 @@ namespace GameServer
 				return Reply.Error(ERROR_GUILDWAR_NOT_MY_PLAYED_COUNT);
 			if (m.Int("star") <= 0)
 				return Reply.Error(ERROR_GUILDWAR_NOT_STAR);
+			war["target"] = m.Long("uid");
 			JsonObject reply = Reply.Ok();
 			reply[hero_list] = Party(m);
+			return reply;
+		}
+
+		/// <summary>The battle against the guard attacked: its stars (no more than the guard has) go to the own guild, logged; an attack is used.</summary>
+		[Packet(COMM_PROTOCOL_GUILDWAR_END)]
+		static JsonObject End(Session s, JsonObject req)
+		{
+			JsonObject war = War(s);
+			JsonObject guild = null, m = null;
+			foreach (JsonNode g in war?.Arr("guilds") ?? new JsonArray())
+				if (m == null && (m = FindMember((JsonObject)g, war.Long("target"))) != null)
+					guild = (JsonObject)g;
+			if (m == null)
+				return Reply.Error(ERROR_GUILDWAR_NOT_TARGET);
+			war.Remove("target");
+			JsonObject own = FindGuild(war, s.account.Long("guild_seq"));
+			int iStar = System.Math.Clamp(req.Int(star), 0, m.Int("star"));
+			m["star"] = m.Int("star") - iStar;
+			guild["star"] = guild.Int("star") - iStar;
+			own["star"] = own.Int("star") + iStar;
+			war["remain"] = war.Int("remain") - 1;
+			war.Arr("logs").Add(new JsonObject { ["atk_guild"] = own.Long("uid"), ["atk"] = s.account.Str("nickname"), ["def_guild"] = guild.Long("uid"), ["def"] = m.Str("name"), ["star"] = iStar });
+			JsonObject reply = Reply.Ok();
+			reply[take_it_star] = iStar;
+			reply[last_att_count] = war.Int("remain");
 			return reply;
 		}
 

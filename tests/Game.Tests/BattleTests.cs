@@ -138,6 +138,14 @@ public class BattleTests
 		Assert.True(ui.btnLockScreen.activeSelf);
 	}
 
+	[Fact]
+	public void Arena_EnemyUsesItsUltimate()
+	{
+		GameController_Arena gc = StartArena(new int[] { 1003 }, new int[] { 1002 });
+		Assert.True(Engine.RunUntil(() => gc.cameraMover.UltimateUnit != null, 60));
+		Assert.Same(gc.EnemyHeros[0], gc.cameraMover.UltimateUnit);
+	}
+
 	static void Touch(Vector3 world, bool bMoveOnly = false)
 	{
 		Vector3 v = Camera.main.WorldToScreenPoint(world);

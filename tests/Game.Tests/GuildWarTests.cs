@@ -6,14 +6,6 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>The guild war party screen's prefab "UIGuildWarParty" (a screen of the party area): logs its opens.</summary>
-public class UIGuildWarParty : MonoBehaviour, IManagerUI
-{
-	public int iOpened;
-	public void OpenUI() { gameObject.SetActive(true); iOpened++; }
-	public void CloseUI(bool bDontDestroy) { gameObject.SetActive(false); }
-}
-
 [Collection("World")]
 public class GuildWarTests
 {
@@ -187,7 +179,8 @@ public class GuildWarTests
 		Assert.True(NGUITools.Click(Guard(map, true, 1).gameObject));
 		Assert.Equal("This guard has only 2 star(s) left. Attack anyway?", Popup().LbMessage.text);
 		NGUITools.Click(Popup().BtYes.gameObject);
-		Assert.True(TestWorld.RunUntil(() => MainLobbyController.GetCurrentUI() == eUI.UI_GUILDWAR_PARTY && Object.FindObjectOfType<UIGuildWarParty>() != null && Object.FindObjectOfType<UIGuildWarParty>().iOpened == 1));
+		Assert.True(TestWorld.RunUntil(() => MainLobbyController.GetCurrentUI() == eUI.UI_GUILDWAR_PARTY && Object.FindObjectOfType<UIGuildWarParty>() != null));
+		Assert.Equal("Lin", Object.FindObjectOfType<UIGuildWarParty>().LbEnemyName.text);
 		EnemyPartyInfo enemy = Singleton<AccountInfo>.instance.EnemyParty;
 		Assert.Equal("Lin", enemy.strUserName);
 		Assert.Equal("Ember", enemy.GuildName);
