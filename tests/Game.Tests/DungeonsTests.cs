@@ -106,6 +106,59 @@ public class DungeonsTests
 		Assert.Equal(new[] { 0, 0 }, new[] { ai.PersonalRaid.iRankFloor, ai.PersonalRaid.iLastRank });
 	}
 
+	/// <summary>In the lobby, the map's party screen opened as the game opens it, its start, and the battle run to its end.</summary>
+	static GameController PartyBattle(int iMap, eBattleMode mode)
+	{
+		TestWorld.Login(true);
+		Assert.True(TestWorld.RunUntil(() => MainLobbyController.mc != null && MainLobbyController.mc.bCompleteRefresh));
+		MainLobbyController.mc.OpenBattlePartyMng(Singleton<ResourceManager>.instance.GetResMap(iMap), mode);
+		Click("BtStart");
+		return RunBattle();
+	}
+
+	static GameController RunBattle()
+	{
+		GameController gc = null;
+		Assert.True(TestWorld.RunUntil(() => (gc = GameController.gc) != null));
+		Assert.True(Engine.RunUntil(() => gc.battleState == GameController.BattleState.BattleExit, 120));
+		Assert.Equal(AreaClearType.Clear, gc.areaClearType);
+		return gc;
+	}
+
+	static bool InLobby()
+	{
+		return TestWorld.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == LoadingController.MainLobbyScene);
+	}
+
+	[Fact]
+	public void AwakenBattleFromThePartyScreenIsPaid()
+	{
+		PartyBattle(3001, eBattleMode.CONSTELLATION);
+		Assert.True(InLobby());
+		Assert.Equal(Server().Long("gold"), ai.account.Gold);
+		Assert.True(ai.account.Gold >= 11500);
+		Assert.Equal(3, ai.account.Level);
+		Assert.Equal(Server().Int("level"), ai.account.Level);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void RaidBattleFromThePartyScreenKeepsItsBestTime()
+	{
+		GameController gc = PartyBattle(4001, eBattleMode.PERSONALRAID);
+		UIBattleMain ui = gc.BattleUI;
+		Assert.True(TestWorld.RunUntil(() => ui.ResultWindow.activeSelf));
+		Assert.Equal(10800, ai.account.Gold);
+		Assert.Equal(50, ai.account.Exp);
+		Assert.Equal(new[] { Server().Long("gold"), Server().Long("exp") }, new[] { (long)ai.account.Gold, (long)ai.account.Exp });
+		long lTime = (long)(gc.TotalRealBattleTime * 1000f);
+		Assert.Equal(lTime, ai.PersonalRaid.GetServerRecord(1).lTime);
+		Assert.Equal(lTime, Server().data["raid_1"]["time"].GetValue<long>());
+		NGUITools.Click(ui.btnResultOk.gameObject);
+		Assert.True(InLobby());
+		Assert.Empty(Engine.exceptions);
+	}
+
 	[Fact]
 	public void DestinyDiceBuyBetAndRoll()
 	{
@@ -222,7 +275,12 @@ public class DungeonsTests
 		Click("BtStart");
 		Assert.Equal(1001, SceneController.MapInfo.Index);
 		Assert.True(TestWorld.RunUntil(() => Active("UIPartyMng(Clone)") != null));
-		Assert.Equal("Forest Road", UnityEngine.Object.FindObjectOfType<UIPartyMng>().LbMapName.text);
+		UIPartyMng party = UnityEngine.Object.FindObjectOfType<UIPartyMng>();
+		Assert.Equal("Forest Road", party.LbMapName.text);
+		Assert.Equal("Ares Lv.60, Genie Lv.60", party.LbParty.text);
+		Click("BtStart");
+		RunBattle();
+		Assert.True(InLobby());
 		Assert.Empty(Engine.exceptions);
 	}
 }

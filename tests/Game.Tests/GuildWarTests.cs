@@ -196,6 +196,29 @@ public class GuildWarTests
 	}
 
 	[Fact]
+	public void AttackFightsTheGuardAndItsStarsReachTheServer()
+	{
+		UIGuildWar war = OpenWar();
+		UIGuildWarMap map = Visit(war, 0);
+		Assert.True(NGUITools.Click(Guard(map, false, 0).gameObject));
+		NGUITools.Click(Popup().BtYes.gameObject);
+		UIGuildWarParty party = null;
+		Assert.True(TestWorld.RunUntil(() => (party = Object.FindObjectOfType<UIGuildWarParty>()) != null));
+		Assert.Equal("Mo", party.LbEnemyName.text);
+		NGUITools.Click(party.BtStart.gameObject);
+		Assert.True(TestWorld.RunUntil(() => GameController.gc is GameController_Arena));
+		GameController_Arena gc = (GameController_Arena)GameController.gc;
+		Assert.Equal(106, Assert.Single(gc.EnemyHeros).heroInfo.heroIndex);
+		Assert.True(Engine.RunUntil(() => gc.battleState == GameController.BattleState.BattleExit, 120));
+		Assert.True(TestWorld.RunUntil(() => Singleton<AccountInfo>.instance.account.GuildWarRemainCount == 2));
+		JsonObject log = War()["logs"].AsArray()[3].AsObject();
+		Assert.Equal("Mo", log["def"].GetValue<string>());
+		Assert.Equal(2, log["star"].GetValue<int>());
+		Assert.Equal(1, War()["guilds"][1]["members"][2]["star"].GetValue<int>());
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
 	public void OwnGuildMapShowsGuardDefenceAndMissionBoard()
 	{
 		UIGuildWar war = OpenWar();
