@@ -119,6 +119,7 @@ public class GameController : MonoBehaviour
 			yield return null;
 	}
 
+	/// <summary>The battle's setup, the spawn points and the units of both sides included.</summary>
 	protected virtual void Init()
 	{
 		gc = this;

@@ -30,7 +30,7 @@ public class UIPartyMng : MonoBehaviour, IManagerUI
 				continue;
 			HeroInfo hero = Singleton<AccountInfo>.instance.Heroes[uid];
 			ResCreature rc = Singleton<ResourceManager>.instance.GetResCreature(hero.heroIndex);
-			names.Add(string.Format("{0} {1}", rc != null ? rc.Name : string.Empty, string.Format(Localization.Get("Lobby_Level"), hero.level)).Trim());
+			names.Add((rc.Name + " " + string.Format(Localization.Get("Lobby_Level"), hero.level)).Trim());
 		}
 		LbParty.text = string.Join(", ", names);
 	}
