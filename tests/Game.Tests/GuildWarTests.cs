@@ -6,14 +6,6 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>The guild war party screen's prefab "UIGuildWarParty" (a screen of the party area): logs its opens.</summary>
-public class UIGuildWarParty : MonoBehaviour, IManagerUI
-{
-	public int iOpened;
-	public void OpenUI() { gameObject.SetActive(true); iOpened++; }
-	public void CloseUI(bool bDontDestroy) { gameObject.SetActive(false); }
-}
-
 [Collection("World")]
 public class GuildWarTests
 {
@@ -187,7 +179,8 @@ public class GuildWarTests
 		Assert.True(NGUITools.Click(Guard(map, true, 1).gameObject));
 		Assert.Equal("This guard has only 2 star(s) left. Attack anyway?", Popup().LbMessage.text);
 		NGUITools.Click(Popup().BtYes.gameObject);
-		Assert.True(TestWorld.RunUntil(() => MainLobbyController.GetCurrentUI() == eUI.UI_GUILDWAR_PARTY && Object.FindObjectOfType<UIGuildWarParty>() != null && Object.FindObjectOfType<UIGuildWarParty>().iOpened == 1));
+		Assert.True(TestWorld.RunUntil(() => MainLobbyController.GetCurrentUI() == eUI.UI_GUILDWAR_PARTY && Object.FindObjectOfType<UIGuildWarParty>() != null));
+		Assert.Equal("Lin", Object.FindObjectOfType<UIGuildWarParty>().LbEnemyName.text);
 		EnemyPartyInfo enemy = Singleton<AccountInfo>.instance.EnemyParty;
 		Assert.Equal("Lin", enemy.strUserName);
 		Assert.Equal("Ember", enemy.GuildName);
@@ -199,6 +192,29 @@ public class GuildWarTests
 		NetWork_GuildWarEnd end = (NetWork_GuildWarEnd)Singleton<NetWorkObject>.instance.GetPacket(PacketCode.COMM_PROTOCOL_GUILDWAR_END);
 		Assert.True(end.is_elite);
 		Assert.Equal(0, end.iLoseStarByMeCount);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void AttackFightsTheGuardAndItsStarsReachTheServer()
+	{
+		UIGuildWar war = OpenWar();
+		UIGuildWarMap map = Visit(war, 0);
+		Assert.True(NGUITools.Click(Guard(map, false, 0).gameObject));
+		NGUITools.Click(Popup().BtYes.gameObject);
+		UIGuildWarParty party = null;
+		Assert.True(TestWorld.RunUntil(() => (party = Object.FindObjectOfType<UIGuildWarParty>()) != null));
+		Assert.Equal("Mo", party.LbEnemyName.text);
+		NGUITools.Click(party.BtStart.gameObject);
+		Assert.True(TestWorld.RunUntil(() => GameController.gc is GameController_Arena));
+		GameController_Arena gc = (GameController_Arena)GameController.gc;
+		Assert.Equal(106, Assert.Single(gc.EnemyHeros).heroInfo.heroIndex);
+		Assert.True(Engine.RunUntil(() => gc.battleState == GameController.BattleState.BattleExit, 120));
+		Assert.True(TestWorld.RunUntil(() => Singleton<AccountInfo>.instance.account.GuildWarRemainCount == 2));
+		JsonObject log = War()["logs"].AsArray()[3].AsObject();
+		Assert.Equal("Mo", log["def"].GetValue<string>());
+		Assert.Equal(2, log["star"].GetValue<int>());
+		Assert.Equal(1, War()["guilds"][1]["members"][2]["star"].GetValue<int>());
 		Assert.Empty(Engine.exceptions);
 	}
 
