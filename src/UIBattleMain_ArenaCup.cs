@@ -17,7 +17,7 @@ public class UIBattleMain_ArenaCup : UIBattleMain_Arena
 		lbBanHero2.text = BanHeroName(iBan2);
 	}
 
-	static string BanHeroName(int iUpgradeID)
+	public static string BanHeroName(int iUpgradeID)
 	{
 		ResCreature rc = Singleton<ResourceManager>.instance.GetResCreature(iUpgradeID);
 		return rc != null ? rc.Name : string.Empty;

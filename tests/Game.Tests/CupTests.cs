@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -104,7 +105,7 @@ public class CupTests
 		Assert.NotNull(Object.FindObjectOfType<PopupMessagebox>());
 
 		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_WinnersCup_TopLeagueIndexLoad>(PacketCode.COMM_PROTOCOL_WINNERSCUP_TOP_LEAGUE_INDEX_LOAD, p => p.Send()));
-		Assert.Equal(2, Datas.ListArenaCupLeagueInfo.Count);
+		Assert.Equal(3, Datas.ListArenaCupLeagueInfo.Count);
 		Assert.Equal((ArenaCupInfo.ELeagueRank)2, Datas.ListArenaCupLeagueInfo[1].eLeagueRank);
 		Assert.Equal(2, Datas.ListArenaCupLeagueInfo[1].iRank);
 	}
@@ -249,5 +250,29 @@ public class CupTests
 		Assert.True(Engine.RunUntil(() => ui.ResultWindow.activeSelf, 120));
 		Assert.Equal(AreaClearType.Fail, gc.areaClearType);
 		Assert.Equal("2", ui.lbDied.text);
+	}
+
+	/// <summary>Logs in as a seed user (by platform seq) and taps the lobby's cup button.</summary>
+	static UIArenaCup OpenCup(string strPlatformSeq)
+	{
+		TestWorld.Login(true, strPlatformSeq);
+		Assert.True(TestWorld.RunUntil(() => MainLobbyController.mc != null && MainLobbyController.mc.bCompleteRefresh));
+		Engine.Step(20);
+		Assert.True(NGUITools.Click(MainLobbyController.mc.lobby.BtArenaCup.gameObject));
+		UIArenaCup cup = null;
+		Assert.True(TestWorld.RunUntil(() => (cup = Object.FindObjectOfType<UIArenaCup>()) != null && cup.GridUser.transform.childCount == 2));
+		return cup;
+	}
+
+	[Fact]
+	public void LobbyCupButtonShowsTheCupStateAndTheRoundsUsers()
+	{
+		UIArenaCup cup = OpenCup("cup");
+		Assert.Equal(eUI.UI_ARENA_CUP, MainLobbyController.GetCurrentUI());
+		Assert.Equal(new[] { "Round of 16", "Division 3 Champions' Arena, league 1", "Group 1", "Rank 2", "30", "Ares", "Brin" },
+			new[] { cup.LbRound.text, cup.LbLeague.text, cup.LbGroup.text, cup.LbRank.text, cup.LbPoint.text, cup.LbBanHero1.text, cup.LbBanHero2.text });
+		UIArenaCupUserItem veteran = cup.GetComponentsInChildren<UIArenaCupUserItem>().First(x => x.LbName.text == "Veteran");
+		Assert.Equal(new[] { "Lv.40", "50", "Rank 1" }, new[] { veteran.LbLevel.text, veteran.LbPoint.text, veteran.LbRank.text });
+		Assert.Empty(Engine.exceptions);
 	}
 }

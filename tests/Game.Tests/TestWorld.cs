@@ -39,10 +39,13 @@ public static class TestWorld
 		return server;
 	}
 
-	/// <summary>Reset, then log in as a guest from the Title scene, as the game starts.</summary>
-	public static GameServer.Server Login(bool bToLobby = false)
+	/// <summary>Reset, then log in from the Title scene, as the game starts: as a guest, or as the seed user whose
+	/// platform seq the device keeps from an earlier login.</summary>
+	public static GameServer.Server Login(bool bToLobby = false, string strPlatformSeq = null)
 	{
 		Reset();
+		if (strPlatformSeq != null)
+			AuthLinkInfo.SetPlatformSequence(strPlatformSeq);
 		SceneManager.LoadScene(LoadingController.TitleScene);
 		Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == (bToLobby ? LoadingController.MainLobbyScene : LoadingController.LoadingScene)));
 		return server;
