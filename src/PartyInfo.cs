@@ -5,8 +5,20 @@ using System.Collections.Generic;
 /// </summary>
 public class PartyInfo
 {
+	/// <summary>Five heroes take the field and two wait in reserve (GameController_ArenaCup: slot 5 and up).</summary>
+	public const int ArenaCupSlotCount = 7;
+
 	public long[] SlotUID = new long[5];
 	public List<FriendHeroInfo> PartyFriend = new List<FriendHeroInfo>();
+
+	public PartyInfo()
+	{
+	}
+
+	public PartyInfo(int iSlotCount)
+	{
+		SlotUID = new long[iSlotCount];
+	}
 
 	public int GetSlotCount()
 	{

@@ -29,7 +29,7 @@ public class PartyManager
 		if (!dicPartyIndex.TryGetValue(mode, out i))
 		{
 			i = dicPartyIndex[mode] = listParty.Count;
-			listParty.Add(new PartyInfo());
+			listParty.Add(mode == eBattleMode.ARENACUP ? new PartyInfo(PartyInfo.ArenaCupSlotCount) : new PartyInfo());
 		}
 		iCurrentParty = i;
 	}

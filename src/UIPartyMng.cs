@@ -35,7 +35,7 @@ public class UIPartyMng : MonoBehaviour, IManagerUI
 		LbParty.text = string.Join(", ", names);
 	}
 
-	public void CloseUI(bool bDontDestroy)
+	public virtual void CloseUI(bool bDontDestroy)
 	{
 		gameObject.SetActive(false);
 	}

@@ -264,6 +264,20 @@ public class CupTests
 		return cup;
 	}
 
+	/// <summary>From the cup screen: a tap on the target, the cup's party screen, then its start into the cup battle.</summary>
+	static GameController_ArenaCup Attack(UIArenaCup cup, string strTarget, bool bReserve)
+	{
+		Assert.True(NGUITools.Click(cup.GetComponentsInChildren<UIArenaCupUserItem>().First(x => x.LbName.text == strTarget).gameObject));
+		UIArenaCupParty party = null;
+		Assert.True(TestWorld.RunUntil(() => (party = Object.FindObjectOfType<UIArenaCupParty>()) != null && MainLobbyController.GetCurrentUI() == eUI.UI_ARENA_CUP_PARTY));
+		Engine.Step(2);
+		if (bReserve)
+			Assert.True(NGUITools.Click(party.BtReserve1.gameObject));
+		Assert.True(NGUITools.Click(party.BtStart.gameObject));
+		Assert.True(TestWorld.RunUntil(() => GameController.gc is GameController_ArenaCup));
+		return (GameController_ArenaCup)GameController.gc;
+	}
+
 	[Fact]
 	public void LobbyCupButtonShowsTheCupStateAndTheRoundsUsers()
 	{
@@ -274,5 +288,37 @@ public class CupTests
 		UIArenaCupUserItem veteran = cup.GetComponentsInChildren<UIArenaCupUserItem>().First(x => x.LbName.text == "Veteran");
 		Assert.Equal(new[] { "Lv.40", "50", "Rank 1" }, new[] { veteran.LbLevel.text, veteran.LbPoint.text, veteran.LbRank.text });
 		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void CupTargetPartyWithReserveBattleAndBackToTheLobby()
+	{
+		GameController_ArenaCup gc = Attack(OpenCup("cup"), "Veteran", true);
+		Assert.Equal(6, Singleton<AccountInfo>.instance.EnemyParty.Heroes.Count);
+		Assert.Equal(new long[] { 21, 0, 0, 0, 0, 22, 0 }, Singleton<AccountInfo>.instance.PartyManager.party.SlotUID);
+		Unit reserve = gc.MyUnit[1];
+		Assert.False(reserve.isSpawn || gc.EnemyHeros[5].isSpawn);
+		Assert.True(Engine.RunUntil(() => gc.MyUnit[0].isDied, 120));
+		Engine.Step();
+		Assert.True(reserve.isSpawn);
+		Assert.Equal(AreaClearType.None, gc.areaClearType);
+
+		UIBattleMain_ArenaCup ui = Object.FindObjectOfType<UIBattleMain_ArenaCup>();
+		Assert.True(Engine.RunUntil(() => ui.ResultWindow.activeSelf, 120));
+		Assert.True(gc.EnemyHeros[5].isSpawn);
+		Assert.Equal(Localization.Get("Arena_Victory"), ui.lbResult.text);
+		Assert.False(ui.BanHero.activeSelf);
+		Assert.True(NGUITools.Click(ui.btnResultOk.gameObject));
+		Assert.True(TestWorld.RunUntil(() => SceneManager.GetActiveScene().name == LoadingController.MainLobbyScene && MainLobbyController.mc.bCompleteRefresh));
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void CupBansApplyOnlyOnceFiveHundredStagesAreCleared()
+	{
+		GameController_ArenaCup gc = Attack(OpenCup("veteran"), "Cup", false);
+		Assert.True(Banned(gc.EnemyHeros.First(u => u.heroInfo.heroIndex == 1001)));
+		Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<UIBattleMain_ArenaCup>() != null, 10));
+		Assert.True(Object.FindObjectOfType<UIBattleMain_ArenaCup>().BanHero.activeSelf);
 	}
 }
