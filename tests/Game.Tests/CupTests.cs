@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -104,7 +105,7 @@ public class CupTests
 		Assert.NotNull(Object.FindObjectOfType<PopupMessagebox>());
 
 		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_WinnersCup_TopLeagueIndexLoad>(PacketCode.COMM_PROTOCOL_WINNERSCUP_TOP_LEAGUE_INDEX_LOAD, p => p.Send()));
-		Assert.Equal(2, Datas.ListArenaCupLeagueInfo.Count);
+		Assert.Equal(3, Datas.ListArenaCupLeagueInfo.Count);
 		Assert.Equal((ArenaCupInfo.ELeagueRank)2, Datas.ListArenaCupLeagueInfo[1].eLeagueRank);
 		Assert.Equal(2, Datas.ListArenaCupLeagueInfo[1].iRank);
 	}
@@ -249,5 +250,75 @@ public class CupTests
 		Assert.True(Engine.RunUntil(() => ui.ResultWindow.activeSelf, 120));
 		Assert.Equal(AreaClearType.Fail, gc.areaClearType);
 		Assert.Equal("2", ui.lbDied.text);
+	}
+
+	/// <summary>Logs in as a seed user (by platform seq) and taps the lobby's cup button.</summary>
+	static UIArenaCup OpenCup(string strPlatformSeq)
+	{
+		TestWorld.Login(true, strPlatformSeq);
+		Assert.True(TestWorld.RunUntil(() => MainLobbyController.mc != null && MainLobbyController.mc.bCompleteRefresh));
+		Engine.Step(20);
+		Assert.True(NGUITools.Click(MainLobbyController.mc.lobby.BtArenaCup.gameObject));
+		UIArenaCup cup = null;
+		Assert.True(TestWorld.RunUntil(() => (cup = Object.FindObjectOfType<UIArenaCup>()) != null && cup.GridUser.transform.childCount == 2));
+		return cup;
+	}
+
+	/// <summary>From the cup screen: a tap on the target, the cup's party screen, then its start into the cup battle.</summary>
+	static GameController_ArenaCup Attack(UIArenaCup cup, string strTarget, bool bReserve)
+	{
+		Assert.True(NGUITools.Click(cup.GetComponentsInChildren<UIArenaCupUserItem>().First(x => x.LbName.text == strTarget).gameObject));
+		UIArenaCupParty party = null;
+		Assert.True(TestWorld.RunUntil(() => (party = Object.FindObjectOfType<UIArenaCupParty>()) != null && MainLobbyController.GetCurrentUI() == eUI.UI_ARENA_CUP_PARTY));
+		Engine.Step(2);
+		if (bReserve)
+			Assert.True(NGUITools.Click(party.BtReserve1.gameObject));
+		Assert.True(NGUITools.Click(party.BtStart.gameObject));
+		Assert.True(TestWorld.RunUntil(() => GameController.gc is GameController_ArenaCup));
+		return (GameController_ArenaCup)GameController.gc;
+	}
+
+	[Fact]
+	public void LobbyCupButtonShowsTheCupStateAndTheRoundsUsers()
+	{
+		UIArenaCup cup = OpenCup("cup");
+		Assert.Equal(eUI.UI_ARENA_CUP, MainLobbyController.GetCurrentUI());
+		Assert.Equal(new[] { "Round of 16", "Division 3 Champions' Arena, league 1", "Group 1", "Rank 2", "30", "Ares", "Brin" },
+			new[] { cup.LbRound.text, cup.LbLeague.text, cup.LbGroup.text, cup.LbRank.text, cup.LbPoint.text, cup.LbBanHero1.text, cup.LbBanHero2.text });
+		UIArenaCupUserItem veteran = cup.GetComponentsInChildren<UIArenaCupUserItem>().First(x => x.LbName.text == "Veteran");
+		Assert.Equal(new[] { "Lv.40", "50", "Rank 1" }, new[] { veteran.LbLevel.text, veteran.LbPoint.text, veteran.LbRank.text });
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void CupTargetPartyWithReserveBattleAndBackToTheLobby()
+	{
+		GameController_ArenaCup gc = Attack(OpenCup("cup"), "Veteran", true);
+		Assert.Equal(6, Singleton<AccountInfo>.instance.EnemyParty.Heroes.Count);
+		Assert.Equal(new long[] { 21, 0, 0, 0, 0, 22, 0 }, Singleton<AccountInfo>.instance.PartyManager.party.SlotUID);
+		Unit reserve = gc.MyUnit[1];
+		Assert.False(reserve.isSpawn || gc.EnemyHeros[5].isSpawn);
+		Assert.True(Engine.RunUntil(() => gc.MyUnit[0].isDied, 120));
+		Engine.Step();
+		Assert.True(reserve.isSpawn);
+		Assert.Equal(AreaClearType.None, gc.areaClearType);
+
+		UIBattleMain_ArenaCup ui = Object.FindObjectOfType<UIBattleMain_ArenaCup>();
+		Assert.True(Engine.RunUntil(() => ui.ResultWindow.activeSelf, 120));
+		Assert.True(gc.EnemyHeros[5].isSpawn);
+		Assert.Equal(Localization.Get("Arena_Victory"), ui.lbResult.text);
+		Assert.False(ui.BanHero.activeSelf);
+		Assert.True(NGUITools.Click(ui.btnResultOk.gameObject));
+		Assert.True(TestWorld.RunUntil(() => SceneManager.GetActiveScene().name == LoadingController.MainLobbyScene && MainLobbyController.mc.bCompleteRefresh));
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void CupBansApplyOnlyOnceFiveHundredStagesAreCleared()
+	{
+		GameController_ArenaCup gc = Attack(OpenCup("veteran"), "Cup", false);
+		Assert.True(Banned(gc.EnemyHeros.First(u => u.heroInfo.heroIndex == 1001)));
+		Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<UIBattleMain_ArenaCup>() != null, 10));
+		Assert.True(Object.FindObjectOfType<UIBattleMain_ArenaCup>().BanHero.activeSelf);
 	}
 }
