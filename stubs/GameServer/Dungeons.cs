@@ -92,7 +92,7 @@ namespace GameServer
 			return new JsonObject { [exp] = iExp, [gold] = iGold, [lucky_gold] = iLucky, [crystal] = iCrystal, [key] = iKey };
 		}
 
-		/// <summary>Pays a battle's rewards: gold, crystals, keys, account exp (a level takes level*100) and each hero's exp.</summary>
+		/// <summary>Pays a battle's rewards: gold, crystals, keys, account exp (a level takes level*100) and each hero's exp (100 a level) on its own level.</summary>
 		static JsonObject Rewards(Account a, List<long> heroes, int iExp, int iGold, int iCrystal, int iKey)
 		{
 			var o = new JsonObject { [addgold] = iGold, [addcrystal] = iCrystal, [addkey] = iKey };
@@ -115,12 +115,12 @@ namespace GameServer
 			}
 			o[levelup] = up;
 			var arr = new JsonArray();
-			JsonObject heroExp = Stored(a, "hero_exp", new JsonObject());
-			foreach (long seq in heroes)
+			foreach (JsonObject h in (a.data.Arr("heroes") ?? new JsonArray()).Cast<JsonObject>().Where(h => heroes.Contains(h.Long("seq"))))
 			{
-				long lHeroExp = heroExp.Long(seq.ToString()) + iExp;
-				heroExp[seq.ToString()] = lHeroExp;
-				arr.Add(new JsonObject { [hero_seq] = seq, [hero_now_exp] = lHeroExp % 100, [hero_now_level] = 1 + lHeroExp / 100 });
+				long lHeroExp = h.Long("exp") + iExp;
+				h["exp"] = lHeroExp % 100;
+				h["level"] = Math.Max(1, h.Int("level", 1)) + (int)(lHeroExp / 100);
+				arr.Add(new JsonObject { [hero_seq] = h.Long("seq"), [hero_now_exp] = h["exp"].DeepClone(), [hero_now_level] = h["level"].DeepClone() });
 			}
 			o[hero_info] = arr;
 			o[now_gold] = a.Long("gold");

@@ -42,11 +42,11 @@ public class DungeonsTests
 		Assert.Equal(Server().Long("gold"), ai.account.Gold);
 		Assert.Equal(5, ai.account.Level);
 		Assert.Equal("5", UnityEngine.Object.FindObjectOfType<Popup_AccountLevelUp>().LbLevel.text);
-		Assert.Equal(13, hero.level);
+		Assert.Equal(72, hero.level);
 		Assert.Equal(1, ai.account.constellationEnterCount);
 		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_AwakenDGStart>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_START, p => p.Send(3001)));
 		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_AwakenDGEnd>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_END, p => p.Send(3001, 1, new long[] { 1 })));
-		Assert.Equal(14, hero.level);
+		Assert.Equal(73, hero.level);
 		Assert.Equal(1, ai.account.constellationEnterCount);
 
 		GameController.gc = new GameObject("Battle").AddComponent<GameController>();
@@ -60,7 +60,7 @@ public class DungeonsTests
 		hero.level = 99;
 		TestWorld.server.On((int)PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_END, (s, req) => GameServer.Reply.Error((int)ErrorCode.ERROR_DUNGEON_COLOSSEUM_CLOSE));
 		Assert.Equal(ErrorCode.ERROR_DUNGEON_COLOSSEUM_CLOSE, TestWorld.Request<NetWork_AwakenDGEnd>(PacketCode.COMM_PROTOCOL_AWAKENDUNGEON_END, p => p.Send(3001, 3, new long[] { 1 })));
-		Assert.Equal(14, hero.level);
+		Assert.Equal(73, hero.level);
 	}
 
 	[Fact]
