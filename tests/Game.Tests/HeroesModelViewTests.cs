@@ -90,7 +90,7 @@ public class HeroesModelViewTests
 		Engine.Step(2);
 		Assert.Matches("^voice_npc_kabalah_0[0-4]$", played[played.Count - 1].Value);
 		Assert.Equal(eSoundType.SoundsVoice, played[played.Count - 1].Key);
-		Assert.Equal("Welcome to the Kabbalah.", script.text);
+		Assert.Equal(Localization.Get(played[played.Count - 1].Value.Replace("voice_npc_kabalah_", "KabbalahSayTouch")), script.text);
 		mv.CloseModelView();
 
 		Transform[] movers = { new GameObject("M0").transform, new GameObject("M1").transform, new GameObject("M2").transform };

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -47,7 +48,7 @@ public class StartTests
 		Assert.Empty(auth.packet);
 		Assert.Null(auth.netCallback);
 
-		foreach (ErrorCode code in new[] { ErrorCode.ERROR_ALREADY_PACKET, ErrorCode.ERROR_Restart_Server_Kick, ErrorCode.ERROR_No_user_information })
+		foreach (ErrorCode code in new[] { ErrorCode.ERROR_ALREADY_PACKET, ErrorCode.ERROR_Restart_Server_Kick, ErrorCode.ERROR_NOT_EXIST_PARAM })
 		{
 			server = TestWorld.Reset();
 			SceneManager.LoadScene("Loading");
@@ -85,5 +86,33 @@ public class StartTests
 		Assert.True(TestWorld.RunUntil(() => { lock (frames) return frames.Count == 2; }));
 		Assert.Equal(frames[0], frames[1]);
 		Assert.Equal(0, JsonNode.Parse(frames[0])[packet_string.link_type].GetValue<int>());
+	}
+
+	static void AssertShownInLobby(string strText, ErrorCode code)
+	{
+		Assert.NotEqual(ErrorCode.SUCCESS, code);
+		Engine.Step(5);
+		Assert.Equal(strText, Object.FindObjectOfType<PopupMessagebox>().LbMessage.text);
+		Assert.Equal(LoadingController.MainLobbyScene, SceneManager.GetActiveScene().name);
+	}
+
+	[Fact]
+	public void PlayersMistakeShowsItsMessageAndStaysInTheLobby()
+	{
+		TestWorld.Login(true);
+		Assert.True(TestWorld.RunUntil(() => MainLobbyController.mc != null && MainLobbyController.mc.bCompleteRefresh));
+		AssertShownInLobby("This player was not found.", TestWorld.Request<NetWork_Visit_User>(PacketCode.COMM_PROTOCOL_VISIT_USER, p => p.Send(999, 1)));
+		TestWorld.Request<NetWork_QuestReward>(PacketCode.COMM_PROTOCOL_QUEST_REWARD, p => p.Send(1, 1));
+		AssertShownInLobby("This reward cannot be claimed now.", TestWorld.Request<NetWork_QuestReward>(PacketCode.COMM_PROTOCOL_QUEST_REWARD, p => p.Send(1, 1)));
+		AssertShownInLobby("This round does not exist.", TestWorld.Request<NetWork_WinnersCup_Round_Info>(PacketCode.COMM_PROTOCOL_WINNERSCUP_ROUND_INFO, p => p.Send(1, 1, 1, 5)));
+	}
+
+	[Fact]
+	public void EveryErrorAServerAreaAnswersHasItsText()
+	{
+		foreach (System.Type t in typeof(GameServer.Server).Assembly.GetTypes())
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (t != typeof(GameServer.Codes) && f.IsLiteral && f.Name.StartsWith("ERROR_"))
+					Assert.True(Localization.Exists(string.Format(NetWork_Base.NET_ERROR, f.GetRawConstantValue())), t.Name + "." + f.Name);
 	}
 }
