@@ -31,6 +31,7 @@ public class NetWorkObject : Singleton<NetWorkObject>
 	readonly ConcurrentQueue<string> m_RecvQueue = new ConcurrentQueue<string>();
 	TcpClient m_Client;
 	StreamWriter m_Writer;
+	volatile TcpClient m_Closed;
 
 	string m_Host;
 	int m_Port;
@@ -94,6 +95,7 @@ public class NetWorkObject : Singleton<NetWorkObject>
 		}
 		catch (IOException) { }
 		catch (ObjectDisposedException) { }
+		m_Closed = client;
 	}
 
 	public void Disconnect()
@@ -102,6 +104,8 @@ public class NetWorkObject : Singleton<NetWorkObject>
 			m_Client.Close();
 		m_Client = null;
 		m_Writer = null;
+		foreach (NetWork_Base req in m_Pending.Values)
+			req.ClearData();
 		m_Pending.Clear();
 	}
 
@@ -128,9 +132,25 @@ public class NetWorkObject : Singleton<NetWorkObject>
 
 	void Update()
 	{
+		TcpClient closed = m_Closed;
 		string line;
 		while (m_RecvQueue.TryDequeue(out line))
 			Dispatch(line);
+		if (closed != null && closed == m_Client)
+			ConnectionLost();
+	}
+
+	/// <summary>The server closed the connection: each pending request fails as a failed send does, and the game restarts.</summary>
+	void ConnectionLost()
+	{
+		Debug.LogError("connection to " + m_Host + ":" + m_Port + " lost");
+		List<NetWork_Base> lost = new List<NetWork_Base>(m_Pending.Values);
+		m_Pending.Clear();
+		Disconnect();
+		foreach (NetWork_Base req in lost)
+			req.ErrorResult(ErrorCode.ERROR_Restart_Start);
+		if (lost.Count == 0)
+			NetworkRestart(((int)ErrorCode.ERROR_Restart_Start).ToString(), ErrorCode.ERROR_Restart_Start.ToString(), string.Empty);
 	}
 
 	void Dispatch(string line)

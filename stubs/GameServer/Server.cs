@@ -154,6 +154,7 @@ namespace GameServer
 			}
 			catch (SocketException) { }
 			catch (ObjectDisposedException) { }
+			catch (InvalidOperationException) { }
 		}
 
 		void Serve(Session s)

@@ -93,7 +93,7 @@ public class StartTests
 		Assert.NotEqual(ErrorCode.SUCCESS, code);
 		Engine.Step(5);
 		Assert.Equal(strText, Object.FindObjectOfType<PopupMessagebox>().LbMessage.text);
-		Assert.Equal(LoadingController.MainLobbyScene, SceneManager.GetActiveScene().name);
+		Assert.Equal(LoadingController.MainLobbyScene, Scene);
 	}
 
 	[Fact]
@@ -114,5 +114,41 @@ public class StartTests
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				if (t != typeof(GameServer.Codes) && f.IsLiteral && f.Name.StartsWith("ERROR_"))
 					Assert.True(Localization.Exists(string.Format(NetWork_Base.NET_ERROR, f.GetRawConstantValue())), t.Name + "." + f.Name);
+	}
+
+	static string Scene { get { return SceneManager.GetActiveScene().name; } }
+
+	static void RestartServer(int iPort)
+	{
+		TestWorld.server.Stop();
+		TestWorld.server = new GameServer.Server();
+		TestWorld.server.Start(iPort);
+	}
+
+	[Fact]
+	public void LostServerRestartsThroughTitleAndLogsInAgain()
+	{
+		int iPort = TestWorld.Login(true).Port;
+		TestWorld.server.On((int)PacketCode.COMM_PROTOCOL_VISIT_USER, (s, req) => null);
+		TestWorld.server.On((int)PacketCode.COMM_PROTOCOL_QUEST_REWARD, (s, req) => GameServer.Reply.Error((int)ErrorCode.ERROR_Restart_Server_Kick));
+		NetWork_Visit_User visit = (NetWork_Visit_User)NetWorkObject.instance.GetPacket(PacketCode.COMM_PROTOCOL_VISIT_USER);
+		visit.Send(1, 1);
+		TestWorld.Request<NetWork_QuestReward>(PacketCode.COMM_PROTOCOL_QUEST_REWARD, p => p.Send(1, 1));
+		Assert.Equal(LoadingController.TitleScene, Scene);
+		Assert.True(TestWorld.RunUntil(() => Scene == LoadingController.MainLobbyScene));
+
+		// The visit that waited through the restart is sent again; then the server goes while it waits.
+		ErrorCode got = ErrorCode.SUCCESS;
+		NetWorkObject.instance.GetPacket(PacketCode.COMM_PROTOCOL_VISIT_USER, c => got = c);
+		visit.Send(1, 1);
+		RestartServer(iPort);
+		Assert.True(TestWorld.RunUntil(() => got == ErrorCode.ERROR_Restart_Start && Scene == LoadingController.TitleScene));
+		Assert.True(TestWorld.RunUntil(() => Scene == LoadingController.MainLobbyScene));
+
+		// Lost while nothing waits: the game restarts all the same.
+		RestartServer(iPort);
+		Assert.True(TestWorld.RunUntil(() => Scene == LoadingController.TitleScene));
+		Assert.True(TestWorld.RunUntil(() => Scene == LoadingController.MainLobbyScene));
+		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_Visit_User>(PacketCode.COMM_PROTOCOL_VISIT_USER, p => p.Send(1, 1)));
 	}
 }
