@@ -10,8 +10,6 @@ public static class Scenes
 	{
 		Engine.RegisterScene(LoadingController.TitleScene, () => new GameObject("Title").AddComponent<TitleController>());
 		Engine.RegisterScene(LoadingController.LoadingScene, () => new GameObject("Loading").AddComponent<LoadingController>());
-		Engine.RegisterScene(LoadingController.MainLobbyScene, () => new GameObject("MainLobby").AddComponent<MainLobbyController>());
-		Engine.RegisterScene(LoadingController.LoadingScene, () => new GameObject("Loading").AddComponent<LoadingController>());
 		Engine.RegisterScene(LoadingController.MainLobbyScene, BuildMainLobby);
 		Prefabs.Register();
 		RegisterBattles();

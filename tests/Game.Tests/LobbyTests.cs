@@ -3,14 +3,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>A lobby screen whose prefab is "UIHeroMng" (the hero and visit screens): logs its opens and closes.</summary>
-public class UIHeroMng : MonoBehaviour, IManagerUI
-{
-	public List<string> log = new List<string>();
-	public void OpenUI() { gameObject.SetActive(true); log.Add("open"); }
-	public void CloseUI(bool bDontDestroy) { gameObject.SetActive(false); log.Add("close"); }
-}
-
 [Collection("World")]
 public class LobbyTests
 {
@@ -102,8 +94,10 @@ public class LobbyTests
 	{
 		MainLobbyController mc = EnterLobby();
 		mc.OpenMenu(eUI.UI_HERO);
-		Assert.True(TestWorld.RunUntil(() => mc.GetUI(eUI.UI_HERO) != null && ((UIHeroMng)mc.GetUI(eUI.UI_HERO)).log.Count > 0));
 		UIHeroMng hero = (UIHeroMng)mc.GetUI(eUI.UI_HERO);
+		Assert.True(TestWorld.RunUntil(() => hero.gameObject.activeSelf));
+		Assert.Equal(Singleton<AccountInfo>.instance.Heroes.Count, hero.GridHeroes.transform.childCount);
+		Assert.False(hero.LbAccountInfo.gameObject.activeSelf);
 		Assert.Equal(eUI.UI_HERO, MainLobbyController.GetCurrentUI());
 		Assert.False(mc.lobby.cachedGameObject.activeSelf);
 		Assert.False(mc.MapController2D.MapRoot.activeSelf);
@@ -111,7 +105,6 @@ public class LobbyTests
 
 		PressEscape();
 		Assert.True(TestWorld.RunUntil(() => mc.lobby.cachedGameObject.activeSelf));
-		Assert.Equal(new[] { "open", "close" }, hero.log);
 		Assert.True(hero == null);
 		Assert.Equal(eUI.UI_LOBBY, MainLobbyController.GetCurrentUI());
 		Assert.Contains(Singleton<SoundManager>.instance.listPlayed, p => p.Value == SoundKeys.sound_lobby_touch_close);
@@ -131,7 +124,7 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void VisitIgnoresOwnSeqAndOpensVisitScreenForOthers()
+	public void VisitIgnoresOwnSeqAndOpensHeroScreenWithTheVisitedUser()
 	{
 		MainLobbyController mc = EnterLobby();
 		mc.DoVisitUser(Singleton<NetWorkObject>.instance.m_UserSeq, 1);
@@ -141,9 +134,15 @@ public class LobbyTests
 
 		mc.DoVisitUser(1, 1);
 		Assert.True(TestWorld.RunUntil(() => MainLobbyController.GetCurrentUI() == eUI.UI_FRIENDVIST));
-		Assert.True(UIHeroMngMain.IsVisit);
-		NetWork_Visit_User visit = (NetWork_Visit_User)NetWorkObject.instance.GetPacket(PacketCode.COMM_PROTOCOL_VISIT_USER);
-		Assert.Equal("Tester", visit.strVisitNickname);
+		UIHeroMng hero = (UIHeroMng)mc.GetUI(eUI.UI_FRIENDVIST);
+		Assert.True(TestWorld.RunUntil(() => hero.gameObject.activeSelf));
+		Assert.Equal("Lv.10 Tester", hero.LbAccountInfo.text);
+		Assert.False(hero.GridHeroes.gameObject.activeSelf);
+		Engine.Step(30);
+		PressEscape();
+		Assert.True(TestWorld.RunUntil(() => mc.lobby.cachedGameObject.activeSelf));
+		Assert.False(UIHeroMngMain.IsVisit);
+		Assert.Empty(Engine.exceptions);
 	}
 
 	[Fact]
