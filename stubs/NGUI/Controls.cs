@@ -2,18 +2,26 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
 	Callback mCallback;
 
 	public EventDelegate(Callback call) { mCallback = call; }
+
+	/// <summary>As a prefab holds it: the method of that name on target, which an instantiated copy takes as its own.</summary>
+	public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
 
 	public void Execute()
 	{
 		if (mCallback != null)
 			mCallback();
+		else if (mTarget != null)
+			((Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, mMethodName))();
 	}
 
 	public static void Execute(List<EventDelegate> list)

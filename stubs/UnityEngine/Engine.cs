@@ -371,6 +371,15 @@ namespace UnityEngine
 					n.Add(CopyValue(x, map));
 				return n;
 			}
+			// a serializable class of the game or the stand-ins is copied by value, the references in it remapped
+			Type tv = v == null ? null : v.GetType();
+			if (tv != null && tv.IsClass && tv.IsSerializable && tv.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(tv))
+			{
+				object n = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
+				foreach (FieldInfo f in tv.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					f.SetValue(n, CopyValue(f.GetValue(n), map));
+				return n;
+			}
 			return v;
 		}
 

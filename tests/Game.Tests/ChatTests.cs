@@ -128,6 +128,26 @@ public class ChatTests
 	}
 
 	[Fact]
+	public void LobbyOpensTheChatWhoseWhisperTabAndButtonsWork()
+	{
+		Join();
+		Assert.True(NGUITools.Click(MainLobbyController.mc.lobby.BtChat.gameObject));
+		Engine.Step(2);
+		UIChatWindow w = Singleton<ChatManager>.instance.chatWindow;
+		Assert.True(w.input_normal.gameObject.activeInHierarchy);
+		Assert.False(w.input_nickname.gameObject.activeInHierarchy || w.input_whisper.gameObject.activeInHierarchy);
+		Assert.True(NGUITools.Click(w.multyButton.transform.Find("BtWhisper").gameObject));
+		Assert.Equal(ChatManager.eChatSendType.Whisper, Singleton<ChatManager>.instance.chatSendType);
+		Assert.True(w.input_nickname.gameObject.activeInHierarchy && w.input_whisper.gameObject.activeInHierarchy);
+		Assert.False(w.input_normal.gameObject.activeSelf);
+		Assert.True(NGUITools.Click(w.transform.Find("BtShoutView").gameObject));
+		Assert.True(w.SpShoutBG.gameObject.activeSelf);
+		Assert.True(NGUITools.Click(w.transform.Find("BtOption").gameObject));
+		Assert.True(Singleton_AssetUI<Popup_ChatOption>.instance.gameObject.activeSelf);
+		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
 	public void SendModesNeedGuildCrystalLevelAndShoutsOn()
 	{
 		Join();
@@ -245,7 +265,7 @@ public class ChatTests
 	{
 		GameServer.Server server = Join();
 		UIChatWindow w = Window();
-		w.OnClick_Channel();
+		Assert.True(NGUITools.Click(w.transform.Find("BtChannel").gameObject));
 		TouchScreenKeyboard.current.text = "7";
 		TouchScreenKeyboard.current.done = true;
 		Assert.True(TestWorld.RunUntil(() => Singleton<ChatManager>.instance.GetChannel() == 7));

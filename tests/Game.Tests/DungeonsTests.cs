@@ -189,6 +189,7 @@ public class DungeonsTests
 		Click("BtWorldMap");
 		Click("Continent2");
 		Assert.Equal("Closed", Popup_Tooltip.instance.LbMessage.text);
+		Assert.Null(Active("Continent" + (Singleton<ResourceManager>.instance.GetContinentCount() + 1)));
 		Click("Continent1");
 		Assert.False(Popup_StorySelectMap.IsInstance());
 		Assert.True(Active("Continent1").transform.Find("SelectLine").gameObject.activeSelf);

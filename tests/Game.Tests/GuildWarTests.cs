@@ -21,41 +21,6 @@ public class GuildWarTests
 
 	static T Get<T>(object o, string field) { return (T)o.GetType().GetField(field, Any).GetValue(o); }
 
-	/// <summary>As the prefab's author would: n item placeholders under parent, in the array field of owner.</summary>
-	static T[] Slots<T>(Component owner, string field, int n, Transform parent = null) where T : Component
-	{
-		T[] arr = new T[n];
-		for (int i = 0; i < n; i++)
-		{
-			arr[i] = (T)Engine.LoadAsset(typeof(T), owner.name + field + i);
-			arr[i].transform.SetParent(parent ?? owner.transform, false);
-		}
-		owner.GetType().GetField(field, Any).SetValue(owner, arr);
-		return arr;
-	}
-
-	static T Prefab<T>(string name) where T : Component { return Resources.Load<GameObject>(name).GetComponent<T>(); }
-
-	static void AuthorPrefabs()
-	{
-		UIGuildWarMap map = Prefab<UIGuildWarMap>("UIGuildWarMap");
-		Slots<UIGW_GuildGuard>(map, "EnemyItems_Normal", 5);
-		Slots<UIGW_GuildGuard>(map, "EnemyItems_Elite", 2);
-		UIGuildWar_Board board = Prefab<UIGuildWar_Board>("UIGuildWar_Board");
-		Slots<UIGW_GuildItem>(board, "GuildItems", 4);
-		Slots<UIGW_MemberItem>(board, "MemberItems", 6, Get<UIWrapContent>(board, "MemberWrap").transform);
-		Slots<UIGW_LogItem>(board, "WarLogItems", 4, Get<UIWrapContent>(board, "WarLogWrap").transform);
-		Slots<UIButton>(Get<SimpleTabs>(board, "Tabs"), "Tabs", 4);
-		AuthorStarShare(Prefab<UIGuildWar>("UIGuildWar").StarShare);
-	}
-
-	static void AuthorStarShare(UIGuildWar_StarShare share)
-	{
-		Slots<SimpleSlider>(share, "GuildSliders", 5);
-		Slots<UILabel>(share, "GuildNames", 5);
-		Slots<UISprite>(share, "SpDot", 5);
-	}
-
 	static JsonObject War() { return TestWorld.server.accounts.Find(Singleton<NetWorkObject>.instance.m_UserSeq).data["guildwar"].AsObject(); }
 
 	/// <summary>Into the lobby, then the lobby opens the guild war screen and it loads the war.</summary>
@@ -65,7 +30,6 @@ public class GuildWarTests
 		Assert.True(TestWorld.RunUntil(() => MainLobbyController.mc != null && MainLobbyController.mc.bCompleteRefresh));
 		if (changeWar != null)
 			changeWar(War());
-		AuthorPrefabs();
 		MainLobbyController.mc.OpenMenu(eUI.UI_GUILDWAR);
 		UIGuildWar war = null;
 		Assert.True(TestWorld.RunUntil(() => (war = Object.FindObjectOfType<UIGuildWar>()) != null && war.ListGuilds[0].Count > 0 && war.WarBoard.gameObject.activeSelf), string.Join("\n", Engine.exceptions));
@@ -264,13 +228,9 @@ public class GuildWarTests
 	[Fact]
 	public void StatusTableRowsCellsAndTotals()
 	{
-		Engine.Reset();
-		UIGuildWarStatusTableRow rowPrefab = Prefab<UIGuildWarStatusTableRow>("UIGuildWarStatusTableRow");
-		Slots<UIGuildWarStatusTableColumn>(rowPrefab, "uiColumns", 2);
-		UIGuildWarStatusTableTotal totalPrefab = Prefab<UIGuildWarStatusTableTotal>("UIGuildWarStatusTableTotal");
-		Slots<UIGuildWarStatusTableColumn>(totalPrefab, "columns", 2);
-		UIGuildWarStatusTableRow row = ((GameObject)Object.Instantiate(rowPrefab.gameObject)).GetComponent<UIGuildWarStatusTableRow>();
-		UIGuildWarStatusTableTotal total = ((GameObject)Object.Instantiate(totalPrefab.gameObject)).GetComponent<UIGuildWarStatusTableTotal>();
+		TestWorld.Reset();
+		UIGuildWarStatusTableRow row = Object.Instantiate(Resources.Load<UIGuildWarStatusTableRow>("UIGuildWarStatusTableRow"));
+		UIGuildWarStatusTableTotal total = Object.Instantiate(Resources.Load<UIGuildWarStatusTableTotal>("UIGuildWarStatusTableTotal"));
 
 		GuildWarStatusInfo info = new GuildWarStatusInfo(7001, 20);
 		info.records[7002] = new GuildWarStatusInfo.Record(7002, 3, 5);
@@ -300,10 +260,8 @@ public class GuildWarTests
 	[Fact]
 	public void StarShareWithoutLeagueHidesIt()
 	{
-		Engine.Reset();
-		UIGuildWar_StarShare prefab = Prefab<UIGuildWar_StarShare>("UIGuildWar_StarShare");
-		AuthorStarShare(prefab);
-		UIGuildWar_StarShare share = ((GameObject)Object.Instantiate(prefab.gameObject)).GetComponent<UIGuildWar_StarShare>();
+		TestWorld.Reset();
+		UIGuildWar_StarShare share = Object.Instantiate(Resources.Load<UIGuildWar>("UIGuildWar").StarShare);
 		share.OpenUI(new List<GuildCrestInfo> { new GuildCrestInfo { name = "A", has_star = 3, team_index = 2 }, new GuildCrestInfo { name = "B", has_star = 9, team_index = 1 } }, null);
 		Assert.False(share.LbLeague.gameObject.activeSelf);
 		Assert.Equal("B", Get<UILabel[]>(share, "GuildNames")[0].text);

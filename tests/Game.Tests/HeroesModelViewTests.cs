@@ -11,26 +11,12 @@ public class HeroesModelViewTests
 		TestWorld.Login();
 	}
 
-	/// <summary>A creature model asset as its prefab holds it: a collider on the unit layer and its animation clips.</summary>
-	static void ModelAsset(string name)
-	{
-		GameObject prefab = Resources.Load<GameObject>(name);
-		if (prefab.GetComponent<Animation>() != null)
-			return;
-		prefab.layer = Utility.Game.GetLayer(Utility.Game.ECustomLayer.SelectUnit);
-		prefab.AddComponent<SphereCollider>();
-		Animation anim = prefab.AddComponent<Animation>();
-		foreach (string clip in new[] { "Idle", "Attack01", "Skill01" })
-			anim.AddClip(new AnimationClip { length = 1f }, clip);
-	}
-
 	static Vector3 ScreenPos(ModelViewController mv, Transform model) { return mv.modelCamera.WorldToScreenPoint(model.position + Vector3.up * model.localScale.y); }
 
 	[Fact]
 	public void ModelViewAttachesTapPlaysNextAnimationDragRotatesAndBackgrounds()
 	{
 		Login();
-		ModelAsset("Hero_1001");
 		ModelViewController mv = Singleton_AssetUI<ModelViewController>.instance;
 		mv.AttachModel_HeroMng(1001);
 		Transform model = mv.transform.Find("Anchor_HeroMng").GetChild(0);
@@ -76,7 +62,6 @@ public class HeroesModelViewTests
 	public void NpcSpeaksOnEnterAndTapAndBossCarouselSlides()
 	{
 		Login();
-		ModelAsset("NPC_Kabbalah");
 		ModelViewController mv = Singleton_AssetUI<ModelViewController>.instance;
 		NpcController npc = mv.AttachModel_KabbalahNPC("NPC_Kabbalah", "NPC_Kabbalah_Mtrl");
 		UILabel script = new GameObject("Script").AddComponent<UILabel>();

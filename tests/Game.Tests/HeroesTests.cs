@@ -241,16 +241,12 @@ public class HeroesTests
 	[Fact]
 	public void EvolutionResultFillsSlotsAndResetsColourAndTranscendText()
 	{
-		Engine.Reset();
+		TestWorld.Reset();
 		List<Lab_ResearchHeroCtrl.ResearchHero> list = SingletonTemplate<Lab_ResearchHeroCtrl>.Instance.mTargetHeroList;
 		list.Clear();
 		list.Add(new Lab_ResearchHeroCtrl.ResearchHero { hInfo = new HeroInfo(1, 1001) { grade = 5 } });
 		list.Add(new Lab_ResearchHeroCtrl.ResearchHero { hInfo = new HeroInfo(2, 1001) { grade = 6 }, iTranscendLevelUP = 2 });
 		Popup_ResultResearchHero popup = Popup_ResultResearchHero.instance;
-		foreach (string name in new[] { "Slot0", "Slot1" })
-			popup.uiHeroInfoList = Append(popup.uiHeroInfoList, ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("UIHeroInfo"), popup.transform)).GetComponent<UIHeroInfo>());
-		popup.LbResultTextList = new[] { new GameObject("R0").AddComponent<UILabel>(), new GameObject("R1").AddComponent<UILabel>() };
-		popup.LbTranscendLevelUPText = new[] { new GameObject("T0").AddComponent<UILabel>(), new GameObject("T1").AddComponent<UILabel>() };
 		popup.OpenPopup(5);
 		Engine.RunFor(1.2f);
 		Assert.Equal("Evolution failed.", popup.LbResultTextList[0].text);
@@ -268,8 +264,6 @@ public class HeroesTests
 		Assert.Equal(string.Empty, popup.LbTranscendLevelUPText[1].text);
 		Assert.Equal(4, Singleton<SoundManager>.instance.listPlayed.FindAll(p => p.Value == SoundKeys.sound_combat_result_fastsound).Count);
 	}
-
-	static T[] Append<T>(T[] arr, T item) { List<T> l = new List<T>(arr); l.Add(item); return l.ToArray(); }
 
 	[Fact]
 	public void StatRowShowsValuePerSecondPercentAndBonus()
