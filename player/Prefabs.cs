@@ -24,6 +24,7 @@ public static class Prefabs
 		GuildWar();
 		ResultResearchHero(Resources.Load<Popup_ResultResearchHero>(typeof(Popup_ResultResearchHero).Name));
 		Models();
+		ModelView(Resources.Load<ModelViewController>(typeof(ModelViewController).Name));
 		ChatWindow(Resources.Load<UIChatWindow>(UIChatWindow.prefab_UIChatWindow));
 	}
 
@@ -77,6 +78,16 @@ public static class Prefabs
 		Animation anim = model.AddComponent<Animation>();
 		foreach (string strClip in new[] { "Idle", "Attack01", "Skill01" })
 			anim.AddClip(new AnimationClip { length = 1f }, strClip);
+	}
+
+	/// <summary>The boss carousel's three anchors, a screen width apart; the stat mastery effects' particles.</summary>
+	static void ModelView(ModelViewController mv)
+	{
+		mv.statMasteryEffect.AddComponent<ParticleSystem>();
+		mv.statMasteryOverflowEffect.AddComponent<ParticleSystem>();
+		Transform[] movers = Slots<Transform>(mv, "Anchor_Mover", 3);
+		for (int i = 0; i < movers.Length; ++i)
+			movers[i].localPosition = new Vector3(600f * (i - 1), 0f, 0f);
 	}
 
 	/// <summary>A tab for each send type, the channel, shout-view and options buttons, and the whisper inputs under

@@ -51,7 +51,6 @@ public class HeroesModelViewTests
 		mv.CloseBackground();
 		Assert.False(bg.gameObject.activeSelf || mv.modelCamera.gameObject.activeSelf);
 
-		mv.statMasteryEffect.AddComponent<ParticleSystem>();
 		mv.PlayStatMasteryEffect();
 		Assert.True(mv.statMasteryEffect.GetComponent<ParticleSystem>().isPlaying);
 		mv.StopStatMasteryEffect();
@@ -78,10 +77,7 @@ public class HeroesModelViewTests
 		Assert.Equal("Welcome to the Kabbalah.", script.text);
 		mv.CloseModelView();
 
-		Transform[] movers = { new GameObject("M0").transform, new GameObject("M1").transform, new GameObject("M2").transform };
-		for (int i = 0; i < 3; i++)
-			movers[i].localPosition = new Vector3(600f * (i - 1), 0f, 0f);
-		typeof(ModelViewController).GetField("Anchor_Mover", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(mv, movers);
+		Transform[] movers = (Transform[])typeof(ModelViewController).GetField("Anchor_Mover", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(mv);
 		mv.Attach_DragModel(2001, null, null, null);
 		Assert.Equal(1, movers[1].childCount);
 		bool bArrived = false;
