@@ -11,26 +11,12 @@ public class HeroesModelViewTests
 		TestWorld.Login();
 	}
 
-	/// <summary>A creature model asset as its prefab holds it: a collider on the unit layer and its animation clips.</summary>
-	static void ModelAsset(string name)
-	{
-		GameObject prefab = Resources.Load<GameObject>(name);
-		if (prefab.GetComponent<Animation>() != null)
-			return;
-		prefab.layer = Utility.Game.GetLayer(Utility.Game.ECustomLayer.SelectUnit);
-		prefab.AddComponent<SphereCollider>();
-		Animation anim = prefab.AddComponent<Animation>();
-		foreach (string clip in new[] { "Idle", "Attack01", "Skill01" })
-			anim.AddClip(new AnimationClip { length = 1f }, clip);
-	}
-
 	static Vector3 ScreenPos(ModelViewController mv, Transform model) { return mv.modelCamera.WorldToScreenPoint(model.position + Vector3.up * model.localScale.y); }
 
 	[Fact]
 	public void ModelViewAttachesTapPlaysNextAnimationDragRotatesAndBackgrounds()
 	{
 		Login();
-		ModelAsset("Hero_1001");
 		ModelViewController mv = Singleton_AssetUI<ModelViewController>.instance;
 		mv.AttachModel_HeroMng(1001);
 		Transform model = mv.transform.Find("Anchor_HeroMng").GetChild(0);
@@ -65,7 +51,6 @@ public class HeroesModelViewTests
 		mv.CloseBackground();
 		Assert.False(bg.gameObject.activeSelf || mv.modelCamera.gameObject.activeSelf);
 
-		mv.statMasteryEffect.AddComponent<ParticleSystem>();
 		mv.PlayStatMasteryEffect();
 		Assert.True(mv.statMasteryEffect.GetComponent<ParticleSystem>().isPlaying);
 		mv.StopStatMasteryEffect();
@@ -76,7 +61,6 @@ public class HeroesModelViewTests
 	public void NpcSpeaksOnEnterAndTapAndBossCarouselSlides()
 	{
 		Login();
-		ModelAsset("NPC_Kabbalah");
 		ModelViewController mv = Singleton_AssetUI<ModelViewController>.instance;
 		NpcController npc = mv.AttachModel_KabbalahNPC("NPC_Kabbalah", "NPC_Kabbalah_Mtrl");
 		UILabel script = new GameObject("Script").AddComponent<UILabel>();
@@ -93,10 +77,7 @@ public class HeroesModelViewTests
 		Assert.Equal(Localization.Get(played[played.Count - 1].Value.Replace("voice_npc_kabalah_", "KabbalahSayTouch")), script.text);
 		mv.CloseModelView();
 
-		Transform[] movers = { new GameObject("M0").transform, new GameObject("M1").transform, new GameObject("M2").transform };
-		for (int i = 0; i < 3; i++)
-			movers[i].localPosition = new Vector3(600f * (i - 1), 0f, 0f);
-		typeof(ModelViewController).GetField("Anchor_Mover", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(mv, movers);
+		Transform[] movers = (Transform[])typeof(ModelViewController).GetField("Anchor_Mover", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(mv);
 		mv.Attach_DragModel(2001, null, null, null);
 		Assert.Equal(1, movers[1].childCount);
 		bool bArrived = false;
