@@ -11,7 +11,6 @@ public class AccountData
 	public int Gold;
 	public int Crystal;
 
-	// account area (issue 5)
 	public int GameKey;
 	public int GameKeyMax;
 	public int BattleStone;

@@ -65,7 +65,6 @@ public class AccountInfo : Singleton<AccountInfo>
 		return TutorialManager.isTutorial ? Singleton<TutorialManager>.instance.TutorialHeros : Heroes;
 	}
 
-	// account area (issue 5)
 	/// <summary>The account's data has come from the server (a level is set).</summary>
 	public static bool IsValidate { get { return IsInstantiate() && s_Instance.account.Level > 0; } }
 	public static bool IsInstantiate() { return s_Instance != null; }
@@ -102,7 +101,6 @@ public class AccountInfo : Singleton<AccountInfo>
 			Singleton_AssetUI<PopupMessagebox>.instance.OpenPopup(MessageBoxType.MBT_Confirm, null, Localization.Get("GetItem_Title"), msg);
 	}
 
-	// dungeons (issue 7)
 	public PersonalRaidInfo PersonalRaid = new PersonalRaidInfo();
 	/// <summary>The mission progress blocks of replies, for the mission screens.</summary>
 	public List<JSONObject> listMissionResult = new List<JSONObject>();

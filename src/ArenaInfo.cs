@@ -11,7 +11,6 @@ public class ArenaInfo
 	public int iDmgAmplificationSecond = 30;
 	public float fDmgAmplificationPer = 0.1f;
 
-	// account area (issue 5)
 	/// <summary>When each arena trainer's cooldown ends.</summary>
 	public Dictionary<int, DateTime> DicBattleCoolTime = new Dictionary<int, DateTime>();
 }

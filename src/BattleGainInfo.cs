@@ -37,7 +37,6 @@ public class BattleGainInfo
 		return dicAreaItem.TryGetValue(area, out item) ? item : 0;
 	}
 
-	// dungeons (issue 7)
 	/// <summary>The reward preview of one area of a dungeon run.</summary>
 	public class AreaInfo
 	{

@@ -239,7 +239,6 @@ public class ChatManager : Singleton<ChatManager>
 		public int crystal;
 	}
 
-	// account area (issue 5)
 	/// <summary>Tells every chatting player that this player found the big boss on that continent.</summary>
 	public void SendSystem_BigBossFind(int iContinent)
 	{

@@ -22,7 +22,6 @@ public class ConfigManager : Singleton<ConfigManager>
 		return type == ConfigType.CT_Resolution ? "2" : "1";
 	}
 
-	// account area (issue 5)
 	public bool GetWantedBool(ConfigType type)
 	{
 		return GetWantedValue(type) == "1";

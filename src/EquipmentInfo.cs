@@ -15,7 +15,6 @@ public class EquipmentInfo
 		return item != null ? item.Grade : 0;
 	}
 
-	// stage list (issue 7)
 	public static int GetItemSetNumber(int itemIndex)
 	{
 		ResItem res = Singleton<ResourceManager>.instance.GetResItem(itemIndex);

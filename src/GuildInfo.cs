@@ -6,7 +6,6 @@ public class GuildInfo
 	public long uid;
 	public string name = string.Empty;
 
-	// dungeons (issue 7)
 	public SBigBossInfo BigBossInfo = new SBigBossInfo();
 	/// <summary>The guild's board posts, oldest first.</summary>
 	public System.Collections.Generic.List<SGuildPost> ListPost = new System.Collections.Generic.List<SGuildPost>();

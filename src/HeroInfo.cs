@@ -65,7 +65,6 @@ public class HeroInfo
 	{
 		return GetHeroBirthGrade(a.heroIndex).CompareTo(GetHeroBirthGrade(b.heroIndex));
 	}
-	// dungeons (issue 7)
 	public int exp;
 
 	/// <summary>What the hero drops when it dies in battle.</summary>

@@ -28,12 +28,10 @@ public static class NetDataManager
 		return ListCacheHeroItem.Find(h => h.uid == lHeroSeq);
 	}
 
-	// account area (issue 5)
 	/// <summary>The caller's result data while an instant complete request runs; null otherwise.</summary>
 	public static AutoBattleResultData AutoResultData;
 	/// <summary>The exp potions held, as the last battle reply counted them.</summary>
 	public static int iExpPotions;
-	// dungeons (issue 7)
 	/// <summary>The caller's dictionary while an awakening dungeon list request runs; null otherwise.</summary>
 	public static Dictionary<int, List<ResAwakenDungeon>> DicAwakeMapDatas;
 }

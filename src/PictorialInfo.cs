@@ -18,7 +18,6 @@ public class PictorialInfo
 
 	public Dictionary<int, BookData> DicBookData = new Dictionary<int, BookData>();
 
-	// account area (issue 5)
 	public void SetTakeReward(int iHeroGroupId, int iAwakenState)
 	{
 		GetBookData(iHeroGroupId).setTakeReward.Add(iAwakenState);

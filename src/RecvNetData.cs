@@ -29,7 +29,6 @@ public static class RecvNetData
 		json.GetField(ref Singleton<AccountInfo>.instance.account.GameKey, packet_string.now_key);
 	}
 
-	// account area (issue 5)
 	/// <summary>The personal raid's state from its block; nonzero once a boss is found.</summary>
 	public static int ReadPersonalRaid_StateInfo(JSONObject json)
 	{
@@ -99,7 +98,6 @@ public static class RecvNetData
 		}
 	}
 
-	// dungeons (issue 7)
 	/// <summary>0 when the type is None or the block is missing.</summary>
 	public static int GetItemIndex(ResItem.eType type, JSONObject json)
 	{

@@ -43,7 +43,6 @@ public class ResCreature
 	public string Name;
 	public int Grade;
 
-	// stage list (issue 7)
 	public string IconName = string.Empty;
 
 	// battle stats at level 1; AttackSpeed is the time between attacks, Range the reach of an attack

@@ -20,7 +20,6 @@ public class ResItem
 	public int Grade;
 	public int Index { get { return index; } }
 
-	// stage list (issue 7)
 	public string IconName = string.Empty;
 	/// <summary>The item set an equipment item belongs to; 0: none.</summary>
 	public int SetNumber;

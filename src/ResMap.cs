@@ -9,7 +9,6 @@ public class ResMap
 	public int IntroLoadingImgIndex;
 	public int OutroLoadingImgIndex;
 
-	// stage list (issue 7)
 	public int Index { get { return index; } }
 	public enum eDifficulty
 	{

@@ -165,7 +165,6 @@ public class ResourceManager : Singleton<ResourceManager>
 		public string SpriteName;
 	}
 
-	// account area (issue 5)
 	Dictionary<int, ResMessagePack> DicMessagePack = Index<ResMessagePack>("MessagePack", r => r.index);
 	Dictionary<int, ResMissionGroup> DicMissionGroup = Index<ResMissionGroup>("MissionGroup", r => r.index);
 	Dictionary<int, ResMission> DicMission = IndexMissions();
@@ -219,7 +218,6 @@ public class ResourceManager : Singleton<ResourceManager>
 		return DicSpellOption.TryGetValue(index, out rs) ? rs : null;
 	}
 
-	// stage list and awakening dungeon (issue 7)
 	public float fConstellResetDiscountValue;
 	/// <summary>The story stage numbers that pay extra gold or exp.</summary>
 	public int iGoldStage { get { return stageSetting.GoldStage; } }

@@ -40,7 +40,6 @@ public class UILobby : MonoBehaviour, IManagerUI
 		MainLobbyController.mc.OpenMenu(eUI.UI_ARENA_CUP);
 	}
 
-	// stage list (issue 7)
 	public UIButton BtWorldMap;
 
 	// Chat: entering the lobby (again after a new login) joins the chat channel; BtChat opens the chat window.

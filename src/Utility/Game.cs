@@ -28,8 +28,6 @@ namespace Utility
 			return System.Enum.Parse(typeof(T), name, ignoreCase);
 		}
 
-		// account area (issue 5)
-		// dungeons (issue 7)
 		public static WaitForSeconds WaitSeconds_1 = new WaitForSeconds(1f);
 
 		public static string AppendForamtString(string format, params object[] args)
