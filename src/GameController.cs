@@ -295,7 +295,6 @@ public class GameController : MonoBehaviour
 	public virtual void ReturnLobby()
 	{
 		Time.timeScale = 1f;
-		SceneController.SetMapInfo(null, eBattleMode.NONE);
 		LoadingController.SetLoadSceneInfo(null);
 		SceneManager.LoadScene(LoadingController.LoadingScene);
 	}

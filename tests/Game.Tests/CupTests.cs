@@ -174,10 +174,10 @@ public class CupTests
 		Assert.Equal(ErrorCode.ERROR_WINNERSCUP_NOT_MATCH_ROUND, SelectTarget(b, 3));
 	}
 
-	/// <summary>Heroes (creature indices, 0: empty slot) by slot; slots 5 and 6 are the reserves. Loaded as the game loads a battle.</summary>
+	/// <summary>As the seed user whose story stars bring the ban rule: heroes (creature indices, 0: empty slot) by slot; slots 5 and 6 are the reserves. Loaded as the game loads a battle.</summary>
 	static GameController_ArenaCup StartCup(int[] mine, int[] enemy)
 	{
-		TestWorld.Login(true);
+		TestWorld.Login(true, "veteran");
 		Assert.True(TestWorld.RunUntil(() => Object.FindObjectOfType<LoadingController>() == null));
 		AccountInfo ai = Singleton<AccountInfo>.instance;
 		ai.PartyManager.party.SlotUID = new long[mine.Length];
@@ -195,8 +195,6 @@ public class CupTests
 				ai.EnemyParty.HeroSeq[i] = 200 + i;
 				ai.EnemyParty.Heroes[200 + i] = new HeroInfo { uid = 200 + i, heroIndex = enemy[i] };
 			}
-		for (int i = 0; i < 500; ++i)
-			ai.stage.DicStageStar[i] = 3;
 		ai.ArenaCup.SetThisWeekBanPick(1001, 2101);
 		SceneController.SetMapInfo(Singleton<ResourceManager>.instance.GetResMap(5001), eBattleMode.ARENACUP);
 		LoadingController.SetLoadSceneInfo(SceneController.MapInfo);

@@ -282,6 +282,8 @@ public class DungeonsTests
 		Click("BtStart");
 		RunBattle();
 		Assert.True(InLobby());
+		Assert.True(TestWorld.RunUntil(() => Active("UIPartyMng(Clone)") != null));
+		Assert.Equal("Forest Road", UnityEngine.Object.FindObjectOfType<UIPartyMng>().LbMapName.text);
 		Assert.Empty(Engine.exceptions);
 	}
 }
