@@ -84,10 +84,11 @@ namespace GameServer
 			reply[open_map_index] = open;
 			reply[dice_info] = DungeonsArea.DiceInfo(a);
 			reply[conditions] = online;
-			if (DungeonsArea.PersonalRaid(a) != null)
-				reply[personalraid] = DungeonsArea.PersonalRaid(a);
-			if (DungeonsArea.BigBoss(a) != null)
-				reply[bigboss_open_notification] = DungeonsArea.BigBoss(a);
+			JsonObject raid = DungeonsArea.PersonalRaid(a), bigBoss = DungeonsArea.BigBoss(a);
+			if (raid != null)
+				reply[personalraid] = raid;
+			if (bigBoss != null)
+				reply[bigboss_open_notification] = bigBoss;
 		}
 
 		/// <summary>The account's "splash" entries: { "url", "mode" }.</summary>
