@@ -23,6 +23,8 @@ public static class Prefabs
 		Part<FX_DragableTexture>(Resources.Load<GameObject>("FX_Select_Link").transform, "Chain");
 		GuildWar();
 		ResultResearchHero(Resources.Load<Popup_ResultResearchHero>(typeof(Popup_ResultResearchHero).Name));
+		// the instant-complete popup's three slots for the items got
+		Slots<UILabel>(Resources.Load<Popup_InstantComplete>(typeof(Popup_InstantComplete).Name), "LbGetItems", 3);
 		Models();
 		ModelView(Resources.Load<ModelViewController>(typeof(ModelViewController).Name));
 		ChatWindow(Resources.Load<UIChatWindow>(UIChatWindow.prefab_UIChatWindow));
