@@ -173,14 +173,20 @@ public class NetWorkObject : Singleton<NetWorkObject>
 	{
 		Debug.Log("network restart: " + code + " " + codeName);
 		Disconnect();
-		SceneManager.LoadScene(LoadingController.TitleScene);
+		OpenErrorPopup(code, locKey, delegate { SceneManager.LoadScene(LoadingController.TitleScene); });
 	}
 
 	public void NetworkGameExit(string code, string codeName, string locKey)
 	{
 		Debug.Log("network game exit: " + code + " " + codeName);
 		Disconnect();
-		Application.Quit();
+		OpenErrorPopup(code, locKey, delegate { Application.Quit(); });
+	}
+
+	/// <summary>The key's text, or the code when the key is empty, in the one confirm popup: each failed request of a lost connection opens the same popup again.</summary>
+	static void OpenErrorPopup(string code, string locKey, ResultDelegate onOk)
+	{
+		Singleton_AssetUI<PopupMessagebox>.instance.OpenPopup(MessageBoxType.MBT_Confirm, onOk, null, string.IsNullOrEmpty(locKey) ? code : Localization.Get(locKey));
 	}
 
 	void OnDestroy()

@@ -42,7 +42,8 @@ public class StartTests
 		ErrorCode got = ErrorCode.SUCCESS;
 		NetWork_AuthCheck auth = null;
 		auth = FailAuth(server, 8001, c => { got = c; iFieldsSeen = auth.packet.Count; });
-		Assert.True(TestWorld.RunUntil(() => Application.isQuitting));
+		Confirm("8001");
+		Assert.True(Application.isQuitting);
 		Assert.Equal((ErrorCode)8001, got);
 		Assert.True(iFieldsSeen > 0);
 		Assert.Empty(auth.packet);
@@ -55,7 +56,9 @@ public class StartTests
 			Engine.Step();
 			got = ErrorCode.SUCCESS;
 			FailAuth(server, (int)code, c => got = c);
-			Assert.True(TestWorld.RunUntil(() => got == code && SceneManager.GetActiveScene().name == LoadingController.TitleScene), code.ToString());
+			Confirm(((int)code).ToString());
+			Assert.Equal(code, got);
+			Assert.True(TestWorld.RunUntil(() => Scene == LoadingController.TitleScene), code.ToString());
 			Assert.False(Application.isQuitting);
 		}
 	}
@@ -118,6 +121,15 @@ public class StartTests
 
 	static string Scene { get { return SceneManager.GetActiveScene().name; } }
 
+	/// <summary>Runs frames until the one popup shows the text, then confirms it as the player would.</summary>
+	static void Confirm(string strText)
+	{
+		Assert.True(TestWorld.RunUntil(() => Object.FindObjectOfType<PopupMessagebox>() != null));
+		PopupMessagebox box = Assert.Single(Object.FindObjectsOfType<PopupMessagebox>());
+		Assert.Equal(strText, box.LbMessage.text);
+		NGUITools.Click(box.BtConfirm.gameObject);
+	}
+
 	static void RestartServer(int iPort)
 	{
 		TestWorld.server.Stop();
@@ -134,19 +146,35 @@ public class StartTests
 		NetWork_Visit_User visit = (NetWork_Visit_User)NetWorkObject.instance.GetPacket(PacketCode.COMM_PROTOCOL_VISIT_USER);
 		visit.Send(1, 1);
 		TestWorld.Request<NetWork_QuestReward>(PacketCode.COMM_PROTOCOL_QUEST_REWARD, p => p.Send(1, 1));
-		Assert.Equal(LoadingController.TitleScene, Scene);
+		Confirm("9002");
+		Assert.True(TestWorld.RunUntil(() => Scene == LoadingController.TitleScene));
 		Assert.True(TestWorld.RunUntil(() => Scene == LoadingController.MainLobbyScene));
 
-		// The visit that waited through the restart is sent again; then the server goes while it waits.
+		// The visit that waited through the restart is sent again; the server goes while it and a reward wait: one popup.
 		ErrorCode got = ErrorCode.SUCCESS;
 		NetWorkObject.instance.GetPacket(PacketCode.COMM_PROTOCOL_VISIT_USER, c => got = c);
 		visit.Send(1, 1);
-		RestartServer(iPort);
-		Assert.True(TestWorld.RunUntil(() => got == ErrorCode.ERROR_Restart_Start && Scene == LoadingController.TitleScene));
+		TestWorld.server.On((int)PacketCode.COMM_PROTOCOL_QUEST_REWARD, (s, req) => null);
+		((NetWork_QuestReward)NetWorkObject.instance.GetPacket(PacketCode.COMM_PROTOCOL_QUEST_REWARD)).Send(1, 1);
+		TestWorld.server.Stop();
+		Confirm("9000");
+		Assert.Equal(ErrorCode.ERROR_Restart_Start, got);
+
+		// Title fails to log in, shows the code again and waits for the confirm while the server is down.
+		Assert.True(TestWorld.RunUntil(() => Object.FindObjectOfType<PopupMessagebox>() != null));
+		TitleController title = Object.FindObjectOfType<TitleController>();
+		Assert.NotNull(title);
+		Engine.Step(30);
+		Assert.Same(title, Object.FindObjectOfType<TitleController>());
+		TestWorld.server = new GameServer.Server();
+		TestWorld.server.Start(iPort);
+		Confirm("9000");
+		Assert.True(TestWorld.RunUntil(() => Scene == LoadingController.TitleScene));
 		Assert.True(TestWorld.RunUntil(() => Scene == LoadingController.MainLobbyScene));
 
 		// Lost while nothing waits: the game restarts all the same.
 		RestartServer(iPort);
+		Confirm("9000");
 		Assert.True(TestWorld.RunUntil(() => Scene == LoadingController.TitleScene));
 		Assert.True(TestWorld.RunUntil(() => Scene == LoadingController.MainLobbyScene));
 		Assert.Equal(ErrorCode.SUCCESS, TestWorld.Request<NetWork_Visit_User>(PacketCode.COMM_PROTOCOL_VISIT_USER, p => p.Send(1, 1)));
