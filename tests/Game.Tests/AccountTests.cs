@@ -8,9 +8,9 @@ using Xunit;
 public class AccountTests
 {
 	/// <summary>Logs in, waits for the lobby's refresh, and gives the server's account of this client.</summary>
-	static GameServer.Account Enter()
+	static GameServer.Account Enter(string strPlatformSeq = null)
 	{
-		TestWorld.Login();
+		TestWorld.Login(false, strPlatformSeq);
 		Assert.True(TestWorld.RunUntil(() => MainLobbyController.mc != null && MainLobbyController.mc.bCompleteRefresh));
 		Engine.Step(5);
 		CloseAllPopups();
@@ -232,11 +232,11 @@ public class AccountTests
 		Assert.Equal(160, acc.Int("crystal"));
 	}
 
-	static AlarmManager Alarm()
+	static AlarmManager Alarm(string strPlatformSeq = null)
 	{
 		Engine.Reset();
 		AndroidJavaObject.listCalls.Clear();
-		Enter();
+		Enter(strPlatformSeq);
 		return AlarmManager.instance;
 	}
 
@@ -250,14 +250,13 @@ public class AccountTests
 	[Fact]
 	public void AlarmsCancelOnStartAndRegisterOnPauseFromTogglesAndTimers()
 	{
-		AlarmManager am = Alarm();
+		AlarmManager am = Alarm("veteran");
 		Assert.Equal(new List<string> { "CancleLocalPushAlarm 2", "CancleLocalPushAlarm 3", "CancleLocalPushAlarm 4", "CancleLocalPushAlarm 5",
 			"_Partytrack_sendEventID 54985", "_Tune_Login " + NetWorkObject.instance.m_UserSeq }, Calls());
 		AccountInfo ai = Singleton<AccountInfo>.instance;
-		ai.account.GameKey = 10;
-		ai.account.GameKeyMax = 13;
+		Assert.Equal(new[] { 20, 108, 24 }, new[] { ai.account.GameKey, ai.account.GameKeyMax, ai.account.BattleStoneMax });
 		ai.KeyChargeTime = 5;
-		ai.account.BattleStone = ai.account.BattleStoneMax = 5;
+		ai.account.BattleStone = ai.account.BattleStoneMax;
 		ai.Arena.DicBattleCoolTime[1] = AccountInfo.ServerTime.AddMinutes(-1);
 		ai.Arena.DicBattleCoolTime[2] = AccountInfo.ServerTime.AddMinutes(10);
 		ai.dtSoonEndResearchTime = AccountInfo.ServerTime.AddDays(3);
@@ -266,7 +265,7 @@ public class AccountTests
 		am.SendMessage("OnApplicationPause", true);
 		List<string> calls = Calls();
 		Assert.Equal(2, calls.Count);
-		Assert.Equal("SendLocalPushAlarm 2,The Game,Your keys are full.,930", calls[0]);
+		Assert.Equal("SendLocalPushAlarm 2,The Game,Your keys are full.,26430", calls[0]);
 		Assert.Matches("^SendLocalPushAlarm 4,The Game,A trainer hero is back.,(629|630)$", calls[1]);
 		Assert.True(Vungle.bPaused);
 		am.SendMessage("OnApplicationPause", true);

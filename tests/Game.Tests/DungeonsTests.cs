@@ -131,14 +131,18 @@ public class DungeonsTests
 	}
 
 	[Fact]
-	public void AwakenBattleFromThePartyScreenIsPaid()
+	public void AwakenBattleFromThePartyScreenIsPaidAndCountsAsAClear()
 	{
-		PartyBattle(3001, eBattleMode.CONSTELLATION);
+		PartyBattle(3002, eBattleMode.CONSTELLATION);
 		Assert.True(InLobby());
 		Assert.Equal(Server().Long("gold"), ai.account.Gold);
-		Assert.True(ai.account.Gold >= 11500);
-		Assert.Equal(3, ai.account.Level);
+		Assert.True(ai.account.Gold >= 16000);
+		Assert.Equal(5, ai.account.Level);
 		Assert.Equal(Server().Int("level"), ai.account.Level);
+		Assert.Equal(1, ai.account.constellationEnterCount);
+		Assert.Equal("[3002]", Server().data["awaken_cleared"].ToJsonString());
+		Assert.True(TestWorld.RunUntil(() => Active("UIPartyMng(Clone)") != null));
+		Assert.Equal("Aries Trial 2", UnityEngine.Object.FindObjectOfType<UIPartyMng>().LbMapName.text);
 		Assert.Empty(Engine.exceptions);
 	}
 

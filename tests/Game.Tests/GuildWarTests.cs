@@ -145,6 +145,7 @@ public class GuildWarTests
 		NGUITools.Click(Popup().BtYes.gameObject);
 		Assert.True(TestWorld.RunUntil(() => MainLobbyController.GetCurrentUI() == eUI.UI_GUILDWAR_PARTY && Object.FindObjectOfType<UIGuildWarParty>() != null));
 		Assert.Equal("Lin", Object.FindObjectOfType<UIGuildWarParty>().LbEnemyName.text);
+		Assert.Equal(new[] { "Guild War Party", "Guild War" }, new[] { MainLobbyController.mc.TopInfo.LbTitle.text, Object.FindObjectOfType<UIGuildWarParty>().LbMapName.text });
 		EnemyPartyInfo enemy = Singleton<AccountInfo>.instance.EnemyParty;
 		Assert.Equal("Lin", enemy.strUserName);
 		Assert.Equal("Ember", enemy.GuildName);

@@ -122,6 +122,7 @@ public class LobbyTests
 		Assert.Equal(Singleton<AccountInfo>.instance.Heroes.Count, hero.GridHeroes.transform.childCount);
 		Assert.False(hero.LbAccountInfo.gameObject.activeSelf);
 		Assert.Equal(eUI.UI_HERO, MainLobbyController.GetCurrentUI());
+		Assert.Equal("Heroes", mc.TopInfo.LbTitle.text);
 		Assert.False(mc.lobby.cachedGameObject.activeSelf);
 		Assert.False(mc.MapController2D.MapRoot.activeSelf);
 		Engine.Step(30);

@@ -78,7 +78,7 @@ public class ModesTests
 		Assert.True(Singleton<EffectPool>.instance.GetPrecachedNum(EffectPool.EffectPoolIndex.HitEffect_Range) >= 1);
 		Unit towerA = gc.ListUnit.Find(u => u.res_Creature.Type == ResCreature.eType.TowerA);
 
-		Assert.True(Engine.RunUntil(() => gc.CurrentArea == 1 && gc.battleState == GameController.BattleState.BattleBegin, 60));
+		Assert.True(Engine.RunUntil(() => gc.CurrentArea == gc.MaxArea && gc.battleState == GameController.BattleState.BattleBegin, 60));
 		Engine.Step(3);
 		List<Unit> heroes = gc.MyUnit.FindAll(u => !u.isDied);
 		Assert.NotEmpty(heroes);
@@ -90,7 +90,7 @@ public class ModesTests
 		Assert.Equal(ResCreature.eType.Boss, boss.res_Creature.Type);
 		boss.Died();
 		Engine.Step(5);
-		Assert.True(gc.ListUnit.FindAll(u => u.GetTeamIndex() != 0 && u.area == 1).TrueForAll(u => u.isDied));
+		Assert.True(gc.ListUnit.FindAll(u => u.GetTeamIndex() != 0 && u.area == gc.MaxArea).TrueForAll(u => u.isDied));
 		Assert.Equal(AreaClearType.Clear, gc.areaClearType);
 		Assert.Same(boss, gc.LastDiedEnemy);
 		Assert.True(InLobby());
