@@ -109,8 +109,9 @@ public class GameController : MonoBehaviour
 				((NetWork_PersonalRaidEnd)Singleton<NetWorkObject>.instance.GetPacket(PacketCode.COMM_PROTOCOL_PERSONALRAID_END, cb)).Send(SceneController.MapInfo.Index, bClear, TotalRealBattleTime);
 				break;
 			case eBattleMode.GUILDWAR:
-				// a win takes 3 stars, one less for each hero lost, at least 1
-				((NetWork_GuildWarEnd)Singleton<NetWorkObject>.instance.GetPacket(PacketCode.COMM_PROTOCOL_GUILDWAR_END, cb)).Send(bClear ? Mathf.Max(1, 3 - heroes.FindAll(u => u.isDied).Count) : 0);
+				// a win takes the guard's most stars (elite 4, normal 3), one less for each hero lost, at least 1
+				NetWork_GuildWarEnd end = (NetWork_GuildWarEnd)Singleton<NetWorkObject>.instance.GetPacket(PacketCode.COMM_PROTOCOL_GUILDWAR_END, cb);
+				end.Send(bClear ? Mathf.Max(1, end.iMaxStar - heroes.FindAll(u => u.isDied).Count) : 0);
 				break;
 			default:
 				yield break;

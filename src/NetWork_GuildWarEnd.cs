@@ -14,11 +14,14 @@ public class NetWork_GuildWarEnd : NetWork_Base
 	/// <summary>The stars the battle took.</summary>
 	public int iTakeStar;
 
-	/// <summary>The battle's stars (0: lost); no more than the 3 a guard gives one attacker, less those taken before.</summary>
+	/// <summary>The most stars the guard gives one attacker: 4 for an elite, 3 for a normal guard.</summary>
+	public int iMaxStar { get { return is_elite ? 4 : 3; } }
+
+	/// <summary>The battle's stars (0: lost); no more than the guard gives one attacker, less those taken before.</summary>
 	public void Send(int iStar)
 	{
 		packet.Add(packet_string.is_elite, is_elite);
-		packet.Add(packet_string.star, System.Math.Min(iStar, 3 - iLoseStarByMeCount));
+		packet.Add(packet_string.star, System.Math.Min(iStar, iMaxStar - iLoseStarByMeCount));
 		Singleton<NetWorkObject>.instance.Send(this);
 	}
 

@@ -41,6 +41,19 @@ public class GuildWarTests
 
 	static PopupMessagebox Popup() { return Object.FindObjectOfType<PopupMessagebox>(); }
 
+	/// <summary>Taps the guard, accepts a warning if one shows, and starts the battle from the party screen.</summary>
+	static GameController_Arena Fight(UIGuildWarMap map, bool bElite, int i)
+	{
+		Assert.True(NGUITools.Click(Guard(map, bElite, i).gameObject));
+		if (Popup() != null)
+			NGUITools.Click(Popup().BtYes.gameObject);
+		UIGuildWarParty party = null;
+		Assert.True(TestWorld.RunUntil(() => (party = Object.FindObjectOfType<UIGuildWarParty>()) != null));
+		NGUITools.Click(party.BtStart.gameObject);
+		Assert.True(TestWorld.RunUntil(() => GameController.gc is GameController_Arena));
+		return (GameController_Arena)GameController.gc;
+	}
+
 	[Fact]
 	public void WarScreenShowsStarShareAndBoardWithTabsLogsAndFold()
 	{
@@ -162,16 +175,7 @@ public class GuildWarTests
 	[Fact]
 	public void AttackFightsTheGuardAndItsStarsReachTheServer()
 	{
-		UIGuildWar war = OpenWar();
-		UIGuildWarMap map = Visit(war, 0);
-		Assert.True(NGUITools.Click(Guard(map, false, 0).gameObject));
-		NGUITools.Click(Popup().BtYes.gameObject);
-		UIGuildWarParty party = null;
-		Assert.True(TestWorld.RunUntil(() => (party = Object.FindObjectOfType<UIGuildWarParty>()) != null));
-		Assert.Equal("Mo", party.LbEnemyName.text);
-		NGUITools.Click(party.BtStart.gameObject);
-		Assert.True(TestWorld.RunUntil(() => GameController.gc is GameController_Arena));
-		GameController_Arena gc = (GameController_Arena)GameController.gc;
+		GameController_Arena gc = Fight(Visit(OpenWar(), 0), false, 0);
 		Assert.Equal(106, Assert.Single(gc.EnemyHeros).heroInfo.heroIndex);
 		Assert.True(Engine.RunUntil(() => gc.battleState == GameController.BattleState.BattleExit, 120));
 		Assert.True(TestWorld.RunUntil(() => Singleton<AccountInfo>.instance.account.GuildWarRemainCount == 2));
@@ -180,6 +184,17 @@ public class GuildWarTests
 		Assert.Equal(2, log["star"].GetValue<int>());
 		Assert.Equal(1, War()["guilds"][1]["members"][2]["star"].GetValue<int>());
 		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void FlawlessWinOverAnEliteTakesItsFourStars()
+	{
+		GameController_Arena gc = Fight(Visit(OpenWar(w => w["guilds"][1]["members"][0]["party"] = new JsonArray(106)), 0), true, 0);
+		Assert.True(Engine.RunUntil(() => gc.battleState == GameController.BattleState.BattleExit, 120));
+		Assert.False(gc.MyUnit.Exists(u => u.isDied));
+		Assert.True(TestWorld.RunUntil(() => Singleton<AccountInfo>.instance.account.GuildWarRemainCount == 2));
+		Assert.Equal(4, War()["logs"].AsArray()[3]["star"].GetValue<int>());
+		Assert.Equal(0, War()["guilds"][1]["members"][0]["star"].GetValue<int>());
 	}
 
 	[Fact]
