@@ -72,10 +72,11 @@ namespace GameServer
 			return reply;
 		}
 
-		/// <summary>A new stack of that item row: a fresh item seq, the row and the count.</summary>
+		/// <summary>A new stack of that item row, kept in the account's items: a fresh item seq, the row and the count.</summary>
 		static JsonObject Item(Session s, int iItemIndex, int iCount)
 		{
-			long seq = s.account.Add("next_item_seq", 1);
+			long seq = s.account.Add("next_seq", 1);
+			s.account.data.Arr("items").Add(new JsonObject { ["seq"] = seq, ["index"] = iItemIndex, ["count"] = iCount });
 			return new JsonObject { ["62"] = seq, [item_index] = iItemIndex, [item_count] = iCount };
 		}
 

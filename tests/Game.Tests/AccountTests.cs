@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [Collection("World")]
@@ -93,6 +94,13 @@ public class AccountTests
 		Assert.Equal(ErrorCode.ERROR_NOT_COMPLETE_QUEST_LEVEL, Send(PacketCode.COMM_PROTOCOL_QUEST_REWARD, 1, 3));
 		Assert.Equal("This quest level is not complete.", PopupText());
 		Assert.Empty(Singleton<AccountInfo>.instance.queueRewardable);
+
+		// the next login has the reward item
+		Assert.DoesNotContain(Singleton<AccountInfo>.instance.Items.Values, i => i.index == 5003);
+		NetWorkObject.instance.NetworkRestart(string.Empty, string.Empty, string.Empty);
+		Assert.True(TestWorld.RunUntil(() => SceneManager.GetActiveScene().name == LoadingController.TitleScene));
+		Assert.True(TestWorld.RunUntil(() => SceneManager.GetActiveScene().name == LoadingController.MainLobbyScene && MainLobbyController.mc.bCompleteRefresh));
+		Assert.Contains(Singleton<AccountInfo>.instance.Items.Values, i => i.index == 5003);
 	}
 
 	[Fact]
