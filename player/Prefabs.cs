@@ -12,6 +12,10 @@ public static class Prefabs
 		MapItem(Resources.Load<UIMapItem>("UIEventMapItem"));
 		Popup_StorySelectMap popup = Resources.Load<Popup_StorySelectMap>(typeof(Popup_StorySelectMap).Name);
 		popup.tableMap.transform.parent = popup.scrollView.transform;
+		// the cup battle's ban labels inside the ban panel, hidden with it
+		UIBattleMain_ArenaCup cup = Resources.Load<UIBattleMain_ArenaCup>("BattleRoot_ArenaCup");
+		cup.lbBanHero1.transform.parent = cup.BanHero.transform;
+		cup.lbBanHero2.transform.parent = cup.BanHero.transform;
 		UIWorldMap map = Resources.Load<UIWorldMap>(typeof(UIWorldMap).Name);
 		for (int i = 1; i <= Singleton<ResourceManager>.instance.GetContinentCount(); ++i)
 		{

@@ -306,6 +306,7 @@ public class CupTests
 		Assert.True(gc.EnemyHeros[5].isSpawn);
 		Assert.Equal(Localization.Get("Arena_Victory"), ui.lbResult.text);
 		Assert.False(ui.BanHero.activeSelf);
+		Assert.False(ui.lbBanHero1.gameObject.activeInHierarchy || ui.lbBanHero2.gameObject.activeInHierarchy);
 		Assert.True(NGUITools.Click(ui.btnResultOk.gameObject));
 		Assert.True(TestWorld.RunUntil(() => SceneManager.GetActiveScene().name == LoadingController.MainLobbyScene && MainLobbyController.mc.bCompleteRefresh));
 		Assert.Empty(Engine.exceptions);
