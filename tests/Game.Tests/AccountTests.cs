@@ -98,6 +98,7 @@ public class AccountTests
 		// the next login has the reward item
 		Assert.DoesNotContain(Singleton<AccountInfo>.instance.Items.Values, i => i.index == 5003);
 		NetWorkObject.instance.NetworkRestart(string.Empty, string.Empty, string.Empty);
+		NGUITools.Click(UnityEngine.Object.FindObjectOfType<PopupMessagebox>().BtConfirm.gameObject);
 		Assert.True(TestWorld.RunUntil(() => SceneManager.GetActiveScene().name == LoadingController.TitleScene));
 		Assert.True(TestWorld.RunUntil(() => SceneManager.GetActiveScene().name == LoadingController.MainLobbyScene && MainLobbyController.mc.bCompleteRefresh));
 		Assert.Contains(Singleton<AccountInfo>.instance.Items.Values, i => i.index == 5003);
