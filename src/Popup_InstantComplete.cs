@@ -12,6 +12,7 @@ public class Popup_InstantComplete : Singleton_AssetUI<Popup_InstantComplete>
 	public UIButton BtPlus;
 	public UIButton BtMinus;
 	public UIButton BtComplete;
+	public UIButton BtClose;
 	public UILabel LbGold;
 	public UILabel LbKey;
 	public UILabel LbCrystal;
@@ -25,6 +26,7 @@ public class Popup_InstantComplete : Singleton_AssetUI<Popup_InstantComplete>
 		BtPlus.onClick.Add(new EventDelegate(() => SetCount(iCount + 1)));
 		BtMinus.onClick.Add(new EventDelegate(() => SetCount(iCount - 1)));
 		BtComplete.onClick.Add(new EventDelegate(OnClick_Complete));
+		BtClose.onClick.Add(new EventDelegate(() => gameObject.SetActive(false)));
 	}
 
 	public void OpenPopup(eBattleMode_Server mode, int mapIndex)

@@ -292,6 +292,8 @@ public class DungeonsTests
 		Assert.Equal(0, Server().Int("clear_ticket"));
 		Assert.Equal("1", ic.LbCount.text);
 		Assert.False(ic.BtComplete.isEnabled);
+		Click("BtClose");
+		Assert.False(ic.gameObject.activeSelf);
 		Click("Map1001");
 		Assert.Equal(120, first.SpBackGround.height);
 		Assert.Null(Active("BtStart"));
