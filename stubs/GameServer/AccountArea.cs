@@ -16,7 +16,7 @@ namespace GameServer
 		const int ERROR_INVALID_EVENT_REWARD_STEP = 7011, ERROR_ALREADY_GET_REWARD_EVENT = 7012;
 
 		const string level = "17", exp = "18", bigboss_appear = "36", now_crystal = "42", now_key = "43", bmsg = "45", item_type = "59";
-		const string item_info = "60", item_index = "63", hero_group_id = "86", is_success = "261", repeat_count = "262";
+		const string item_info = "60", item_seq = "62", item_index = "63", hero_group_id = "86", is_success = "261", repeat_count = "262";
 		const string map_index = "14", message_heart_count = "270", message_count = "271", storymode = "418", awakenmode = "176";
 		const string heromode = "247", item_count = "417", mode_type = "439", reward = "469", pictorial_reward = "468", quest = "470";
 		const string quest_index = "471", quest_level = "472", quest_reward = "473", reward_item = "481", addkey = "485", addgold = "486";
@@ -77,7 +77,7 @@ namespace GameServer
 		{
 			long seq = s.account.Add("next_seq", 1);
 			s.account.data.Arr("items").Add(new JsonObject { ["seq"] = seq, ["index"] = iItemIndex, ["count"] = iCount });
-			return new JsonObject { ["62"] = seq, [item_index] = iItemIndex, [item_count] = iCount };
+			return new JsonObject { [item_seq] = seq, [item_index] = iItemIndex, [item_count] = iCount };
 		}
 
 		[Packet(PICTORIAL_BOOK_REWARD)]
