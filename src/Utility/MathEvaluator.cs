@@ -6,6 +6,7 @@ namespace Utility
 	using System.Text;
 	using UnityEngine;
 	using System;
+	using System.Globalization;
 
 	public class MathEvaluator
 	{
@@ -32,6 +33,9 @@ namespace Utility
 		static readonly string str_ceil = "C";
 		static readonly string str_floor = "F";
 		static readonly string str_abs = "A";
+		static readonly string str_operators = str_plus + str_minus + str_multiply + str_divide + str_power;
+		// Number text is read and written with a dot whatever the device's culture.
+		static readonly CultureInfo culture = CultureInfo.InvariantCulture;
 		static readonly char char_dot = '.';
 		static readonly string str_param1 = "{0}";
 		static readonly string[] str_params = new string[] { "X1", "X2", "X3", "X4", "X5", "X6", "X7", "X8", "X9" };
@@ -48,10 +52,10 @@ namespace Utility
 				sb_expr.Length = 0;
 				// Every "{0}" becomes f. Without a placeholder, expr goes straight to double.Parse
 				// and must be a single number.
-				sb_expr.AppendFormat ( expr, f );
+				sb_expr.AppendFormat ( culture, expr, f );
 				return Evaluate ( sb_expr.ToString () );
 			} else {
-				return double.Parse ( expr );
+				return double.Parse ( expr, culture );
 			}
 		}
 
@@ -63,7 +67,7 @@ namespace Utility
 			sb_expr.Append ( expr );
 			for ( int i = 0; i < values.Length; i++ ) {
 				// values[i] replaces "X" followed by i + 1, so values[0] fills X1.
-				sb_expr = sb_expr.Replace ( str_params [ i ], values [ i ].ToString () );
+				sb_expr = sb_expr.Replace ( str_params [ i ], values [ i ].ToString ( culture ) );
 			}
 			return Evaluate ( sb_expr.ToString () );
 		}
@@ -148,7 +152,7 @@ namespace Utility
 						val = Mathf.Abs ( ( float )val );
 						break;
 					}
-					stack.Push ( val.ToString () );
+					stack.Push ( val.ToString ( culture ) );
 				}
 				// 演算子の場合
 				else if ( s.Equals ( str_plus ) || s.Equals ( str_minus ) ||
@@ -176,11 +180,29 @@ namespace Utility
 				}
 			}
 
+			// The tokens in text order. A minus with no operand before it is the sign of the operand after it.
+			List<string> tokens = new List<string> ( stack );
+			tokens.Reverse ();
+			for ( int j = tokens.Count - 2; j >= 0; j-- ) {
+				if ( tokens [ j ].Equals ( str_minus ) && ( j == 0 || str_operators.Contains ( tokens [ j - 1 ] ) ) ) {
+					tokens [ j + 1 ] = ( -double.Parse ( tokens [ j + 1 ], culture ) ).ToString ( culture );
+					tokens.RemoveAt ( j );
+				}
+			}
+
+			// "^" is applied first, right to left; then "*" and "/", then "+" and "-", each left to right.
+			string[] levels = new string[] { str_power, str_multiply + str_divide, str_plus + str_minus };
+			int l = 0;
 			double res = 0f;
-			while ( stack.Count >= 3 ) {
-				double num2 = double.Parse ( stack.Pop () );
-				string op = stack.Pop ();
-				double num1 = double.Parse ( stack.Pop () );
+			while ( tokens.Count >= 3 ) {
+				int k = ( l == 0 ) ? tokens.FindLastIndex ( levels [ l ].Contains ) : tokens.FindIndex ( levels [ l ].Contains );
+				if ( k < 1 ) {
+					l++;
+					continue;
+				}
+				double num2 = double.Parse ( tokens [ k + 1 ], culture );
+				string op = tokens [ k ];
+				double num1 = double.Parse ( tokens [ k - 1 ], culture );
 
 				if ( string.Equals ( op, str_plus ) ) {
 					res = num1 + num2;
@@ -193,11 +215,12 @@ namespace Utility
 				} else if ( string.Equals ( op, str_power ) ) {
 					res = Mathf.Pow ( ( float )num1, ( float )num2 );
 				}
-				stack.Push ( res.ToString () );
+				tokens [ k - 1 ] = res.ToString ( culture );
+				tokens.RemoveRange ( k, 2 );
 			}
 
 			sbPool.Return ( sb_digit );
-			return double.Parse ( stack.Pop () );
+			return double.Parse ( tokens [ 0 ], culture );
 		}
 	}
 }

@@ -16,6 +16,31 @@ public class BuildTests
 	}
 
 	[Fact]
+	public void MathEvaluatorKeepsPrecedenceOrderAndSigns()
+	{
+		Assert.Equal(8.0, MathEvaluator.Evaluate("10-4+2"), 6);
+		Assert.Equal(1.0, MathEvaluator.Evaluate("8/4/2"), 6);
+		Assert.Equal(13.0, MathEvaluator.Evaluate("2*3+8-1"), 6);
+		Assert.Equal(-5.0, MathEvaluator.Evaluate("({0}*2)+1", -3f), 6);
+		Assert.Equal(-6.0, MathEvaluator.EvaluatePower("X1*X2", 2f, -3f), 6);
+		Assert.Equal(-1.0, MathEvaluator.Evaluate("-(2.5)+1.5"), 6);
+	}
+
+	[Fact]
+	public void MathEvaluatorReadsDotNumbersInAnyCulture()
+	{
+		var old = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try
+		{
+			Assert.Equal(1.75, MathEvaluator.EvaluatePower("X1+X2", 0.5f, 1.25f), 6);
+			Assert.Equal(2.0, MathEvaluator.Evaluate("{0}+0.5", 1.5f), 6);
+			Assert.Equal(1.5, MathEvaluator.Evaluate("1.5", 0f), 6);
+		}
+		finally { System.Globalization.CultureInfo.CurrentCulture = old; }
+	}
+
+	[Fact]
 	public void MathEvaluatorRejectsFunctionLetterWithoutBracket()
 	{
 		Assert.ThrowsAny<Exception>(() => MathEvaluator.Evaluate("R2"));
