@@ -1135,9 +1135,7 @@ public class packet_string
     /// <summary>
     /// Reverse lookup that turns a readable field name back into its numeric key. It scans every
     /// entry, so each call costs time in proportion to the size of the table. If two keys map to
-    /// the same name, the first one in enumeration order wins. For example, kavala_index ("267")
-    /// and kavala_class ("280") are both stored with the name "kavala_index", so a lookup of that
-    /// name can return either key.
+    /// the same name, the first one in enumeration order wins.
     /// </summary>
     public static string GetPacketStringKey(string key)
     {
@@ -1454,9 +1452,7 @@ public class packet_string
         packetstring.Add(Kavala                                                         , "Kavala"             );
         packetstring.Add(kavala_index                                                   , "kavala_index"       );
         packetstring.Add(kavala_level                                                   , "kavala_level"       );
-        // This entry stores the name "kavala_index", not "kavala_class". The name-to-key lookup
-        // for "kavala_index" therefore has two candidates.
-        packetstring.Add(kavala_class                                                   , "kavala_index"       );
+        packetstring.Add(kavala_class                                                   , "kavala_class"       );
         packetstring.Add(kavala_type                                                    , "kavala_type"        );
         packetstring.Add(constellation                                                  , "constellation"      );
         packetstring.Add(stone_grade                                                    , "stone_grade"        );
