@@ -1,7 +1,6 @@
 using UnityEngine;
 
 // Define
-[System.Flags]
 public enum ErrorCode 
 {
 	#region Error Code
