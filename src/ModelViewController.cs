@@ -126,6 +126,15 @@ public class ModelViewController : Singleton_AssetUI<ModelViewController>
             Shadow.transform.parent = null;
         }
 
+        if (ModelWhenCreated != null && bUseMeshPool)
+        {
+            // The mesh goes back to the pool below, so the model and its index are forgotten and
+            // the next attach loads the model again.
+            Model = null;
+            TrModel = null;
+            SelectedResIndex = 0;
+        }
+
         ReturnResource();
     }
 
@@ -687,7 +696,7 @@ public class ModelViewController : Singleton_AssetUI<ModelViewController>
 
     private void ReturnBossResource(GameObject md, Material mt, ResCreature rc)
     {
-        // Non-pooled boss models are skipped here; they are freed through _DestroyModel instead.
+        // Pooled boss models go back to the pool; the others are destroyed.
         if (rc != null && bUseMeshPool)
         {
             if (md != null)
@@ -699,6 +708,10 @@ public class ModelViewController : Singleton_AssetUI<ModelViewController>
             {
                 ResourceManager.instance.ReturnMtrl(rc, mt);
             }
+        }
+        else
+        {
+            _DestroyModel(md, mt);
         }
     }
 

@@ -11,6 +11,8 @@ public class HeroesModelViewTests
 		TestWorld.Login();
 	}
 
+	static Transform[] Movers(ModelViewController mv) { return (Transform[])typeof(ModelViewController).GetField("Anchor_Mover", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(mv); }
+
 	static Vector3 ScreenPos(ModelViewController mv, Transform model) { return mv.modelCamera.WorldToScreenPoint(model.position + Vector3.up * model.localScale.y); }
 
 	[Fact]
@@ -77,7 +79,7 @@ public class HeroesModelViewTests
 		Assert.Equal(Localization.Get(played[played.Count - 1].Value.Replace("voice_npc_kabalah_", "KabbalahSayTouch")), script.text);
 		mv.CloseModelView();
 
-		Transform[] movers = (Transform[])typeof(ModelViewController).GetField("Anchor_Mover", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(mv);
+		Transform[] movers = Movers(mv);
 		mv.Attach_DragModel(2001, null, null, null);
 		Assert.Equal(1, movers[1].childCount);
 		bool bArrived = false;
@@ -91,4 +93,23 @@ public class HeroesModelViewTests
 		Assert.False(mv.transform.Find("DragCamera").gameObject.activeSelf);
 	}
 
+	[Fact]
+	public void ModelsAreFreedOnDisableAndOnPersonalBossMove()
+	{
+		Login();
+		ModelViewController mv = Singleton_AssetUI<ModelViewController>.instance;
+		mv.AttachModel_HeroMng(1001);
+		mv.enabled = false;
+		mv.AttachModel_HeroMng(1001);
+		Assert.True(mv.transform.Find("Anchor_HeroMng").GetChild(0).gameObject.activeSelf);
+		mv.CloseModelView();
+
+		Transform[] movers = Movers(mv);
+		mv.Attach_PersonalRaidBossModel(2001, null, null, null);
+		mv.DragModel_MovePrev(2002);
+		Engine.Step(3);
+		Assert.Equal(0, movers[2].childCount);
+		Assert.Equal(1, movers[1].childCount);
+		mv.ClosePersonalRaidBossModel();
+	}
 }
