@@ -333,7 +333,7 @@ public class PlayerController : MonoBehaviour
                         Vector3 DragPoint = Camera.main.WorldToScreenPoint(DragTarget.tr.position);
                         // Keeps the previous target locked while the finger stays within 100
                         // pixels of it on screen, so a small slip does not drop it.
-                        if (Vector3.Distance(DragPoint, Input.mousePosition) <= 100f)
+                        if (Vector2.Distance(DragPoint, Input.mousePosition) <= 100f)
                         {
                             DragingTarget(DragTarget.tr.position, DragOwner);
                             return;
@@ -398,7 +398,7 @@ public class PlayerController : MonoBehaviour
                         vStartPos_DragOwner = Input.mousePosition;
                     }
 				}
-				else if (SelectedUnit.IsCanControl() && SelectedUnit.GetTeamIndex() != Click.GetTeamIndex()) 
+				else if (SelectedUnit != null && SelectedUnit.IsCanControl() && SelectedUnit.GetTeamIndex() != Click.GetTeamIndex()) 
                 {
                     SetTargetEnemyEffect(Click);
                     SelectedUnit.HuntTarget(Click, true); //강제로 공격!
