@@ -72,11 +72,13 @@ public class UIChatWindow : MonoBehaviour
     void Start()
     {	
 		// Re-applies the stored send type so the input layout and its checks match the last mode
-		// used.
-		multyButton.ForceClickButton((int)Singleton<ChatManager>.instance.chatSendType);
+		// used, unless OpenWhisper already set whisper mode and its nickname.
+		if (isWhisperOpened == false)
+			multyButton.ForceClickButton((int)Singleton<ChatManager>.instance.chatSendType);
     }
 
     private bool isShoutView;
+    private bool isWhisperOpened;
 
     public void OpenUI()
     {
@@ -110,6 +112,7 @@ public class UIChatWindow : MonoBehaviour
     {
         OpenUI();
 		
+		isWhisperOpened = true;
 		multyButton.ForceClickButton((int)ChatManager.eChatSendType.Whisper);
 		input_nickname.value = nickname;		
 	}

@@ -128,6 +128,16 @@ public class ChatTests
 	}
 
 	[Fact]
+	public void WhisperOpenedBeforeTheWindowStartsKeepsItsNickname()
+	{
+		Lobby();
+		Singleton<ChatManager>.instance.OpenChatWindow();
+		Singleton<ChatManager>.instance.chatWindow.OpenWhisper("Bob");
+		Engine.Step(2);
+		Assert.Equal("Bob", Singleton<ChatManager>.instance.chatWindow.input_nickname.value);
+	}
+
+	[Fact]
 	public void LobbyOpensTheChatWhoseWhisperTabAndButtonsWork()
 	{
 		Join();
