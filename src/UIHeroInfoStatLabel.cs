@@ -97,6 +97,7 @@ public class UIHeroInfoStatLabel : MonoBehaviour
                 StatType == UnitStat.EUnitStat.DEF || 
                 StatType == UnitStat.EUnitStat.HP ||
                 StatType == UnitStat.EUnitStat.FIGHTBACK ||
+                StatType == UnitStat.EUnitStat.ATK_RANGE ||
                 StatType == UnitStat.EUnitStat.ATK
                 )
 			{

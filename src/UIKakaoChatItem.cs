@@ -21,6 +21,7 @@ public class UIKakaoChatItem : MonoBehaviour
 	public UIButton BtUserAlreadyInvite;	// 초대완료.
 
 	int 	ListIndex;
+	long	lInviteChatId;
 	void SetKakaoChatInfo( KakaoChatInfo InInfo )
 	{
 		cInfo = InInfo;
@@ -76,8 +77,9 @@ public class UIKakaoChatItem : MonoBehaviour
 			return;
 		}
 
-		// The response handler reads cInfo when it arrives, so the row should not be rebound while
-		// a request is pending.
+		// The room sent is kept for the response handler, so a row rebound while the request is
+		// pending still records the room that was invited.
+		lInviteChatId = cInfo.id;
 		NetWork_Kakao_Group_Invite packet = (NetWork_Kakao_Group_Invite)Singleton < NetWorkObject >.instance.GetPacket( PacketCode.COMM_PROTOCOL_KAKAO_GROUP_INVITE, NetworkCallback_InviteMessage );
 
 		packet.Send( cInfo.id );
@@ -89,7 +91,7 @@ public class UIKakaoChatItem : MonoBehaviour
 			return;
 		
 		// 초대한 채팅방 저장.
-		Singleton<KakaoHandler>.instance.AddInvitedChat( cInfo.id );
+		Singleton<KakaoHandler>.instance.AddInvitedChat( lInviteChatId );
 
 		UpdateData();
 
