@@ -20,7 +20,7 @@ public class CryptoFloat
 	protected int key4 ;
 	public float realValue;
 	protected int key5; 
-	protected Random rand = new Random();
+	protected Random rand = new Random(Guid.NewGuid().GetHashCode());
 	
 	
 	public CryptoFloat(string InTag, float InVal = 0)
@@ -55,10 +55,10 @@ public class CryptoFloat
 	
 	
 	/// <summary>
-	/// Writes the plain value back through the setter so it is scrambled again.
+	/// Reads the value and writes it back through the setter so it is scrambled again.
 	/// </summary>
 	public virtual void ReassignValue()
 	{
-		value = realValue;
+		value = value;
 	}
 }

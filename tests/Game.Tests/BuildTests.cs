@@ -44,6 +44,8 @@ public class BuildTests
 		Assert.Equal(1234.5f, big.value);
 		Assert.Equal("1234", big.realString);
 		Assert.Equal("5", big.realDecimal);
+		big.ReassignValue();
+		Assert.Equal(1234.5f, big.value);
 
 		var d = new CryptoBigDoubleWithString("d");
 		d.value = 123456789012.25;
