@@ -350,12 +350,12 @@ public class MissionInfo
     }
 
     /// <summary>
-    /// A next index of zero or less ends the chain. The replacement keeps the same list slot and
-    /// the list is then re-sorted.
+    /// A next index of zero or less, or of a group not loaded, ends the chain. The replacement keeps
+    /// the same list slot and the list is then re-sorted.
     /// </summary>
     private void _SetNextGroup(MissionInfo.MissionGroup currentGroup)
     {
-        if (currentGroup.resMissionGroup.next_mission_group_index <= 0)
+        if (currentGroup.resMissionGroup.next_mission_group_index <= 0 || !this.HasMissionGroup(currentGroup.resMissionGroup.next_mission_group_index))
         {
             return;
         }

@@ -164,6 +164,11 @@ public class AccountTests
 		mi.OnReceiveReward(10, 0);
 		Assert.Equal(new[] { 11, 20 }, mi.GetMissionGroups().ConvertAll(g => g.index));
 		Assert.False(mi.HasMissionGroup(10));
+
+		mi = new MissionInfo();
+		mi.AddMissionGroupSets(Sets(Group(10, DateTime.MinValue, 101), Group(20, DateTime.MinValue, 201)));
+		mi.OnReceiveReward(10, 0);
+		Assert.Equal(new[] { 20 }, mi.GetMissionGroups().ConvertAll(g => g.index));
 	}
 
 	[Fact]
