@@ -282,8 +282,7 @@ public class GameController_ArenaCup : GameController_Arena
         spawningUnit.Spawn(true);
 
         // 적용 스폰시 밴효과 사용 
-        if (spawningUnit.GetTeamIndex() != 0)   
-            SetBanHeroDebuff(spawningUnit);
+        SetBanHeroDebuff(spawningUnit);
 
         // Order matters: spawn, ban debuff, Ready state, then joining the area list, so the area
         // loops see a live, ready unit.

@@ -239,10 +239,10 @@ public class CupTests
 	public void CupBattle_OwnSideFailsOnlyAfterItsReserveHasDied()
 	{
 		// heroes 1003 do no damage
-		GameController_ArenaCup gc = StartCup(new[] { 1003, 0, 0, 0, 0, 0, 1003 }, new[] { 1001, 1001 });
+		GameController_ArenaCup gc = StartCup(new[] { 1003, 0, 0, 0, 0, 0, 1001 }, new[] { 1001, 1001 });
 		Assert.True(Engine.RunUntil(() => gc.MyUnit[0].isDied, 120));
 		Engine.Step();
-		Assert.True(gc.MyUnit[1].isSpawn && !Banned(gc.MyUnit[1]));
+		Assert.True(gc.MyUnit[1].isSpawn && Banned(gc.MyUnit[1]));
 		Assert.Equal(AreaClearType.None, gc.areaClearType);
 		UIBattleMain_ArenaCup ui = Object.FindObjectOfType<UIBattleMain_ArenaCup>();
 		Assert.True(Engine.RunUntil(() => ui.ResultWindow.activeSelf, 120));
