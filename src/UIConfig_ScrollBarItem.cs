@@ -103,6 +103,7 @@ public class UIConfig_ScrollBarItem : UIConfig_Item
             string setString    = ConfigManager.instance.GetWantedValue(configType);
             // The stored value must parse as a float or float.Parse throws.
             float setValue      = float.Parse(setString);
+            bool bStepIndex     = false;
 
             switch(configType)
             {
@@ -110,6 +111,7 @@ public class UIConfig_ScrollBarItem : UIConfig_Item
             case ConfigType.CT_Resolution:
             case ConfigType.CT_FrameRate:
                 {
+                    bStepIndex = true;
                     // Stepped types fall back to 3 steps if none are set in the inspector.
                     if (scrollBar.numberOfSteps == 0)
                     {
@@ -119,9 +121,9 @@ public class UIConfig_ScrollBarItem : UIConfig_Item
                 break;
             }
 
-            // Converts the stored step index back to a 0–1 position: index 2 with 3 steps gives 2
-            // * 0.5 = 1.
-            if (scrollBar.numberOfSteps > 0)
+            // Converts the stored step index of a stepped type back to a 0–1 position: index 2
+            // with 3 steps gives 2 * 0.5 = 1. Other types store the 0–1 position itself.
+            if (bStepIndex)
             {
                 float stepValue = 1f / (scrollBar.numberOfSteps - 1);
                 scrollBar.value = setValue * stepValue;

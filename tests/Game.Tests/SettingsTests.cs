@@ -105,6 +105,12 @@ public class SettingsTests
 		NGUITools.Click(Button(volume.OnClickIncrease));
 		Assert.Equal(0.6f, float.Parse(Stored(ConfigType.CT_EffectSoundVolume)), 3);
 
+		// A volume slider given steps in the inspector keeps its 0-1 position across opening and closing.
+		UIConfig_ScrollBarItem bgm = Make<UIConfig_ScrollBarItem>(ConfigType.CT_BGMVolume, 11);
+		bgm.gameObject.SetActive(false);
+		bgm.gameObject.SetActive(true);
+		Assert.Equal(1f, bgm.scrollBar.value, 3);
+
 		NGUITools.Click(Button(quality.OnClickDecrease));
 		Assert.Equal(0.5f, quality.scrollBar.value);
 		NGUITools.Click(Button(quality.OnClickIncrease));
