@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -55,6 +56,20 @@ public class LobbyTests
 		Assert.Equal(1, Singleton<RedFrescaInfo>.instance.GetCount(ResRedFrescaCondition.eAction.FirstMainLobby));
 		Assert.False(WaitingIndicator.PlayIndicator);
 		Assert.Empty(Engine.exceptions);
+	}
+
+	[Fact]
+	public void EventMapReplyAfterTheRefreshLeavesItComplete()
+	{
+		GameServer.Session held = null;
+		TestWorld.Login().On((int)PacketCode.COMM_PROTOCOL_LOAD_EVENT_MAP, (s, req) => { held = s; return null; });
+		Assert.True(TestWorld.RunUntil(() => MainLobbyController.mc != null && MainLobbyController.mc.bCompleteRefresh && held != null));
+		JsonObject reply = GameServer.Reply.Ok();
+		reply["431"] = new JsonArray(new JsonObject { ["540"] = 2, ["102"] = "2020-01-01 00:00:00", ["543"] = "2099-01-01 00:00:00" });
+		held.Push((int)PacketCode.COMM_PROTOCOL_LOAD_EVENT_MAP, reply);
+		Assert.True(TestWorld.RunUntil(() => Singleton<AccountInfo>.instance.stage.ListEventMapInfo.Count == 1));
+		Engine.Step(5);
+		Assert.True(MainLobbyController.mc.bCompleteRefresh);
 	}
 
 	[Fact]
