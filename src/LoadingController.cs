@@ -273,8 +273,6 @@ public class LoadingController : MonoBehaviour
                         {
                             if (iTryCount > 5)
                             {
-                                if (CalculateGameManager.instance.bytes == null)
-                                    throw new System.DllNotFoundException(Singleton<VersionChecker>.instance.dllURL + " : " + www.error);
                                 break;
                             }
                         }

@@ -119,6 +119,16 @@ public class StartTests
 					Assert.True(Localization.Exists(string.Format(NetWork_Base.NET_ERROR, f.GetRawConstantValue())), t.Name + "." + f.Name);
 	}
 
+	[Fact]
+	public void LibraryThatFailsToDownloadStillLetsTheLobbyLoad()
+	{
+		TestWorld.Reset();
+		Singleton<VersionChecker>.instance.info.dllURL = "file:///no-such-folder/calc.dll";
+		SceneManager.LoadScene(LoadingController.TitleScene);
+		Assert.True(TestWorld.RunUntil(() => MainLobbyController.mc != null && MainLobbyController.mc.bCompleteRefresh));
+		Assert.Empty(Engine.exceptions);
+	}
+
 	static string Scene { get { return SceneManager.GetActiveScene().name; } }
 
 	/// <summary>Runs frames until the one popup shows the text, then confirms it as the player would.</summary>
