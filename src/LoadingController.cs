@@ -273,6 +273,11 @@ public class LoadingController : MonoBehaviour
                         {
                             if (iTryCount > 5)
                             {
+                                if (CalculateGameManager.instance.bytes == null)
+                                {
+                                    bDownloadedDYN = true;
+                                    throw new System.DllNotFoundException(Singleton<VersionChecker>.instance.dllURL + " : " + www.error);
+                                }
                                 break;
                             }
                         }

@@ -482,7 +482,9 @@ public class MainLobbyController :MonoBehaviour
 
 						if (!String.IsNullOrEmpty(www.error))
 						{
-							if (iTryCount > 5)
+							if (CalculateGameManager.instance.bytes == null && iTryCount > 5)
+								throw new System.DllNotFoundException(Singleton<VersionChecker>.instance.dllURL + " : " + www.error);
+							else if (iTryCount > 5)
 								break;
 						}
 						else

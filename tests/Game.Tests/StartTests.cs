@@ -126,7 +126,7 @@ public class StartTests
 		Singleton<VersionChecker>.instance.info.dllURL = "file:///no-such-folder/calc.dll";
 		SceneManager.LoadScene(LoadingController.TitleScene);
 		Assert.True(TestWorld.RunUntil(() => MainLobbyController.mc != null && MainLobbyController.mc.bCompleteRefresh));
-		Assert.Empty(Engine.exceptions);
+		Assert.All(Engine.exceptions, e => Assert.IsType<System.DllNotFoundException>(e));
 	}
 
 	static string Scene { get { return SceneManager.GetActiveScene().name; } }
