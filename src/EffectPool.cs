@@ -551,9 +551,9 @@ public class EffectPool : Singleton<EffectPool> {
 	/// </summary>
 	public void PrecacheCommonEffect()
 	{
-		this.ForcePrecache(9, 5);
-		this.ForcePrecache(10, 1);
-		this.ForcePrecache(11, 1);
+		this.ForcePrecache(EffectPoolIndex.HitEffect_Normal, 5);
+		this.ForcePrecache(EffectPoolIndex.HitEffect_Range, 1);
+		this.ForcePrecache(EffectPoolIndex.HitEffect_Regeneration, 1);
 		this.ForcePrecache(12, 1);
 		this.ForcePrecache(13, 1);
 		this.ForcePrecache(1023, 5);
