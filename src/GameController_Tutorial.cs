@@ -53,7 +53,7 @@ public class GameController_Tutorial : GameController
 		{
 			// iSkipCount advances for every hero, including skipped ones, so each hero keeps its
 			// own dummy-slot lookup index. A negative slot means that hero is not placed.
-			int iSlotNum = (int)Singleton<TutorialManager>.instance.GetDummyHeroSlot(iSkipCount++);
+			int iSlotNum = Singleton<TutorialManager>.instance.GetDummyHeroSlot(iSkipCount++);
 			if (iSlotNum < 0)
 				continue;
 

@@ -295,7 +295,7 @@ public class Lab_ResearchResCtrl : SingletonTemplate<Lab_ResearchResCtrl>
 
                 if (OnRefreshData != null)
                 {
-                    OnRefreshData((int)index);
+                    OnRefreshData(index);
                 }
             }
         }
@@ -316,7 +316,7 @@ public class Lab_ResearchResCtrl : SingletonTemplate<Lab_ResearchResCtrl>
 
                 if (OnRefreshData != null)
                 {
-                    OnRefreshData((int)index);
+                    OnRefreshData(index);
                 }
             }
         }
@@ -340,8 +340,8 @@ public class Lab_ResearchResCtrl : SingletonTemplate<Lab_ResearchResCtrl>
             {
                 int iTotalMin = mLastResourceItem.GetTotalMin();
                 // Splits minutes for display, e.g. 135 becomes 2 hours 15 minutes.
-                int iHour = (int)iTotalMin / 60;
-                int iMin = (int)iTotalMin % 60;
+                int iHour = iTotalMin / 60;
+                int iMin = iTotalMin % 60;
 
                 // LocaleText Change
                 Utility.Game.sharedSB.Length = 0;
@@ -385,14 +385,14 @@ public class Lab_ResearchResCtrl : SingletonTemplate<Lab_ResearchResCtrl>
             // floor(0.75 * 20) = 15.
             int iCanGetPercent = Convert.ToInt32(Math.Floor((1 - iCurProgressSec) * 100f));
             float fPercentValue = Convert.ToSingle(Convert.ToDouble(iCanGetPercent) * 0.01);
-            float iTotalValue = (float)mLastResourceItem.iGetItemCount;
+            float iTotalValue = mLastResourceItem.iGetItemCount;
             int iCanGetValue = Mathf.FloorToInt(fPercentValue * iTotalValue);
 
             // Keys returned follow remaining progress, e.g. 25% remaining with 40 keys gives 10;
             // both values are floored.
             iCanGetPercent = Convert.ToInt32(Math.Floor(iCurProgressSec * 100f));
             fPercentValue = Convert.ToSingle(Convert.ToDouble(iCanGetPercent) * 0.01);
-            iTotalValue = (float)mLastResourceItem.iCostCount;
+            iTotalValue = mLastResourceItem.iCostCount;
             int iCanReturnGameKey = Mathf.FloorToInt(fPercentValue * iTotalValue);
 
             // LocaleText Change

@@ -136,7 +136,7 @@ public class LoadingController : MonoBehaviour
         t.localRotation = Quaternion.identity;
         t.localScale = Vector3.one;
 
-        loadingUI = obj.GetComponent<UILoading>() as UILoading;
+        loadingUI = obj.GetComponent<UILoading>();
     }
 
     // Use this for initialization

@@ -522,7 +522,7 @@ public class MainLobbyController :MonoBehaviour
 
 		iRefreshStep = 0;
 		Network_Splash_Info SplashCall = (Network_Splash_Info)Singleton<NetWorkObject>.instance.GetPacket(PacketCode.COMM_PROTOCOL_SPLASH_INFO, NextRefreshStep, 0f);
-		SplashCall.Send((int)Utility.Game.LanguageConfig);
+		SplashCall.Send(Utility.Game.LanguageConfig);
 		while (iRefreshStep == 0)
 			yield return new WaitForSeconds(0.1f);
 
@@ -620,7 +620,7 @@ public class MainLobbyController :MonoBehaviour
 
 	UnityEngine.Object GetPrefab(string bundleName, string assetName)
 	{
-		return (UnityEngine.Object)ResourceManager.LoadData<UnityEngine.Object>(bundleName, assetName, ResourceManager.StringKeys.ext, false);
+		return ResourceManager.LoadData<UnityEngine.Object>(bundleName, assetName, ResourceManager.StringKeys.ext, false);
 	}
 
 

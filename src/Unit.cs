@@ -63,7 +63,7 @@ public class Unit : MonoBehaviour
 	{
 		SpawnDataNonEncrypt sdn = new SpawnDataNonEncrypt();
 		sdn.AreaIndex = sd.AreaIndex;
-		sdn.Wave = (int)sd.Wave;
+		sdn.Wave = sd.Wave;
 		sdn.SpawnTime = sd.SpawnTime;
 		sdn.SpawnPointIndex = sd.SpawnPointIndex;
 		Create(gc, info, team, sdn);
