@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// Holds the combat calculator. The shipped game builds it from downloaded bytes (VersionChecker.dllURL);
-/// with no URL set, the project's own CalculateGame is used.
+/// Holds the combat calculator, the project's own CalculateGame, and the bytes downloaded from
+/// VersionChecker.dllURL.
 /// </summary>
 public class CalculateGameManager : Singleton<CalculateGameManager>
 {

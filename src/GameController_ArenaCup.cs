@@ -4,13 +4,11 @@ using Utility;
 
 /// <summary>
 /// 투기장에서 사용되는 GameController
+/// Cup arena controller: party slots 5 and up are reserves that are created hidden and stepped
+/// in one at a time when a hero of the same team dies.
 /// </summary>
 public class GameController_ArenaCup : GameController_Arena
 {
-    /// <summary>
-    /// Cup arena controller: party slots 5 and up are reserves that are created hidden and stepped
-    /// in one at a time when a hero of the same team dies.
-    /// </summary>
     private UIBattleMain_ArenaCup BattleUI_ArenaCup;
 
     /// <summary>
