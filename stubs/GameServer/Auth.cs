@@ -3,7 +3,7 @@ using System.Text.Json.Nodes;
 
 namespace GameServer
 {
-	static class AuthArea
+	static class AuthHandlers
 	{
 		/// <summary>Logs the device or platform seq in and lists this server as the only world.</summary>
 		[Packet(Codes.WEB_PROTOCOL_ACCOUNT_AUTH)]

@@ -4,7 +4,7 @@ using System.Text.Json.Nodes;
 
 namespace GameServer
 {
-	static class ChatArea
+	static class ChatHandlers
 	{
 		const int TCP_PROTOCOL_CHAT_ENTER_CHANNEL = 1004, TCP_PROTOCOL_CHAT_NORMAL = 1005, TCP_PROTOCOL_CHAT_GUILD = 1006,
 			TCP_PROTOCOL_CHAT_WHISPER = 1007, TCP_PROTOCOL_CHAT_WORLD = 1008, TCP_PROTOCOL_CHAT_SYSTEM = 1009;

@@ -1,7 +1,7 @@
 // The plain stand-in for the game's server: the numbers and keys it shares with the client.
 namespace GameServer
 {
-	/// <summary>Values copied from the client's PacketCode and ErrorCode enums; areas declare their own in their files.</summary>
+	/// <summary>Values copied from the client's PacketCode and ErrorCode enums; each handler class declares the others it uses.</summary>
 	public static class Codes
 	{
 		public const int WEB_PROTOCOL_ACCOUNT_AUTH = 3001;

@@ -15,7 +15,7 @@ namespace GameServer
 	/// { "formation", "leader", "ver", "heroes": [{ "seq", "index", "slot", "grade", "level", "ev",
 	/// "dk_floor", "bot", "items": [{ "seq", "index" }] }] } and "kavala" [{ "index", "level" }].
 	/// </summary>
-	static class CupArea
+	static class CupHandlers
 	{
 		const int COMM_PROTOCOL_WINNERSCUP_MAINLOBBY = 5300;
 		const int COMM_PROTOCOL_WINNERSCUP_ROUND_INFO = 5307;

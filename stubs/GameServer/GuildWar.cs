@@ -8,7 +8,7 @@ namespace GameServer
 	/// name, team, star, mark, bg, line, color, members: uid, name, roll, star, hero, power, remain, party),
 	/// logs (atk_guild, atk, def_guild, def, star), posts (name, text) and the guard attacked now (target).
 	/// </summary>
-	static class GuildWarArea
+	static class GuildWarHandlers
 	{
 		const int COMM_PROTOCOL_GUILDWAR_LOADMAINLOBBY = 5204, COMM_PROTOCOL_GUIDLWAR_VISIT_GUILD = 5207,
 			COMM_PROTOCOL_GUILDWAR_LOADATTACK_PARTY = 5208, COMM_PROTOCOL_GUILDWAR_END = 5212, COMM_PROTOCOL_GUILDWAR_GUARD_INFO = 5214;

@@ -5,7 +5,7 @@ using System.Text.Json.Nodes;
 
 namespace GameServer
 {
-	static class LobbyArea
+	static class LobbyHandlers
 	{
 		const int COMM_PROTOCOL_VISIT_USER = 5075;
 		const int COMM_PROTOCOL_MAINLOBBY_CALL = 5093;
@@ -60,9 +60,9 @@ namespace GameServer
 		{
 			JsonArray heroes = new JsonArray(), items = new JsonArray(), pages = new JsonArray(), stars = new JsonArray(), open = new JsonArray(), online = new JsonArray();
 			foreach (JsonNode n in List(a.data, "heroes"))
-				heroes.Add(HeroesArea.HeroWire((JsonObject)n));
+				heroes.Add(HeroHandlers.HeroWire((JsonObject)n));
 			foreach (JsonNode n in List(a.data, "items"))
-				items.Add(HeroesArea.ItemWire((JsonObject)n));
+				items.Add(HeroHandlers.ItemWire((JsonObject)n));
 			JsonObject slots = new JsonObject();
 			JsonArray party = List(a.data, "party");
 			for (int i = 0; i < party.Count; i++)
@@ -82,9 +82,9 @@ namespace GameServer
 			reply[pictorialbook] = pages;
 			reply[stage_star] = stars;
 			reply[open_map_index] = open;
-			reply[dice_info] = DungeonsArea.DiceInfo(a);
+			reply[dice_info] = DungeonHandlers.DiceInfo(a);
 			reply[conditions] = online;
-			JsonObject raid = DungeonsArea.PersonalRaid(a), bigBoss = DungeonsArea.BigBoss(a);
+			JsonObject raid = DungeonHandlers.PersonalRaid(a), bigBoss = DungeonHandlers.BigBoss(a);
 			if (raid != null)
 				reply[personalraid] = raid;
 			if (bigBoss != null)

@@ -5,7 +5,7 @@ using System.Text.Json.Nodes;
 
 namespace GameServer
 {
-	static class AccountArea
+	static class AccountHandlers
 	{
 		const int PICTORIAL_BOOK_REWARD = 5107, QUEST_REWARD = 5109, CHECK_ATTENDANCE = 5120, BILLING_END = 5135;
 		const int PRECEDE_INSTANTCOMPLETE = 5169, REWARD_CONNECT_TIME = 5406;
@@ -207,12 +207,12 @@ namespace GameServer
 			if (iMode == 0 && map.Int("bigboss") != 0)
 			{
 				s.account.Set("bigboss", map.Int("bigboss"));
-				reply[bigboss_open_notification] = DungeonsArea.BigBoss(s.account);
+				reply[bigboss_open_notification] = DungeonHandlers.BigBoss(s.account);
 			}
 			if (iMode == 0 && map.Int("raid") != 0)
 			{
 				s.account.Set("personal_raid", map.Int("raid"));
-				reply[personalraid] = DungeonsArea.PersonalRaid(s.account);
+				reply[personalraid] = DungeonHandlers.PersonalRaid(s.account);
 			}
 			if (iMode == 1)
 				reply[clear_info] = new JsonObject { [clear_count] = s.account.Add("awaken_clear_count", iCount), [reset_count] = s.account.Int("awaken_reset_count"), [start_time] = Now() };
