@@ -29,129 +29,129 @@ public class NetWork_WinnersCup_LoadMainLobby : NetWork_Base
 
 	public override void Recv(string Packet)
 	{
-		JSONObject jSONObject = JSONObject.Create(Packet);
-		int field = 0;
-		jSONObject.GetField(ref field, packet_string.result);
-		if (field != 0)
+		JSONObject jsonPacket = JSONObject.Create(Packet);
+		int iResult = 0;
+		jsonPacket.GetField(ref iResult, packet_string.result);
+		if (iResult != 0)
 		{
-			ErrorResult((ErrorCode)field);
+			ErrorResult((ErrorCode)iResult);
 			return;
 		}
 		// The state is reset first, so a reply without status_info leaves the player as None
 		// unless a later branch sets it.
 		Singleton<ArenaCupDatas>.instance.eUserState = ArenaCupDatas.EUserState.None;
-		JSONObject field2 = jSONObject.GetField(packet_string.status_info);
-		if (field2 != null)
+		JSONObject jsonStatus = jsonPacket.GetField(packet_string.status_info);
+		if (jsonStatus != null)
 		{
-			int field3 = 0;
-			int field4 = 0;
-			int field5 = 0;
-			int field6 = 0;
-			int field7 = 0;
-			int field8 = 0;
-			field2.GetField(ref field3, packet_string.round);
-			field2.GetField(ref field4, packet_string.status);
-			Singleton<ArenaCupDatas>.instance.eCupStatus = (ArenaCupDatas.ECupStatus)field4;
+			int iRound = 0;
+			int iStatus = 0;
+			int iNextGrade5 = 0;
+			int iThisGrade5 = 0;
+			int iThisGrade4 = 0;
+			int iNextGrade4 = 0;
+			jsonStatus.GetField(ref iRound, packet_string.round);
+			jsonStatus.GetField(ref iStatus, packet_string.status);
+			Singleton<ArenaCupDatas>.instance.eCupStatus = (ArenaCupDatas.ECupStatus)iStatus;
 			// A round value of 100 marks the application period, and 0 means no cup is running.
 			// Any other value is a live round, and it is cast directly to ERoundState.
-			if (field3 == 100)
+			if (iRound == 100)
 			{
 				Singleton<ArenaCupDatas>.instance.eUserState = ArenaCupDatas.EUserState.Apply;
 				Singleton<ArenaCupDatas>.instance.eCurPeriod = ArenaCupInfo.EPeriod.Apply;
 				Singleton<ArenaCupDatas>.instance.eLastRoundState = ArenaCupInfo.ERoundState.Apply;
 			}
-			else if (field3 == 0)
+			else if (iRound == 0)
 			{
 				Singleton<ArenaCupDatas>.instance.eUserState = ArenaCupDatas.EUserState.None;
 			}
 			else
 			{
-				Singleton<ArenaCupDatas>.instance.eLastRoundState = (ArenaCupInfo.ERoundState)field3;
+				Singleton<ArenaCupDatas>.instance.eLastRoundState = (ArenaCupInfo.ERoundState)iRound;
 				Singleton<ArenaCupDatas>.instance.eUserState = ArenaCupDatas.EUserState.Battle;
 			}
-			Singleton<ArenaCupDatas>.instance.eCurRoundState = (ArenaCupInfo.ERoundState)field3;
-			JSONObject field9 = field2.GetField(packet_string.current_banpick);
-			if (field9 != null)
+			Singleton<ArenaCupDatas>.instance.eCurRoundState = (ArenaCupInfo.ERoundState)iRound;
+			JSONObject jsonThisBanpick = jsonStatus.GetField(packet_string.current_banpick);
+			if (jsonThisBanpick != null)
 			{
-				field9.GetField(ref field6, packet_string.grade_5);
-				field9.GetField(ref field7, packet_string.grade_4);
+				jsonThisBanpick.GetField(ref iThisGrade5, packet_string.grade_5);
+				jsonThisBanpick.GetField(ref iThisGrade4, packet_string.grade_4);
 				// This week's ban picks are grade_5 then grade_4, in that order. Next week's picks
 				// below use the same order.
-				Singleton<AccountInfo>.instance.ArenaCup.SetThisWeekBanPick(field6, field7);
+				Singleton<AccountInfo>.instance.ArenaCup.SetThisWeekBanPick(iThisGrade5, iThisGrade4);
 			}
-			JSONObject field10 = field2.GetField(packet_string.next_banpick);
-			if (field10 != null)
+			JSONObject jsonNextBanpick = jsonStatus.GetField(packet_string.next_banpick);
+			if (jsonNextBanpick != null)
 			{
-				field10.GetField(ref field5, packet_string.grade_5);
-				field10.GetField(ref field8, packet_string.grade_4);
-				Singleton<AccountInfo>.instance.ArenaCup.SetNextWeekBanPick(field5, field8);
+				jsonNextBanpick.GetField(ref iNextGrade5, packet_string.grade_5);
+				jsonNextBanpick.GetField(ref iNextGrade4, packet_string.grade_4);
+				Singleton<AccountInfo>.instance.ArenaCup.SetNextWeekBanPick(iNextGrade5, iNextGrade4);
 			}
 		}
-		JSONObject field11 = jSONObject.GetField(packet_string.winnerscup_time);
-		if (field11 != null)
+		JSONObject jsonCupTime = jsonPacket.GetField(packet_string.winnerscup_time);
+		if (jsonCupTime != null)
 		{
-			for (int i = 0; i < field11.Count; i++)
+			for (int i = 0; i < jsonCupTime.Count; i++)
 			{
-				int field12 = 0;
-				DateTime minValue = DateTime.MinValue;
-				DateTime minValue2 = DateTime.MinValue;
-				string text = string.Empty;
-				field11[i].GetField(ref field12, packet_string.round);
-				field11[i].GetField(ref text, packet_string.start_time);
+				int iPeriod = 0;
+				DateTime dtStart = DateTime.MinValue;
+				DateTime dtEnd = DateTime.MinValue;
+				string strTime = string.Empty;
+				jsonCupTime[i].GetField(ref iPeriod, packet_string.round);
+				jsonCupTime[i].GetField(ref strTime, packet_string.start_time);
 				// An unparseable time falls back to DateTime.MinValue instead of throwing, so the
 				// period is still added.
-				if (!DateTime.TryParse(text, out minValue))
+				if (!DateTime.TryParse(strTime, out dtStart))
 				{
-					minValue = DateTime.MinValue;
+					dtStart = DateTime.MinValue;
 				}
-				// The same text variable is reused for end_time. If end_time is absent, it still
+				// The same string is reused for end_time. If end_time is absent, it still
 				// holds the start_time string.
-				field11[i].GetField(ref text, packet_string.end_time);
-				if (!DateTime.TryParse(text, out minValue2))
+				jsonCupTime[i].GetField(ref strTime, packet_string.end_time);
+				if (!DateTime.TryParse(strTime, out dtEnd))
 				{
-					minValue2 = DateTime.MinValue;
+					dtEnd = DateTime.MinValue;
 				}
-				Singleton<AccountInfo>.instance.ArenaCup.AddRoundPeriod((ArenaCupInfo.EPeriod)field12, minValue, minValue2);
+				Singleton<AccountInfo>.instance.ArenaCup.AddRoundPeriod((ArenaCupInfo.EPeriod)iPeriod, dtStart, dtEnd);
 			}
 		}
-		JSONObject field13 = jSONObject.GetField(packet_string.user_info);
-		if (field13 != null)
+		JSONObject jsonUserInfo = jsonPacket.GetField(packet_string.user_info);
+		if (jsonUserInfo != null)
 		{
-			int field14 = 0;
-			int field15 = 0;
-			int field16 = 0;
-			int field17 = 0;
-			int field18 = 0;
-			int field19 = 0;
-			int field20 = 0;
-			int field21 = 0;
-			int field22 = 0;
-			int field23 = 0;
-			int field24 = 0;
-			field13.GetField(ref field14, packet_string.last_round);
-			field13.GetField(ref field15, packet_string.winnerscup_grade);
-			field13.GetField(ref field16, packet_string.winnerscup_grade_index);
-			field13.GetField(ref field17, packet_string.round_16_group);
-			field13.GetField(ref field18, packet_string.round_16_rank);
-			field13.GetField(ref field19, packet_string.round_16_point);
-			field13.GetField(ref field20, packet_string.round_8_match);
-			field13.GetField(ref field21, packet_string.round_8_point);
-			field13.GetField(ref field22, packet_string.round_semi_final_match);
-			field13.GetField(ref field23, packet_string.round_semi_final_point);
-			field13.GetField(ref field24, packet_string.round_final_point);
-			Singleton<AccountInfo>.instance.ArenaCup.iRoundOf16Point = field19;
-			Singleton<AccountInfo>.instance.ArenaCup.iRoundOf16Rank = field18;
-			Singleton<AccountInfo>.instance.ArenaCup.iQuarterFinalsPoint = field21;
-			Singleton<AccountInfo>.instance.ArenaCup.iSemiFinalsPoint = field23;
-			Singleton<AccountInfo>.instance.ArenaCup.iFinalPoint = field24;
-			Singleton<AccountInfo>.instance.ArenaCup.eLeagueRank = (ArenaCupInfo.ELeagueRank)field15;
-			Singleton<AccountInfo>.instance.ArenaCup.iLeagueGrade = field16;
-			Singleton<AccountInfo>.instance.ArenaCup.eLastRound = (ArenaCupInfo.ERoundState)field14;
-			Singleton<AccountInfo>.instance.ArenaCup.iRoundOf16GroupNum = field17;
-			Singleton<AccountInfo>.instance.ArenaCup.iQuarterFinalsMatchNum = field20;
-			Singleton<AccountInfo>.instance.ArenaCup.iSemiFinalsMatchNum = field22;
-			Singleton<ArenaCupDatas>.instance.eLeagueRank = (ArenaCupInfo.ELeagueRank)field15;
-			Singleton<ArenaCupDatas>.instance.iLeagueGrade = field16;
+			int iLastRound = 0;
+			int iGrade = 0;
+			int iGradeIndex = 0;
+			int iRoundOf16Group = 0;
+			int iRoundOf16Rank = 0;
+			int iRoundOf16Point = 0;
+			int iQuarterFinalsMatch = 0;
+			int iQuarterFinalsPoint = 0;
+			int iSemiFinalsMatch = 0;
+			int iSemiFinalsPoint = 0;
+			int iFinalPoint = 0;
+			jsonUserInfo.GetField(ref iLastRound, packet_string.last_round);
+			jsonUserInfo.GetField(ref iGrade, packet_string.winnerscup_grade);
+			jsonUserInfo.GetField(ref iGradeIndex, packet_string.winnerscup_grade_index);
+			jsonUserInfo.GetField(ref iRoundOf16Group, packet_string.round_16_group);
+			jsonUserInfo.GetField(ref iRoundOf16Rank, packet_string.round_16_rank);
+			jsonUserInfo.GetField(ref iRoundOf16Point, packet_string.round_16_point);
+			jsonUserInfo.GetField(ref iQuarterFinalsMatch, packet_string.round_8_match);
+			jsonUserInfo.GetField(ref iQuarterFinalsPoint, packet_string.round_8_point);
+			jsonUserInfo.GetField(ref iSemiFinalsMatch, packet_string.round_semi_final_match);
+			jsonUserInfo.GetField(ref iSemiFinalsPoint, packet_string.round_semi_final_point);
+			jsonUserInfo.GetField(ref iFinalPoint, packet_string.round_final_point);
+			Singleton<AccountInfo>.instance.ArenaCup.iRoundOf16Point = iRoundOf16Point;
+			Singleton<AccountInfo>.instance.ArenaCup.iRoundOf16Rank = iRoundOf16Rank;
+			Singleton<AccountInfo>.instance.ArenaCup.iQuarterFinalsPoint = iQuarterFinalsPoint;
+			Singleton<AccountInfo>.instance.ArenaCup.iSemiFinalsPoint = iSemiFinalsPoint;
+			Singleton<AccountInfo>.instance.ArenaCup.iFinalPoint = iFinalPoint;
+			Singleton<AccountInfo>.instance.ArenaCup.eLeagueRank = (ArenaCupInfo.ELeagueRank)iGrade;
+			Singleton<AccountInfo>.instance.ArenaCup.iLeagueGrade = iGradeIndex;
+			Singleton<AccountInfo>.instance.ArenaCup.eLastRound = (ArenaCupInfo.ERoundState)iLastRound;
+			Singleton<AccountInfo>.instance.ArenaCup.iRoundOf16GroupNum = iRoundOf16Group;
+			Singleton<AccountInfo>.instance.ArenaCup.iQuarterFinalsMatchNum = iQuarterFinalsMatch;
+			Singleton<AccountInfo>.instance.ArenaCup.iSemiFinalsMatchNum = iSemiFinalsMatch;
+			Singleton<ArenaCupDatas>.instance.eLeagueRank = (ArenaCupInfo.ELeagueRank)iGrade;
+			Singleton<ArenaCupDatas>.instance.iLeagueGrade = iGradeIndex;
 			// The order of these checks matters. An applicant becomes Registered. A player with no
 			// league cannot battle. A player whose last round is behind the current round has been
 			// eliminated (Failed).
@@ -209,28 +209,28 @@ public class NetWork_WinnersCup_LoadMainLobby : NetWork_Base
 				Singleton<ArenaCupDatas>.instance.iGroupNum = 0;
 			}
 		}
-		JSONObject field25 = jSONObject.GetField(packet_string.reward);
-		if (field25 != null)
+		JSONObject jsonReward = jsonPacket.GetField(packet_string.reward);
+		if (jsonReward != null)
 		{
 			Singleton<ArenaCupDatas>.instance.ListArenaCupRewardItem.Clear();
-			for (int j = 0; j < field25.Count; j++)
+			for (int j = 0; j < jsonReward.Count; j++)
 			{
-				int field26 = 0;
-				int field27 = 0;
-				int field28 = 0;
+				int iRewardRound = 0;
+				int iCrystal = 0;
+				int iSoulstone = 0;
 				// The round field is read but not used. Each reward is kept only as a crystal and
 				// soulstone pair.
-				field25[j].GetField(ref field26, packet_string.round);
-				field25[j].GetField(ref field27, packet_string.crystal);
-				field25[j].GetField(ref field28, packet_string.soulstone_cnt);
-				Singleton<ArenaCupDatas>.instance.ListArenaCupRewardItem.Add(new ArenaCupRewardItem(field27, field28));
+				jsonReward[j].GetField(ref iRewardRound, packet_string.round);
+				jsonReward[j].GetField(ref iCrystal, packet_string.crystal);
+				jsonReward[j].GetField(ref iSoulstone, packet_string.soulstone_cnt);
+				Singleton<ArenaCupDatas>.instance.ListArenaCupRewardItem.Add(new ArenaCupRewardItem(iCrystal, iSoulstone));
 			}
 			// The server order is reversed before the rewards are displayed.
 			Singleton<ArenaCupDatas>.instance.ListArenaCupRewardItem.Reverse(0, Singleton<ArenaCupDatas>.instance.ListArenaCupRewardItem.Count);
 		}
 		if (netCallback != null)
 		{
-			netCallback((ErrorCode)field);
+			netCallback((ErrorCode)iResult);
 		}
 		ClearData();
 	}

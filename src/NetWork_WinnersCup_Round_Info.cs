@@ -22,28 +22,28 @@ public class NetWork_WinnersCup_Round_Info : NetWork_Base
 
 	public override void Recv(string Packet)
 	{
-		JSONObject jSONObject = JSONObject.Create(Packet);
-		int field = 0;
-		jSONObject.GetField(ref field, packet_string.result);
-		if (field != 0)
+		JSONObject jsonPacket = JSONObject.Create(Packet);
+		int iResult = 0;
+		jsonPacket.GetField(ref iResult, packet_string.result);
+		if (iResult != 0)
 		{
-			ErrorResult((ErrorCode)field);
+			ErrorResult((ErrorCode)iResult);
 			return;
 		}
-		JSONObject field2 = jSONObject.GetField(packet_string.round_info);
-		if (field2 != null)
+		JSONObject jsonRoundInfo = jsonPacket.GetField(packet_string.round_info);
+		if (jsonRoundInfo != null)
 		{
 			Singleton<ArenaCupDatas>.instance.ListUserInfo.Clear();
-			int field3 = 0;
-			int field4 = 0;
-			int field5 = 0;
-			int field6 = 0;
-			field2.GetField(ref field3, packet_string.round);
-			field2.GetField(ref field4, packet_string.winnerscup_grade);
-			field2.GetField(ref field5, packet_string.winnerscup_grade_index);
-			Singleton<ArenaCupDatas>.instance.eCurRoundState = (ArenaCupInfo.ERoundState)field3;
-			Singleton<ArenaCupDatas>.instance.eLeagueRank = (ArenaCupInfo.ELeagueRank)field4;
-			Singleton<ArenaCupDatas>.instance.iLeagueGrade = field5;
+			int iRound = 0;
+			int iGrade = 0;
+			int iGradeIndex = 0;
+			int iGroupNum = 0;
+			jsonRoundInfo.GetField(ref iRound, packet_string.round);
+			jsonRoundInfo.GetField(ref iGrade, packet_string.winnerscup_grade);
+			jsonRoundInfo.GetField(ref iGradeIndex, packet_string.winnerscup_grade_index);
+			Singleton<ArenaCupDatas>.instance.eCurRoundState = (ArenaCupInfo.ERoundState)iRound;
+			Singleton<ArenaCupDatas>.instance.eLeagueRank = (ArenaCupInfo.ELeagueRank)iGrade;
+			Singleton<ArenaCupDatas>.instance.iLeagueGrade = iGradeIndex;
 			// Any round other than 16, 8 or 4 is treated as the Final period.
 			if (Singleton<ArenaCupDatas>.instance.eCurRoundState == ArenaCupInfo.ERoundState.RoundOf16)
 			{
@@ -63,133 +63,133 @@ public class NetWork_WinnersCup_Round_Info : NetWork_Base
 			}
 			// Round codes are the number of players left: 16, 8, 4 or 2. Only the round of 16
 			// carries a group number here.
-			if (field3 == 16)
+			if (iRound == 16)
 			{
-				field2.GetField(ref field6, packet_string.round_16_group);
-				Singleton<ArenaCupDatas>.instance.iGroupNum = field6;
+				jsonRoundInfo.GetField(ref iGroupNum, packet_string.round_16_group);
+				Singleton<ArenaCupDatas>.instance.iGroupNum = iGroupNum;
 			}
-			JSONObject field7 = field2.GetField(packet_string.user_info);
-			if (field7 != null)
+			JSONObject jsonUserInfo = jsonRoundInfo.GetField(packet_string.user_info);
+			if (jsonUserInfo != null)
 			{
 				// These locals are declared outside the loop and are not reset for each user. A
 				// field missing from an entry keeps the previous entry's value.
-				long field8 = 0L;
-				int field9 = 0;
-				string field10 = string.Empty;
-				int field11 = 0;
-				int field12 = 0;
-				int field14 = 0;
-				int field15 = 0;
-				int field16 = 0;
-				int field17 = 0;
-				int field18 = 0;
-				int field19 = 0;
-				int field20 = 0;
-				int field21 = 0;
-				int field22 = 0;
-				int field23 = 0;
-				int field24 = 0;
-				for (int i = 0; i < field7.Count; i++)
+				long lUserSeq = 0L;
+				int iDBIndex = 0;
+				string strNickname = string.Empty;
+				int iArenaGrade = 0;
+				int iLastRound = 0;
+				int iRoundOf16Rank = 0;
+				int iRoundOf16Point = 0;
+				int iQuarterFinalsMatch = 0;
+				int iQuarterFinalsPoint = 0;
+				int iSemiFinalsMatch = 0;
+				int iSemiFinalsPoint = 0;
+				int iFinalPoint = 0;
+				int iRoundOf16Group = 0;
+				int iLevel = 0;
+				int iRank = 0;
+				int iIsUserTarget = 0;
+				for (int i = 0; i < jsonUserInfo.Count; i++)
 				{
 					ArenaCupUserInfo arenaCupUserInfo = new ArenaCupUserInfo();
-					field7[i].GetField(ref field8, packet_string.user_seq);
-					field7[i].GetField(ref field9, packet_string.db_index);
-					field7[i].GetField(ref field10, packet_string.nickname);
-					field7[i].GetField(ref field11, packet_string.league_grade);
-					field7[i].GetField(ref field12, packet_string.last_round);
-					field7[i].GetField(ref field21, packet_string.round_16_group);
-					field7[i].GetField(ref field14, packet_string.round_16_rank);
-					field7[i].GetField(ref field16, packet_string.round_8_match);
-					field7[i].GetField(ref field18, packet_string.round_semi_final_match);
-					field7[i].GetField(ref field22, packet_string.level);
+					jsonUserInfo[i].GetField(ref lUserSeq, packet_string.user_seq);
+					jsonUserInfo[i].GetField(ref iDBIndex, packet_string.db_index);
+					jsonUserInfo[i].GetField(ref strNickname, packet_string.nickname);
+					jsonUserInfo[i].GetField(ref iArenaGrade, packet_string.league_grade);
+					jsonUserInfo[i].GetField(ref iLastRound, packet_string.last_round);
+					jsonUserInfo[i].GetField(ref iRoundOf16Group, packet_string.round_16_group);
+					jsonUserInfo[i].GetField(ref iRoundOf16Rank, packet_string.round_16_rank);
+					jsonUserInfo[i].GetField(ref iQuarterFinalsMatch, packet_string.round_8_match);
+					jsonUserInfo[i].GetField(ref iSemiFinalsMatch, packet_string.round_semi_final_match);
+					jsonUserInfo[i].GetField(ref iLevel, packet_string.level);
 					// In the round of 16 the rank comes from round_16_rank. In later rounds it
 					// comes from the generic rank field.
-					if (field3 != 16)
+					if (iRound != 16)
 					{
-						field7[i].GetField(ref field23, packet_string.rank);
+						jsonUserInfo[i].GetField(ref iRank, packet_string.rank);
 					}
-					arenaCupUserInfo.uid = field8;
-					arenaCupUserInfo.db_index = field9;
-					arenaCupUserInfo.iArenaGrade = field11;
-					arenaCupUserInfo.eLastRound = (ArenaCupInfo.ERoundState)field12;
-					arenaCupUserInfo.userName = field10;
-					arenaCupUserInfo.iRoundOf16GroupNum = field21;
+					arenaCupUserInfo.uid = lUserSeq;
+					arenaCupUserInfo.db_index = iDBIndex;
+					arenaCupUserInfo.iArenaGrade = iArenaGrade;
+					arenaCupUserInfo.eLastRound = (ArenaCupInfo.ERoundState)iLastRound;
+					arenaCupUserInfo.userName = strNickname;
+					arenaCupUserInfo.iRoundOf16GroupNum = iRoundOf16Group;
 					// For the local player, the level comes from the live account and not from the
 					// reply.
-					if (Singleton<NetWorkObject>.instance.m_UserSeq == field8)
+					if (Singleton<NetWorkObject>.instance.m_UserSeq == lUserSeq)
 					{
 						arenaCupUserInfo.iLevel = Singleton<AccountInfo>.instance.account.Level;
 					}
 					else
 					{
-						arenaCupUserInfo.iLevel = field22;
+						arenaCupUserInfo.iLevel = iLevel;
 					}
-					if (field3 == 16)
+					if (iRound == 16)
 					{
-						int field25 = 0;
-						field7[i].GetField(ref field15, packet_string.round_16_point);
-						field7[i].GetField(ref field25, packet_string.now_trophy);
-						arenaCupUserInfo.iCurPoint = field15;
-						arenaCupUserInfo.iCurRank = field14;
+						int iTrophy = 0;
+						jsonUserInfo[i].GetField(ref iRoundOf16Point, packet_string.round_16_point);
+						jsonUserInfo[i].GetField(ref iTrophy, packet_string.now_trophy);
+						arenaCupUserInfo.iCurPoint = iRoundOf16Point;
+						arenaCupUserInfo.iCurRank = iRoundOf16Rank;
 						// In the round of 16, the match number shown is the now_trophy value.
-						arenaCupUserInfo.iMatchNum = field25;
+						arenaCupUserInfo.iMatchNum = iTrophy;
 					}
-					else if (field3 == 8)
+					else if (iRound == 8)
 					{
-						field7[i].GetField(ref field17, packet_string.round_8_point);
-						arenaCupUserInfo.iCurPoint = field17;
-						arenaCupUserInfo.iCurRank = field23;
-						arenaCupUserInfo.iMatchNum = field16;
+						jsonUserInfo[i].GetField(ref iQuarterFinalsPoint, packet_string.round_8_point);
+						arenaCupUserInfo.iCurPoint = iQuarterFinalsPoint;
+						arenaCupUserInfo.iCurRank = iRank;
+						arenaCupUserInfo.iMatchNum = iQuarterFinalsMatch;
 					}
-					else if (field3 == 4)
+					else if (iRound == 4)
 					{
-						field7[i].GetField(ref field19, packet_string.round_semi_final_point);
-						arenaCupUserInfo.iCurPoint = field19;
-						arenaCupUserInfo.iMatchNum = field18;
-						arenaCupUserInfo.iCurRank = field23;
+						jsonUserInfo[i].GetField(ref iSemiFinalsPoint, packet_string.round_semi_final_point);
+						arenaCupUserInfo.iCurPoint = iSemiFinalsPoint;
+						arenaCupUserInfo.iMatchNum = iSemiFinalsMatch;
+						arenaCupUserInfo.iCurRank = iRank;
 					}
-					else if (field3 == 2)
+					else if (iRound == 2)
 					{
-						field7[i].GetField(ref field20, packet_string.round_final_point);
-						arenaCupUserInfo.iCurPoint = field20;
+						jsonUserInfo[i].GetField(ref iFinalPoint, packet_string.round_final_point);
+						arenaCupUserInfo.iCurPoint = iFinalPoint;
 						// The final has exactly one match.
 						arenaCupUserInfo.iMatchNum = 1;
-						arenaCupUserInfo.iCurRank = field23;
+						arenaCupUserInfo.iCurRank = iRank;
 					}
-					field7[i].GetField(ref field24, packet_string.is_user_target);
+					jsonUserInfo[i].GetField(ref iIsUserTarget, packet_string.is_user_target);
 					// The attack count and best score are filled only for the entry flagged as the
 					// player's target. For every other entry DetailInfo is left as it is.
-					if (field24 == 1)
+					if (iIsUserTarget == 1)
 					{
-						int field26 = 0;
-						int field27 = 0;
+						int iAtkCount = 0;
+						int iBestScore = 0;
 						arenaCupUserInfo.DetailInfo = new ArenaCupUserInfo.SDetailInfo();
-						field7[i].GetField(ref field26, packet_string.count);
-						field7[i].GetField(ref field27, packet_string.point);
-						arenaCupUserInfo.DetailInfo.canAtkCount = field26;
-						arenaCupUserInfo.DetailInfo.bestHitScore = field27;
+						jsonUserInfo[i].GetField(ref iAtkCount, packet_string.count);
+						jsonUserInfo[i].GetField(ref iBestScore, packet_string.point);
+						arenaCupUserInfo.DetailInfo.canAtkCount = iAtkCount;
+						arenaCupUserInfo.DetailInfo.bestHitScore = iBestScore;
 					}
-					JSONObject field28 = field7[i].GetField(packet_string.party);
-					for (int j = 0; j < field28.Count; j++)
+					JSONObject jsonParty = jsonUserInfo[i].GetField(packet_string.party);
+					for (int j = 0; j < jsonParty.Count; j++)
 					{
-						int field29 = 0;
-						int field30 = 0;
-						int field31 = 0;
-						int field32 = 0;
-						int field33 = 0;
-						int field34 = 0;
-						field28[j].GetField(ref field29, packet_string.hero_index);
-						field28[j].GetField(ref field30, packet_string.party_slot);
-						field28[j].GetField(ref field31, packet_string.grade);
-						field28[j].GetField(ref field32, packet_string.level);
-						field28[j].GetField(ref field33, packet_string.hero_ev);
-						field28[j].GetField(ref field34, packet_string.deathknight_floor);
-						arenaCupUserInfo.ListHeroInfo.Add(new ArenaCupUserInfo.SHeroInfo(field29, field30, field31, field32, field33, field34));
+						int iHeroIndex = 0;
+						int iPartySlot = 0;
+						int iHeroGrade = 0;
+						int iHeroLevel = 0;
+						int iHeroEv = 0;
+						int iDeathKnightFloor = 0;
+						jsonParty[j].GetField(ref iHeroIndex, packet_string.hero_index);
+						jsonParty[j].GetField(ref iPartySlot, packet_string.party_slot);
+						jsonParty[j].GetField(ref iHeroGrade, packet_string.grade);
+						jsonParty[j].GetField(ref iHeroLevel, packet_string.level);
+						jsonParty[j].GetField(ref iHeroEv, packet_string.hero_ev);
+						jsonParty[j].GetField(ref iDeathKnightFloor, packet_string.deathknight_floor);
+						arenaCupUserInfo.ListHeroInfo.Add(new ArenaCupUserInfo.SHeroInfo(iHeroIndex, iPartySlot, iHeroGrade, iHeroLevel, iHeroEv, iDeathKnightFloor));
 					}
 					Singleton<ArenaCupDatas>.instance.ListUserInfo.Add(arenaCupUserInfo);
 					// UpdateMyUserInfo runs after the entry is added to ListUserInfo, so it can
 					// find the player's own entry there.
-					if (field8 == Singleton<NetWorkObject>.instance.m_UserSeq)
+					if (lUserSeq == Singleton<NetWorkObject>.instance.m_UserSeq)
 					{
 						Singleton<AccountInfo>.instance.ArenaCup.UpdateMyUserInfo();
 					}
@@ -222,7 +222,7 @@ public class NetWork_WinnersCup_Round_Info : NetWork_Base
 		}
 		if (netCallback != null)
 		{
-			netCallback((ErrorCode)field);
+			netCallback((ErrorCode)iResult);
 		}
 		ClearData();
 	}

@@ -28,75 +28,75 @@ public class NetWork_WinnersCup_Select_Target : NetWork_Base
 
 	public override void Recv(string Packet)
 	{
-		JSONObject jSONObject = JSONObject.Create(Packet);
-		int field = 0;
-		jSONObject.GetField(ref field, packet_string.result);
-		if (field != 0)
+		JSONObject jsonPacket = JSONObject.Create(Packet);
+		int iResult = 0;
+		jsonPacket.GetField(ref iResult, packet_string.result);
+		if (iResult != 0)
 		{
-			ErrorResult((ErrorCode)field);
+			ErrorResult((ErrorCode)iResult);
 			// The reference is dropped on error too, so a later request cannot write into a stale
 			// entry.
 			refUserInfo = null;
 			return;
 		}
-		JSONObject field2 = jSONObject.GetField(packet_string.info);
-		if (field2 != null)
+		JSONObject jsonInfo = jsonPacket.GetField(packet_string.info);
+		if (jsonInfo != null)
 		{
-			JSONObject field3 = field2.GetField(packet_string.hero);
-			JSONObject field4 = field2.GetField(packet_string.item);
-			JSONObject field5 = field2.GetField(packet_string.party);
-			JSONObject field6 = field2.GetField(packet_string.party_slot);
-			JSONObject field7 = field2.GetField(packet_string.Kavala);
-			Dictionary<long, HeroInfo> dictionary = new Dictionary<long, HeroInfo>();
-			Dictionary<long, EquipmentInfo> dictionary2 = new Dictionary<long, EquipmentInfo>();
-			if (field3 != null)
+			JSONObject jsonHero = jsonInfo.GetField(packet_string.hero);
+			JSONObject jsonItem = jsonInfo.GetField(packet_string.item);
+			JSONObject jsonParty = jsonInfo.GetField(packet_string.party);
+			JSONObject jsonPartySlot = jsonInfo.GetField(packet_string.party_slot);
+			JSONObject jsonKavala = jsonInfo.GetField(packet_string.Kavala);
+			Dictionary<long, HeroInfo> dicHeroes = new Dictionary<long, HeroInfo>();
+			Dictionary<long, EquipmentInfo> dicItems = new Dictionary<long, EquipmentInfo>();
+			if (jsonHero != null)
 			{
-				for (int i = 0; i < field3.Count; i++)
+				for (int i = 0; i < jsonHero.Count; i++)
 				{
-					HeroInfo value = RecvNetData.ReadHeroData(field3[i]);
+					HeroInfo hero = RecvNetData.ReadHeroData(jsonHero[i]);
 					// Every hero shares one equipment dictionary, which is filled by the item loop
 					// below.
-					value.DicItems = dictionary2;
-					int field8 = 0;
-					field3[i].GetField(ref field8, packet_string.is_bot);
+					hero.DicItems = dicItems;
+					int iIsBot = 0;
+					jsonHero[i].GetField(ref iIsBot, packet_string.is_bot);
 					// Dictionary.Add throws if the reply repeats a hero uid.
-					dictionary.Add(value.uid, value);
+					dicHeroes.Add(hero.uid, hero);
 				}
-				refUserInfo.DetailInfo.DicHeros = dictionary;
+				refUserInfo.DetailInfo.DicHeros = dicHeroes;
 			}
-			if (field4 != null)
+			if (jsonItem != null)
 			{
-				for (int j = 0; j < field4.Count; j++)
+				for (int j = 0; j < jsonItem.Count; j++)
 				{
-					EquipmentInfo equipmentInfo = RecvNetData.ReadItemData(field4[j]);
-					dictionary2.Add(equipmentInfo.uid, equipmentInfo);
+					EquipmentInfo equipmentInfo = RecvNetData.ReadItemData(jsonItem[j]);
+					dicItems.Add(equipmentInfo.uid, equipmentInfo);
 				}
 			}
-			int field9 = 0;
-			long field10 = 0L;
-			int field11 = 0;
-			field5.GetField(ref field9, packet_string.formation);
-			field5.GetField(ref field10, packet_string.leader_hero_seq);
-			field5.GetField(ref field11, packet_string.ver);
-			refUserInfo.DetailInfo.eFormation = (PartyInfo.Formation)field9;
-			refUserInfo.DetailInfo.lLeaderHeroSeq = field10;
-			refUserInfo.DetailInfo.party_ver = field11;
+			int iFormation = 0;
+			long lLeaderHeroSeq = 0L;
+			int iPartyVer = 0;
+			jsonParty.GetField(ref iFormation, packet_string.formation);
+			jsonParty.GetField(ref lLeaderHeroSeq, packet_string.leader_hero_seq);
+			jsonParty.GetField(ref iPartyVer, packet_string.ver);
+			refUserInfo.DetailInfo.eFormation = (PartyInfo.Formation)iFormation;
+			refUserInfo.DetailInfo.lLeaderHeroSeq = lLeaderHeroSeq;
+			refUserInfo.DetailInfo.party_ver = iPartyVer;
 			// One slot is read for each hero received, using keys that start at 1. For example, 3
 			// heroes read array_slot_1 through array_slot_3.
-			long[] array = new long[dictionary.Count];
-			for (int k = 0; k < dictionary.Count; k++)
+			long[] heroSeqs = new long[dicHeroes.Count];
+			for (int k = 0; k < dicHeroes.Count; k++)
 			{
-				field6.GetField(ref array[k], Utility.Game.AppendForamtString(packet_string.array_slot_, k + 1));
+				jsonPartySlot.GetField(ref heroSeqs[k], Utility.Game.AppendForamtString(packet_string.array_slot_, k + 1));
 			}
-			refUserInfo.DetailInfo.HeroSeq = array;
+			refUserInfo.DetailInfo.HeroSeq = heroSeqs;
 			KabbalahInfo kabbalahInfo = new KabbalahInfo();
-			if (field7 != null)
+			if (jsonKavala != null)
 			{
-				for (int l = 0; l < field7.Count; l++)
+				for (int l = 0; l < jsonKavala.Count; l++)
 				{
 					int out_id = 0;
 					int out_lv = 0;
-					RecvNetData.ReadKavalaData(field7[l], out out_id, out out_lv);
+					RecvNetData.ReadKavalaData(jsonKavala[l], out out_id, out out_lv);
 					kabbalahInfo.AddSkill(out_id, out_lv, 0);
 				}
 			}
@@ -105,7 +105,7 @@ public class NetWork_WinnersCup_Select_Target : NetWork_Base
 		refUserInfo = null;
 		if (netCallback != null)
 		{
-			netCallback((ErrorCode)field);
+			netCallback((ErrorCode)iResult);
 		}
 		ClearData();
 	}

@@ -15,33 +15,33 @@ public class NetWork_WinnersCup_TopLeagueIndexLoad : NetWork_Base
 
 	public override void Recv(string Packet)
 	{
-		JSONObject jSONObject = JSONObject.Create(Packet);
-		int field = 0;
-		jSONObject.GetField(ref field, packet_string.result);
-		if (field != 0)
+		JSONObject jsonPacket = JSONObject.Create(Packet);
+		int iResult = 0;
+		jsonPacket.GetField(ref iResult, packet_string.result);
+		if (iResult != 0)
 		{
-			ErrorResult((ErrorCode)field);
+			ErrorResult((ErrorCode)iResult);
 			return;
 		}
-		JSONObject field2 = jSONObject.GetField(packet_string.info);
-		if (field2 != null)
+		JSONObject jsonInfo = jsonPacket.GetField(packet_string.info);
+		if (jsonInfo != null)
 		{
 			// The existing list is replaced only when an info array is present.
 			Singleton<ArenaCupDatas>.instance.ListArenaCupLeagueInfo.Clear();
-			for (int i = 0; i < field2.Count; i++)
+			for (int i = 0; i < jsonInfo.Count; i++)
 			{
-				int field3 = 0;
-				int field4 = 0;
-				int field5 = 0;
-				field2[i].GetField(ref field3, packet_string.rank);
-				field2[i].GetField(ref field4, packet_string.winnerscup_grade);
-				field2[i].GetField(ref field5, packet_string.winnerscup_grade_index);
-				Singleton<ArenaCupDatas>.instance.ListArenaCupLeagueInfo.Add(new ArenaCupLeagueInfo((ArenaCupInfo.ELeagueRank)field4, field5, field3));
+				int iRank = 0;
+				int iGrade = 0;
+				int iGradeIndex = 0;
+				jsonInfo[i].GetField(ref iRank, packet_string.rank);
+				jsonInfo[i].GetField(ref iGrade, packet_string.winnerscup_grade);
+				jsonInfo[i].GetField(ref iGradeIndex, packet_string.winnerscup_grade_index);
+				Singleton<ArenaCupDatas>.instance.ListArenaCupLeagueInfo.Add(new ArenaCupLeagueInfo((ArenaCupInfo.ELeagueRank)iGrade, iGradeIndex, iRank));
 			}
 		}
 		if (netCallback != null)
 		{
-			netCallback((ErrorCode)field);
+			netCallback((ErrorCode)iResult);
 		}
 		ClearData();
 	}
