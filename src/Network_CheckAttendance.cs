@@ -18,36 +18,36 @@ internal class Network_CheckAttendance : NetWork_Base
 
 	public override void Recv(string Packet)
 	{
-		JSONObject jSONObject = JSONObject.Create(Packet);
-		int field = 0;
-		jSONObject.GetField(ref field, packet_string.result);
-		if (field != 0)
+		JSONObject jsonPacket = JSONObject.Create(Packet);
+		int iResult = 0;
+		jsonPacket.GetField(ref iResult, packet_string.result);
+		if (iResult != 0)
 		{
-			ErrorResult((ErrorCode)field);
+			ErrorResult((ErrorCode)iResult);
 			return;
 		}
-		int field2 = 0;
-		int field3 = 0;
-		jSONObject.GetField(ref field2, packet_string.is_success);
-		jSONObject.GetField(ref Singleton<AccountInfo>.instance.attendance.attendanceToday, packet_string.attendance_count);
-		string field4 = string.Empty;
-		jSONObject.GetField(ref field4, packet_string.last_attendance_time);
+		int iIsSuccess = 0;
+		int iReward = 0;
+		jsonPacket.GetField(ref iIsSuccess, packet_string.is_success);
+		jsonPacket.GetField(ref Singleton<AccountInfo>.instance.attendance.attendanceToday, packet_string.attendance_count);
+		string strLastTime = string.Empty;
+		jsonPacket.GetField(ref strLastTime, packet_string.last_attendance_time);
 		// An unreadable time becomes DateTime.MaxValue, unlike the cup timetable, which falls back
 		// to MinValue.
-		if (!DateTime.TryParse(field4, out Singleton<AccountInfo>.instance.attendance.prevAttendanceDate))
+		if (!DateTime.TryParse(strLastTime, out Singleton<AccountInfo>.instance.attendance.prevAttendanceDate))
 		{
 			Singleton<AccountInfo>.instance.attendance.prevAttendanceDate = DateTime.MaxValue;
 		}
-		jSONObject.GetField(ref field3, packet_string.reward);
+		jsonPacket.GetField(ref iReward, packet_string.reward);
 		// isAttended is only ever set to true here. A failed check-in leaves the earlier value in
 		// place.
-		if (field2 == 1)
+		if (iIsSuccess == 1)
 		{
 			Singleton<AccountInfo>.instance.attendance.isAttended = true;
 		}
 		if (netCallback != null)
 		{
-			netCallback((ErrorCode)field);
+			netCallback((ErrorCode)iResult);
 		}
 		ClearData();
 	}

@@ -17,28 +17,28 @@ public class Network_DestinyBetting : NetWork_Base
 
 	public override void Recv(string Packet)
 	{
-		JSONObject jSONObject = JSONObject.Create(Packet);
-		int field = 0;
-		jSONObject.GetField(ref field, packet_string.result);
-		if (field != 0)
+		JSONObject jsonPacket = JSONObject.Create(Packet);
+		int iResult = 0;
+		jsonPacket.GetField(ref iResult, packet_string.result);
+		if (iResult != 0)
 		{
-			ErrorResult((ErrorCode)field);
+			ErrorResult((ErrorCode)iResult);
 			return;
 		}
-		int field2 = 0;
-		int field3 = 0;
-		jSONObject.GetField(ref field2, packet_string.position);
-		jSONObject.GetField(ref field3, packet_string.betting_rate);
+		int iPosition = 0;
+		int iBettingRate = 0;
+		jsonPacket.GetField(ref iPosition, packet_string.position);
+		jsonPacket.GetField(ref iBettingRate, packet_string.betting_rate);
 		// The position is narrowed to short. The true argument and the betting rate are passed
 		// through unchanged.
-		SingletonTemplate<DestinyDiceCtrl>.Instance.RefreshBlockInfo((short)field2, true, field3);
-		RecvNetData.ReadCrystalInfo(jSONObject);
+		SingletonTemplate<DestinyDiceCtrl>.Instance.RefreshBlockInfo((short)iPosition, true, iBettingRate);
+		RecvNetData.ReadCrystalInfo(jsonPacket);
 		// Rewards are added to the account before the popup shows them.
-		Singleton<AccountInfo>.instance.AddRewardables(jSONObject);
+		Singleton<AccountInfo>.instance.AddRewardables(jsonPacket);
 		Singleton<AccountInfo>.instance.ShowPopupRewardable();
 		if (netCallback != null)
 		{
-			netCallback((ErrorCode)field);
+			netCallback((ErrorCode)iResult);
 		}
 		ClearData();
 	}
