@@ -141,8 +141,8 @@ class NetWork_AwakenDGEnd : NetWork_Base
 			JSONObject item = AwakenDG.GetField(packet_string.item_info);
 			AwakenDG.GetField(ref first_type, packet_string.first_item_type);
 			JSONObject first_item = AwakenDG.GetField(packet_string.first_item_info);
-			GetItem = RecvNetData.RecvItem(((ResItem.eType)type), item);
-			FirstClearItem = RecvNetData.RecvItem(((ResItem.eType)first_type), first_item);
+			GetItem = RecvNetData.RecvItem((ResItem.eType)type, item);
+			FirstClearItem = RecvNetData.RecvItem((ResItem.eType)first_type, first_item);
 
 			JSONObject heroinfo = AwakenDG.GetField(packet_string.hero_info);
 			for (int i = 0; i < heroinfo.Count; i++)
@@ -196,7 +196,7 @@ class NetWork_AwakenDGEnd : NetWork_Base
 			clearInfoJson.GetField(ref Singleton<AccountInfo>.instance.account.constellationEnterCount, packet_string.clear_count);
 			clearInfoJson.GetField(ref Singleton<AccountInfo>.instance.account.constellationResetCount, packet_string.reset_count);
 			string strStartTime = string.Empty;
-			clearInfoJson.GetField(ref (strStartTime), packet_string.start_time);
+			clearInfoJson.GetField(ref strStartTime, packet_string.start_time);
 			if (System.DateTime.TryParse(strStartTime, out _nowTime) == false)
 				_nowTime = System.DateTime.MinValue;
 			System.TimeSpan diffTime = AccountInfo.ServerTime.Subtract(_nowTime);

@@ -45,7 +45,7 @@ class NetWork_AwakenDGList : NetWork_Base
 			int iConstellDiscountValue = 0;
 			info.GetField(ref iConstellDiscountValue, packet_string.buff_value);
 			// The value is a percent, e.g. 15 becomes 0.15.
-			Singleton<ResourceManager>.instance.fConstellResetDiscountValue = (float)(iConstellDiscountValue * 0.01f);
+			Singleton<ResourceManager>.instance.fConstellResetDiscountValue = iConstellDiscountValue * 0.01f;
 			for (int i = 0; i < info.Count; i++)
 			{
 				int jsonResetCount = 0;
@@ -83,7 +83,7 @@ class NetWork_AwakenDGList : NetWork_Base
 			clearInfoJson.GetField(ref Singleton<AccountInfo>.instance.account.constellationEnterCount, packet_string.clear_count);
 			clearInfoJson.GetField(ref Singleton<AccountInfo>.instance.account.constellationResetCount, packet_string.reset_count);
 			string strStartTime = string.Empty;
-			clearInfoJson.GetField(ref (strStartTime), packet_string.start_time);
+			clearInfoJson.GetField(ref strStartTime, packet_string.start_time);
 			if (System.DateTime.TryParse(strStartTime, out _nowTime) == false)
 				_nowTime = System.DateTime.MinValue;
 			System.TimeSpan diffTime = AccountInfo.ServerTime.Subtract(_nowTime);

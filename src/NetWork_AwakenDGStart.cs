@@ -68,7 +68,7 @@ class NetWork_AwakenDGStart : NetWork_Base
 			clearInfoJson.GetField(ref Singleton<AccountInfo>.instance.account.constellationEnterCount, packet_string.clear_count);
 			clearInfoJson.GetField(ref Singleton<AccountInfo>.instance.account.constellationResetCount, packet_string.reset_count);
 			string strStartTime = string.Empty;
-			clearInfoJson.GetField(ref (strStartTime), packet_string.start_time);
+			clearInfoJson.GetField(ref strStartTime, packet_string.start_time);
 			if (System.DateTime.TryParse(strStartTime, out _nowTime) == false)
 				_nowTime = System.DateTime.MinValue;
 			System.TimeSpan diffTime = AccountInfo.ServerTime.Subtract(_nowTime);
