@@ -28,9 +28,9 @@ class NetWork_Reset_Awaken_Dungeon_Clear_Count : NetWork_Base
         int result = 0;
         jsonObj.GetField(ref result, packet_string.result);
 
-        // Only -2 exits before the clear info is read; every other failure code still updates the
-        // entry and reset counts below before reporting the error.
-        if (result == -2)
+        // Only ERROR_DB_QUERY exits before the clear info is read; every other failure code still
+        // updates the entry and reset counts below before reporting the error.
+        if (result == (int)ErrorCode.ERROR_DB_QUERY)
         {
             ErrorResult((ErrorCode)result);
             return;
