@@ -19,7 +19,7 @@ namespace GameServer
 			target_user_seq = "120", target_user_db_index = "121", text = "215", type = "250", arena_rank = "321",
 			rank = "235", send_nickname = "349", number = "374", lang_type = "448";
 
-		/// <summary>The same values as the client's tables Resources/Megaphone.json and Resources/FriendInfo.json.</summary>
+		/// <summary>The megaphone's level and crystal and the friend limit are the values of the client's Resources/Megaphone.json and Resources/FriendInfo.json.</summary>
 		const int MaxChannel = 100, MegaphoneLevel = 5, MegaphoneCrystal = 10, MaxFriendMember = 30, MaxChatLength = 100;
 
 		class ChatState { public int iChannel; public int iPaidShouts; }
