@@ -139,15 +139,15 @@ class NetWork_AwakenDGList : NetWork_Base
 				// e.g. cleared, cleared, open leaves the mark on the second only.
 				for (int i = 0; i < item.Value.Count; i++)
 				{
-					var beforeInfo = item.Value[i];
+					var nowInfo = item.Value[i];
 
 					if (i > 0)
 					{
-						var nowInfo = item.Value[i - 1];
+						var beforeInfo = item.Value[i - 1];
 
-						if (beforeInfo.IsLastClearMark == true && nowInfo.IsLastClearMark == true)
+						if (nowInfo.IsLastClearMark == true && beforeInfo.IsLastClearMark == true)
 						{
-							nowInfo.IsLastClearMark = false;
+							beforeInfo.IsLastClearMark = false;
 						}
 					}
 				}
