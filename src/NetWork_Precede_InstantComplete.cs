@@ -54,10 +54,10 @@ public class NetWork_Precede_InstantComplete : NetWork_Base
         else if (mode_type == 2)
             cartoon_info = jsonPacket.GetField(packet_string.heromode);
 
-        int iGold = 0, iKey = 0, isCrystal = 0, iPreceed = 0;
+        int iGold = 0, iKey = 0, iCrystal = 0, iPreceed = 0;
         cartoon_info.GetField(ref iKey, packet_string.addkey);
         cartoon_info.GetField(ref iGold, packet_string.addgold);
-        cartoon_info.GetField(ref isCrystal, packet_string.addcrystal);
+        cartoon_info.GetField(ref iCrystal, packet_string.addcrystal);
 
         int iPrecedeType = 0;
         cartoon_info.GetField(ref iPrecedeType, packet_string.precede_item_type);
@@ -68,7 +68,7 @@ public class NetWork_Precede_InstantComplete : NetWork_Base
             iPreceed = preceedItemInfo.iSub_Value;
         }
 
-        NetDataManager.AutoResultData.AddGoodsData(iGold, iKey, isCrystal, 0, 0, iPreceed);
+        NetDataManager.AutoResultData.AddGoodsData(iGold, iKey, iCrystal, 0, 0, iPreceed);
 
 
         bool bBigBossAppear = false;
