@@ -4,7 +4,7 @@ using System.Text.Json.Nodes;
 
 namespace GameServer
 {
-	static class ChatArea
+	static class ChatHandlers
 	{
 		const int TCP_PROTOCOL_CHAT_ENTER_CHANNEL = 1004, TCP_PROTOCOL_CHAT_NORMAL = 1005, TCP_PROTOCOL_CHAT_GUILD = 1006,
 			TCP_PROTOCOL_CHAT_WHISPER = 1007, TCP_PROTOCOL_CHAT_WORLD = 1008, TCP_PROTOCOL_CHAT_SYSTEM = 1009;
@@ -19,7 +19,7 @@ namespace GameServer
 			target_user_seq = "120", target_user_db_index = "121", text = "215", type = "250", arena_rank = "321",
 			rank = "235", send_nickname = "349", number = "374", lang_type = "448";
 
-		/// <summary>The same values as the client's tables Resources/Megaphone.json and Resources/FriendInfo.json.</summary>
+		/// <summary>The megaphone's level and crystal and the friend limit are the values of the client's Resources/Megaphone.json and Resources/FriendInfo.json.</summary>
 		const int MaxChannel = 100, MegaphoneLevel = 5, MegaphoneCrystal = 10, MaxFriendMember = 30, MaxChatLength = 100;
 
 		class ChatState { public int iChannel; public int iPaidShouts; }
