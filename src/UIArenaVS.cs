@@ -21,7 +21,7 @@ public class UIArenaVS : MonoBehaviour
 			if (s_Instance == null)
 			{
 				s_Instance = Instantiate(Resources.Load<UIArenaVS>("UIArenaVS"));
-				s_Instance.transform.SetParent(GameObject.FindGameObjectWithTag(Engine.UIRootTag).transform, false);
+				s_Instance.transform.SetParent(GameObject.FindGameObjectWithTag(Singleton_StringKeys.UICamera).transform, false);
 				s_Instance.gameObject.SetActive(false);
 			}
 			return s_Instance;

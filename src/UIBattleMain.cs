@@ -8,7 +8,7 @@ public class UIBattleMain : MonoBehaviour
 {
 	public void Init()
 	{
-		transform.SetParent(GameObject.FindGameObjectWithTag(Engine.UIRootTag).transform, false);
+		transform.SetParent(GameObject.FindGameObjectWithTag(Singleton_StringKeys.UICamera).transform, false);
 		InitModes();
 	}
 

@@ -29,7 +29,7 @@ public class UIBattleMain_Arena : MonoBehaviour
 	public void Init()
 	{
 		s_Current = this;
-		transform.SetParent(GameObject.FindGameObjectWithTag(Engine.UIRootTag).transform, false);
+		transform.SetParent(GameObject.FindGameObjectWithTag(Singleton_StringKeys.UICamera).transform, false);
 		ResultWindow.SetActive(false);
 		btnLockScreen.SetActive(false);
 		btnResultOk.onClick.Add(new EventDelegate(() => GameController.gc.ReturnLobby()));
