@@ -19,7 +19,7 @@ public class FitResolutionScrollView : MonoBehaviour
 		// Runs once; later calls are ignored so Start and a manual call don't both apply.
 		if(bExecuted) return;
 
-		Vector2 realSize = new Vector2((float)Utility.Screen.currentwidth, (float)Utility.Screen.currentHeight);
+		Vector2 realSize = new Vector2(Utility.Screen.currentwidth, Utility.Screen.currentHeight);
 		// Width is scaled by the same ratio as height, e.g. a 2160x1080 screen with manualHeight
 		// 720 gives 1440x720.
 		var fRatio = Utility.Screen.manualHeight/realSize.y;

@@ -53,7 +53,7 @@ public class UIGuildWar_StarShare : MonoBehaviour
             }
 
             GuildSliders[i].gameObject.SetActive(true);
-            GuildSliders[i].SetSliderValue((float)listTmp[i].has_star / (float)TotalPoint);
+            GuildSliders[i].SetSliderValue((float)listTmp[i].has_star / TotalPoint);
             GuildNames[i].text = listTmp[i].name;
             int team_idx = listTmp[i].team_index;
             // team_index must be 0..2 to pick one of the three dot sprites.
