@@ -3,7 +3,6 @@
 namespace NetMessage { internal static class Namespace { } }
 namespace ClientNet { internal static class Namespace { } }
 namespace ZenviFen { internal static class Namespace { } }
-namespace Chart { internal static class Namespace { } }
 namespace AssetBundles { internal static class Namespace { } }
 namespace JsonFx.Json { internal static class Namespace { } }
 namespace CodeStage.AntiCheat.ObscuredTypes { internal static class Namespace { } }
