@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Application, SystemInfo, Screen, Handheld, Random and TouchScreenKeyboard.
+// Stand-in for UnityEngine.Application, SystemInfo, SleepTimeout, Screen, Random and TouchScreenKeyboard.
 using System;
 using System.IO;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Vungle ads SDK: no ads are shown; the last request is kept.
+// Stand-in for the Vungle ads SDK: no ads are shown; plays are counted and the pause state is kept.
 public static class Vungle
 {
 	public static bool bPaused;
