@@ -45,8 +45,7 @@ public static class Scenes
 		{
 			if (string.IsNullOrEmpty(rm.SceneName))
 				continue;
-			ResMap map = rm;
-			Engine.RegisterScene(map.SceneName, () => BuildBattle(map));
+			Engine.RegisterScene(rm.SceneName, () => BuildBattle(rm));
 		}
 	}
 
