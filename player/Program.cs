@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// The start: Unity's part and no more. Fills the scene registry, loads the Title scene, runs frames in
 /// real time and reads the player's input from standard input, one command a line:
-/// click NAME, type NAME TEXT, key Escape, show, wait SECONDS, quit.
+/// click NAME, type NAME TEXT, key Escape, show, pause, resume, wait SECONDS, quit.
 /// </summary>
 public static class Program
 {

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input: reads what a test or the player feeds through PressKey/ClickMouse/SetMouse/SetTouches/SetAxis.
+// Stand-in for UnityEngine.Input: reads what a test or the player feeds through PressKey/HoldKey/ReleaseKey/ClickMouse/SetMouse/SetTouches/SetAxis.
 using System.Collections.Generic;
 
 namespace UnityEngine
