@@ -92,11 +92,11 @@ public class UIGuildWar_Board : MonoBehaviour
         ListAttackLog = InListAttackLog;
         ListDefenceLog = InListDefenceLog;
 
-        // Forcing tab 0 fills the rival list before the attack and defence tabs are switched on
-        // again.
-        Tabs.ForceClickTab(0);
-        Tabs.SetActiveTab(2, true);
-        Tabs.SetActiveTab(3, true);
+        // Forcing the total tab fills the rival list before the attack and defence tabs are
+        // switched on again.
+        Tabs.ForceClickTab((int)eTabState.Total);
+        Tabs.SetActiveTab((int)eTabState.Attack, true);
+        Tabs.SetActiveTab((int)eTabState.Defence, true);
 
         ResetFold();
 
@@ -128,9 +128,9 @@ public class UIGuildWar_Board : MonoBehaviour
         ListGuilds = InListGuilds;
         ListMembers = InListMembers;
 
-        Tabs.ForceClickTab(0);
-        Tabs.SetActiveTab(2, false);
-        Tabs.SetActiveTab(3, false);
+        Tabs.ForceClickTab((int)eTabState.Total);
+        Tabs.SetActiveTab((int)eTabState.Attack, false);
+        Tabs.SetActiveTab((int)eTabState.Defence, false);
 
         ResetFold();
 
