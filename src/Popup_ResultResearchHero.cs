@@ -35,7 +35,7 @@ public class Popup_ResultResearchHero : SingletonUiInterface
 				s_Instance = FindObjectOfType(typeof(Popup_ResultResearchHero)) as Popup_ResultResearchHero;
 			}
 
-			// If still not found, try to load default settings values if they exist
+			// If still not found, instantiate the popup from the laboratory UI asset bundle
 			if (s_Instance == null)
 			{
 				GameObject resourceGameObj = GameObject.Instantiate(ResourceManager.LoadData<GameObject>(AssetBundleNames.UILaboratory, typeof(Popup_ResultResearchHero).Name, ResourceManager.StringKeys.ext));

@@ -431,8 +431,8 @@ protected Bounds mExpandBounds;
 				SpGoldExp.cachedGameObject.SetActive(false);
 		}
 
-		// When there is story text the body moves up to make room for the label. When there is
-		// none it sits 101 units lower.
+		// With story text the body sits at y 1.8 and the label shows. With none the body moves up
+		// to y 101 and the label is hidden.
 		if (!string.IsNullOrEmpty(strStoryTx))
 		{
 			goBody.transform.localPosition = vStoryTextPos;
