@@ -400,26 +400,26 @@ public class MissionInfo
         }
         for (int i = 0; i < field.Count; i++)
         {
-            JSONObject jSONObject = field[i];
-            int num = 0;
-            jSONObject.GetField(ref num, packet_string.mission_index, null);
-            if (num > 0)
+            JSONObject result = field[i];
+            int iMissionIndex = 0;
+            result.GetField(ref iMissionIndex, packet_string.mission_index, null);
+            if (iMissionIndex > 0)
             {
-                int num2 = 0;
-                jSONObject.GetField(ref num2, packet_string.mission_progress, null);
-                ResMission mission = Singleton<ResourceManager>.instance.GetMission(num);
-                if (mission != null)
+                int iProgress = 0;
+                result.GetField(ref iProgress, packet_string.mission_progress, null);
+                ResMission resMission = Singleton<ResourceManager>.instance.GetMission(iMissionIndex);
+                if (resMission != null)
                 {
-                    MissionInfo.MissionGroup missionGroup = this.GetMissionGroup(mission.group_index);
+                    MissionInfo.MissionGroup missionGroup = this.GetMissionGroup(resMission.group_index);
                     if (missionGroup != null)
                     {
-                        MissionInfo.Mission mission2 = missionGroup.GetMission(mission.mission_index);
-                        if (mission2 != null)
+                        MissionInfo.Mission mission = missionGroup.GetMission(resMission.mission_index);
+                        if (mission != null)
                         {
-                            if (num2 == mission.mission_value)
+                            if (iProgress == resMission.mission_value)
                             {
-                                mission2.progress = num2;
-                                this._missionNeedToNotify.Add(num);
+                                mission.progress = iProgress;
+                                this._missionNeedToNotify.Add(iMissionIndex);
                             }
                         }
                     }
