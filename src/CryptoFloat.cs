@@ -48,9 +48,9 @@ public class CryptoFloat
 	
     public virtual float value
     {
-        get { return Utility.SSSGGG.GGGF(ref rand,ref key,ref key1,ref key3,ref key5,ref encryptedValue,ref realValue, Tag); }
+        get { return Utility.ScrambledValue.GetFloat(ref rand,ref key,ref key1,ref key3,ref key5,ref encryptedValue,ref realValue, Tag); }
 
-        set { Utility.SSSGGG.SSSF(ref rand, ref key, ref key1, ref key3, ref key5, ref encryptedValue, ref realValue, ref value); }
+        set { Utility.ScrambledValue.SetFloat(ref rand, ref key, ref key1, ref key3, ref key5, ref encryptedValue, ref realValue, ref value); }
     }
 	
 	

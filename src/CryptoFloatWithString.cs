@@ -16,9 +16,9 @@ public class CryptoBigFloatWithString :  CryptoFloat
 	
 	public override float value
 	{
-		get {return Utility.SSSGGG.GGGBF(ref rand,ref key,ref key1,ref key3,ref key5,ref encryptedValue,ref realString,ref realDecimal, Tag);}
+		get {return Utility.ScrambledValue.GetBigFloat(ref rand,ref key,ref key1,ref key3,ref key5,ref encryptedValue,ref realString,ref realDecimal, Tag);}
 
-        set { Utility.SSSGGG.SSSBF(ref rand, ref key, ref key1, ref key3, ref key5, ref encryptedValue, ref realString,ref realDecimal, Tag, ref value); }
+        set { Utility.ScrambledValue.SetBigFloat(ref rand, ref key, ref key1, ref key3, ref key5, ref encryptedValue, ref realString,ref realDecimal, Tag, ref value); }
     }
 }
 
@@ -46,9 +46,9 @@ public class CryptoBigDoubleWithString : CryptoFloat
 
     public double value
     {
-        get { return Utility.SSSGGG.GGGBF2(ref rand, ref key, ref key1, ref key3, ref key5, ref encryptedValue2, ref realString, ref realDecimal, Tag); }
+        get { return Utility.ScrambledValue.GetBigDouble(ref rand, ref key, ref key1, ref key3, ref key5, ref encryptedValue2, ref realString, ref realDecimal, Tag); }
 
-        set { Utility.SSSGGG.SSSBF2(ref rand, ref key, ref key1, ref key3, ref key5, ref encryptedValue2, ref realString, ref realDecimal, Tag, ref value); }
+        set { Utility.ScrambledValue.SetBigDouble(ref rand, ref key, ref key1, ref key3, ref key5, ref encryptedValue2, ref realString, ref realDecimal, Tag, ref value); }
     }
 }
 
@@ -64,9 +64,9 @@ public class CryptoFloatWithString :  CryptoFloat
 	
 	public override float value
 	{
-		get {return Utility.SSSGGG.GGGFS( ref rand,ref key,ref key1,ref key3,ref key5,ref encryptedValue,ref realString, Tag);}
+		get {return Utility.ScrambledValue.GetFloatString( ref rand,ref key,ref key1,ref key3,ref key5,ref encryptedValue,ref realString, Tag);}
 
-        set { Utility.SSSGGG.SSSFS(ref rand, ref key, ref key1, ref key3, ref key5, ref encryptedValue, ref realString, Tag, ref value); }
+        set { Utility.ScrambledValue.SetFloatString(ref rand, ref key, ref key1, ref key3, ref key5, ref encryptedValue, ref realString, Tag, ref value); }
 	}
 	
 	

@@ -7,7 +7,7 @@ namespace Utility
 	/// scrambled bits (the sign bit of the scrambled int goes to key5, so a set value is always positive);
 	/// each Get restores the value from them and refreshes the plain copies that ReassignValue writes back.
 	/// </summary>
-	public static class SSSGGG
+	public static class ScrambledValue
 	{
 		const int KEY_MIN = 125368;
 		const int KEY_MAX = 988152;
@@ -33,42 +33,42 @@ namespace Utility
 			return (int)((x >> key1) | (x << (32 - key1))) ^ key ^ key3;
 		}
 
-		public static void SSSF(ref Random rand, ref int key, ref int key1, ref int key3, ref int key5, ref int encryptedValue, ref float realValue, ref float value)
+		public static void SetFloat(ref Random rand, ref int key, ref int key1, ref int key3, ref int key5, ref int encryptedValue, ref float realValue, ref float value)
 		{
 			Scramble(ref rand, ref key, ref key1, ref key3, ref key5, ref encryptedValue, BitConverter.SingleToInt32Bits(value));
 		}
 
-		public static float GGGF(ref Random rand, ref int key, ref int key1, ref int key3, ref int key5, ref int encryptedValue, ref float realValue, string Tag)
+		public static float GetFloat(ref Random rand, ref int key, ref int key1, ref int key3, ref int key5, ref int encryptedValue, ref float realValue, string Tag)
 		{
 			realValue = BitConverter.Int32BitsToSingle(Restore(key, key1, key3, key5, encryptedValue));
 			return realValue;
 		}
 
-		public static void SSSFS(ref Random rand, ref int key, ref int key1, ref int key3, ref int key5, ref int encryptedValue, ref string realString, string Tag, ref float value)
+		public static void SetFloatString(ref Random rand, ref int key, ref int key1, ref int key3, ref int key5, ref int encryptedValue, ref string realString, string Tag, ref float value)
 		{
 			Scramble(ref rand, ref key, ref key1, ref key3, ref key5, ref encryptedValue, BitConverter.SingleToInt32Bits(value));
 		}
 
-		public static float GGGFS(ref Random rand, ref int key, ref int key1, ref int key3, ref int key5, ref int encryptedValue, ref string realString, string Tag)
+		public static float GetFloatString(ref Random rand, ref int key, ref int key1, ref int key3, ref int key5, ref int encryptedValue, ref string realString, string Tag)
 		{
 			float value = BitConverter.Int32BitsToSingle(Restore(key, key1, key3, key5, encryptedValue));
 			realString = value.ToString();
 			return value;
 		}
 
-		public static void SSSBF(ref Random rand, ref int key, ref int key1, ref int key3, ref int key5, ref int encryptedValue, ref string realString, ref string realDecimal, string Tag, ref float value)
+		public static void SetBigFloat(ref Random rand, ref int key, ref int key1, ref int key3, ref int key5, ref int encryptedValue, ref string realString, ref string realDecimal, string Tag, ref float value)
 		{
 			Scramble(ref rand, ref key, ref key1, ref key3, ref key5, ref encryptedValue, BitConverter.SingleToInt32Bits(value));
 		}
 
-		public static float GGGBF(ref Random rand, ref int key, ref int key1, ref int key3, ref int key5, ref int encryptedValue, ref string realString, ref string realDecimal, string Tag)
+		public static float GetBigFloat(ref Random rand, ref int key, ref int key1, ref int key3, ref int key5, ref int encryptedValue, ref string realString, ref string realDecimal, string Tag)
 		{
 			float value = BitConverter.Int32BitsToSingle(Restore(key, key1, key3, key5, encryptedValue));
 			SplitDecimal(value, ref realString, ref realDecimal);
 			return value;
 		}
 
-		public static void SSSBF2(ref Random rand, ref int key, ref int key1, ref int key3, ref int key5, ref long encryptedValue2, ref string realString, ref string realDecimal, string Tag, ref double value)
+		public static void SetBigDouble(ref Random rand, ref int key, ref int key1, ref int key3, ref int key5, ref long encryptedValue2, ref string realString, ref string realDecimal, string Tag, ref double value)
 		{
 			key = rand.Next(KEY_MIN, KEY_MAX);
 			key1 = rand.Next(1, 63);
@@ -76,7 +76,7 @@ namespace Utility
 			encryptedValue2 = (long)((x << key1) | (x >> (64 - key1)));
 		}
 
-		public static double GGGBF2(ref Random rand, ref int key, ref int key1, ref int key3, ref int key5, ref long encryptedValue2, ref string realString, ref string realDecimal, string Tag)
+		public static double GetBigDouble(ref Random rand, ref int key, ref int key1, ref int key3, ref int key5, ref long encryptedValue2, ref string realString, ref string realDecimal, string Tag)
 		{
 			if (key1 == 0)
 				return 0;
