@@ -201,7 +201,7 @@ public partial class AlarmManager : MonoBehaviour
     {
         if (Singleton<AccountInfo>.instance.account.GameKey >= Singleton<AccountInfo>.instance.account.GameKeyMax) return;
 
-        int iLackKeyCnt = (int)Singleton<AccountInfo>.instance.account.GameKeyMax - Singleton<AccountInfo>.instance.account.GameKey;
+        int iLackKeyCnt = Singleton<AccountInfo>.instance.account.GameKeyMax - Singleton<AccountInfo>.instance.account.GameKey;
         // Seconds per key are the charge minutes times 60 plus the key-cooldown buff value; for
         // example, 5 minutes with a -30 buff gives 270 s each.
         int iKeyChargeSecond = Singleton<AccountInfo>.instance.KeyChargeTime * 60 + (int)Singleton<AccountInfo>.instance.AccountEnchant.GetValue(ResGlobalBuff.eClass.Keycool_Down);

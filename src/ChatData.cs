@@ -484,9 +484,7 @@ public static class ChatData
 
 		sb.Length = 0;
 		sb.Append(Localization.Get(LocKeys.Chat_Notice));
-		// The casts to object make both values format arguments, {0} for the guild name and {1}
-		// for the kill count.
-		sb.AppendFormat(Localization.Get(LocKeys.Chat_GuildRaidKill), (object)guildname, (object)kill_count);
+		sb.AppendFormat(Localization.Get(LocKeys.Chat_GuildRaidKill), guildname, kill_count);
 		sb.Append(Utility.Game.endColor);
 		ChatColliderData[] cs = new ChatColliderData[1];
 		cs[0] = GetColliderDatas(ChatColliderData.eType.GUILD);

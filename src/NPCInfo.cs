@@ -9,7 +9,7 @@ public class NPCInfo : HeroInfo
     {
         set
         {
-            this.cryptLevel.value = (float)value;
+            this.cryptLevel.value = value;
         }
     }
 
