@@ -41,7 +41,7 @@ namespace Utility
 		static readonly string[] str_params = new string[] { "X1", "X2", "X3", "X4", "X5", "X6", "X7", "X8", "X9" };
 
 		public static void Eval_Test ( string input, float f ) {
-			double result = Evaluate ( input, f );
+			Evaluate ( input, f );
 		}
 
 		public static double Evaluate ( string expr, float f ) {
