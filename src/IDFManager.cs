@@ -1,6 +1,6 @@
 /// <summary>
-/// Holds the damage hook. The shipped game builds it from downloaded bytes (VersionChecker.df); with no URL
-/// set, the project's own LocalDF is used.
+/// Holds the damage hook: the bytes that loading downloads from VersionChecker.df are kept in bytes, and
+/// iDF is the project's own LocalDF whether or not any were downloaded.
 /// </summary>
 public class IDFManager : Singleton<IDFManager>
 {
