@@ -26,11 +26,11 @@ public class CryptoFloat
 	public CryptoFloat(string InTag, float InVal = 0)
 	{
 		Tag = InTag;
-		// Keys are random in [125368, 988152), so each instance scrambles the same value
+		// Keys are random in [KEY_MIN, KEY_MAX), so each instance scrambles the same value
 		// differently.
-		key2 = rand.Next(125368, 988152);
-		key3 = rand.Next(125368, 988152);
-		key4=  rand.Next(125368, 988152);
+		key2 = rand.Next(Utility.ScrambledValue.KEY_MIN, Utility.ScrambledValue.KEY_MAX);
+		key3 = rand.Next(Utility.ScrambledValue.KEY_MIN, Utility.ScrambledValue.KEY_MAX);
+		key4=  rand.Next(Utility.ScrambledValue.KEY_MIN, Utility.ScrambledValue.KEY_MAX);
         value = InVal;
     }
 	

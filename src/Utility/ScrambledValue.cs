@@ -9,8 +9,8 @@ namespace Utility
 	/// </summary>
 	public static class ScrambledValue
 	{
-		const int KEY_MIN = 125368;
-		const int KEY_MAX = 988152;
+		public const int KEY_MIN = 125368;
+		public const int KEY_MAX = 988152;
 
 		static void Scramble(ref Random rand, ref int key, ref int key1, ref int key3, ref int key5, ref int encryptedValue, int bits)
 		{
