@@ -20,7 +20,7 @@ public class MultiKillMessage : MonoBehaviour
 			if (s_Instance == null)
 			{
 				s_Instance = Instantiate(Resources.Load<MultiKillMessage>("MultiKillMessage"));
-				s_Instance.transform.SetParent(GameObject.FindGameObjectWithTag(Engine.UIRootTag).transform, false);
+				s_Instance.transform.SetParent(GameObject.FindGameObjectWithTag(Singleton_StringKeys.UICamera).transform, false);
 			}
 			return s_Instance;
 		}
