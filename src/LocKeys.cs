@@ -124,11 +124,6 @@ public class LocKeys
     /// </summary>
     public static readonly string ContinentIndex = "ContinentIndex";
     public static readonly string ContinentName = "ContinentName";
-    /// <summary>
-    /// This value ends in an underscore while the field name does not, so it reads as a prefix
-    /// rather than a complete key. Callers presumably append a suffix to form the real key, so
-    /// changing this text changes every key built from it.
-    /// </summary>
     public static readonly string StarName = "Star_";
 
     /// <summary>
@@ -139,10 +134,6 @@ public class LocKeys
 
     public static readonly string SpaceDungeon = "SpaceDungeon";
     public static readonly string RemainSpaceDungeon = "RemainSpaceDungeon";
-    /// <summary>
-    /// A prefix ending in an underscore. The shown code does not define the suffix; whatever
-    /// callers append has to line up with the table entries.
-    /// </summary>
     public static readonly string DayOfWeek = "DayOfWeek_";
 
     /// <summary>
@@ -164,10 +155,6 @@ public class LocKeys
 
     public static readonly string SlotExpandCount = "SlotExpandCount";
 
-    /// <summary>
-    /// The Colon in the name suggests the translated text carries its own punctuation, so callers
-    /// should not add another colon.
-    /// </summary>
     public static readonly string TotalColon = "TotalColon";
 
     /// <summary>
@@ -206,10 +193,6 @@ public class LocKeys
     public static readonly string BattleLogDied = "BattleLogDied";
     public static readonly string Enter = "Enter";
     public static readonly string NotEnter = "NotEnter";
-    /// <summary>
-    /// The name suggests a number is inserted into the translated text, so the translation
-    /// presumably needs a placeholder for it.
-    /// </summary>
     public static readonly string NumSlot = "NumSlot";
 
     public static readonly string ProductListRefresh = "ProductListRefresh";
@@ -247,10 +230,6 @@ public class LocKeys
     public static readonly string SpellCombine = "SpellCombine";
     public static readonly string SpellGrant = "SpellGrant";
 
-    /// <summary>
-    /// Three spell drop messages, with Last kept apart from the numbered ones. The shown code does
-    /// not say when each is picked.
-    /// </summary>
     public static readonly string SpellDropMsg = "SpellDropMsg";
     public static readonly string SpellDropMsg2 = "SpellDropMsg2";
     public static readonly string SpellDropMsgLast = "SpellDropMsgLast";
@@ -290,10 +269,6 @@ public class LocKeys
     public static readonly string LOC_SlotClose = "SlotClose";
     public static readonly string LOC_DoEnchant = "DoEnchant";
     public static readonly string LOC_DoEvolution = "DoEvolution";
-    /// <summary>
-    /// The name says Random while the existing note describes enchanting. Only the key value
-    /// matters for lookup.
-    /// </summary>
     public static readonly string LOC_DoRandomEvolution = "DoRandomEvolution";  // 기적의 조각 인챈트하기
     public static readonly string LOC_EnchantMaterial = "EnchantMaterial";
     public static readonly string LOC_EvolutionMaterial = "EvolutionMaterial";
@@ -311,10 +286,6 @@ public class LocKeys
     public static readonly string Stone = "Stone";
 
     #region 길드 건축물 레벨업 - 길드 상점, 훈련소, 문장 똑같이 출력
-    /// <summary>
-    /// One set of three grade labels serves several guild buildings, per the region title, so
-    /// changing the wording here changes it in all of them.
-    /// </summary>
     public static readonly string GradeLow = "GradeLow";
     public static readonly string GradeMedium = "GradeMedium";
     public static readonly string GradeHigh = "GradeHigh";
@@ -332,10 +303,6 @@ public class LocKeys
     #region 길드
     public static readonly string GuildRaidRank = "GuildRaidRank";
     public static readonly string GuildHeartRank = "GuildHeartRank";      
-    /// <summary>
-    /// The existing note speaks of weekly contribution while the name says raid score. Only the key
-    /// value is what gets matched.
-    /// </summary>
     public static readonly string GuildRaidScore = "GuildRaidScore"; // 이번 주 경매장 기여
     public static readonly string StackGuildRaidScore = "StackGuildRaidScore"; // 길드 레이드 스코어 (누적)
     public static readonly string GuildTrophyScore = "GuildTrophyScore";     // 등급 점수
@@ -384,10 +351,6 @@ public class LocKeys
     public static readonly string LOC_SkillTypeLeader = "SkillTypeLeader";  // LeaderSkill
     public static readonly string LOC_SkillTypeNormal = "SkillTypeNormal";  // NormalSkill
     public static readonly string LOC_SkillPoint = "SkillPoint";    // 스킬포인트
-    /// <summary>
-    /// The existing note suggests the translated text describes a per-point amount. Any number is
-    /// presumably supplied by the caller.
-    /// </summary>
     public static readonly string SkillMaster = "SkillMaster";  // * 숙련도 1당 계산
     #endregion
 
@@ -529,10 +492,6 @@ public class LocKeys
     public static readonly string Msg_AutoJoin = "Msg_AutoJoin";
     public static readonly string Msg_GuildJoinOK = "Msg_GuildJoinOK";
     public static readonly string Msg_GuildJoinConfirm = "Msg_GuildJoinConfirm";
-    /// <summary>
-    /// Two capacity messages. Per the notes, one covers the member count and the other the capped
-    /// count below it.
-    /// </summary>
     public static readonly string Msg_GuildMemberGrade = "Msg_GuildMemberGrade";   // 인원 정원
     public static readonly string Msg_GuildMemberGrade2 = "Msg_GuildMemberGrade2"; // 이하 정원
     public static readonly string Msg_LowGuildGrade = "Msg_LowGuildGrade";		//길드 레벨이 낮음
@@ -556,10 +515,6 @@ public class LocKeys
 
     public static readonly string Msg_LowSkillPoint = "Msg_LowSkillPoint";
 
-    /// <summary>
-    /// Two keys share the same existing note. They are still different keys, so each needs its own
-    /// table entry.
-    /// </summary>
     public static readonly string Msg_CantEnterContinent = "Msg_CantEnterContinent"; // 대륙 잠김
     public static readonly string Msg_CantSelectDifficulty = "Msg_CantSelectDifficulty"; // 대륙 잠김
     public static readonly string Msg_CantEnterAccountLevel = "Msg_CantEnterAccountLevel"; // 계정 레벨 미달
@@ -587,9 +542,6 @@ public class LocKeys
     public static readonly string Msg_InvenHeroMax = "Msg_InvenHeroMax";
     public static readonly string Msg_InvenItemMax = "Msg_InvenItemMax";
 
-    /// <summary>
-    /// The note mtype does not say what it refers to, and nothing here defines it.
-    /// </summary>
     public static readonly string Msg_DisabledSkill = "Msg_DisabledSkill";  //mtype
 
     public static readonly string Msg_HeroNotConsume = "Msg_HeroNotConsume";  // 재료로 이용되는 영웅은 존재 하지않습니다.
@@ -713,10 +665,6 @@ public class LocKeys
 
     public static readonly string Msg_NeedDetailPleaseCS = "Msg_NeedDetailPleaseCS"; // 자세한 사항은 고객센터에 문의 주시기 바랍니다.
 
-    /// <summary>
-    /// The existing note shows inline markup codes in the translated text, so translators
-    /// presumably need to keep those codes intact.
-    /// </summary>
     public static readonly string Msg_HeroEvolutionFirstMsg = "Msg_HeroEvolutionFirstMsg";		// “^000000$1 :: 영웅명^00$2 51 이 진화하였습니다&nbsp;
 
     public static readonly string Msg_HeroGetNewSkill = "Msg_HeroGetNewSkill";  //"새로운 스킬이 추가되었습니다."
@@ -820,9 +768,6 @@ public class LocKeys
     public static readonly string GuildRewardMsg03 = "GuildRewardMsg03";
 
     #region 거대한 적 소환
-    /// <summary>
-    /// The existing note lists a usage count of 1, but any count would come from the caller.
-    /// </summary>
     public static readonly string BigBossSummon      = "BigBossSummon";			// 소환
     public static readonly string BigBossSummonMsg01 = "BigBossSummonMsg01";	// 거대한 적을 소환하시겠습니까? - 사용 개수: 1
     public static readonly string BigBossSummonMsg02 = "BigBossSummonMsg02";	// 뽑은 카드 자동 해제
@@ -836,10 +781,6 @@ public class LocKeys
     /// </summary>
     public static readonly string Shop_SubCategoryName = "Shop_SubCategory_{0}_{1}";    // 000:SubCategory_{MainCategoryKey}_{ProductType}
 
-    /// <summary>
-    /// Per the existing note, the translated text takes days, then hours and minutes padded to two
-    /// digits. The _Day variant covers the days-only case.
-    /// </summary>
     public static readonly string Shop_BuyCondition            = "Shop_BuyCondition";			// {0}일 {1:D2}시 {2:D2}분 동안 
     public static readonly string Shop_BuyCondition_Day        = "Shop_BuyCondition_Day";		// {0}일 동안 
     public static readonly string Shop_BuyConditionCooltime    = "Shop_BuyConditionCooltime";	// 쿨타임 
@@ -849,9 +790,6 @@ public class LocKeys
     public static readonly string Shop_FreePrice               = "Shop_FreePrice";				// 무료
     public static readonly string Shop_CantBuyMaxCount         = "Shop_CantBuyMaxCount";		// 보유한도오버
 
-    /// <summary>
-    /// Per the existing note, the translated text includes a placeholder for the crystal amount.
-    /// </summary>
     public static readonly string Shop_PromotionCrystals = "Shop_PromotionCrystals";            // + 프로모션 보상 포함 {0} 
     public static readonly string Shop_PromotionNotice   = "Shop_PromotionNotice";              // 프로모션으로 받아 보실 수 없는 상품입니다
     #endregion
@@ -929,18 +867,10 @@ public class LocKeys
     #endregion
 
     #region chat text
-    /// <summary>
-    /// This sits in the chat region but holds the download prompt. Per the existing note, the
-    /// translated text takes the size in MB as {0}.
-    /// </summary>
     public static readonly string Title_WillDownloadFiles   = "Title_WillDownloadFiles";		// 게임을 시작하려면 총 {0} MB의 리소스 다운로드와 데이터 압축 해제가 필요합니다. 진행 하시겠습니까?
     public static readonly string Chat_Notice				= "Chat_Notice";
     public static readonly string Chat_Guild				= "Chat_Guild";
     public static readonly string Chat_Whisper				= "Chat_Whisper";			// [보낸사람 >> 받는사람 ]	: 내용..
-    /// <summary>
-    /// Per the existing note, the translated text takes three placeholders: sender, target and
-    /// message. Translations must keep all three indices.
-    /// </summary>
     public static readonly string Chat_WhisperTarget		= "Chat_WhisperTarget";		// [{0} >> {1}]		: {2}
     public static readonly string Chat_WhisperFailed		= "Chat_WhisperFailed";
     public static readonly string Chat_My					= "Chat_My";				// [{보내는 사람}]		: 내용..
@@ -961,10 +891,6 @@ public class LocKeys
     public static readonly string Chat_BigBossFind = "Chat_BigBossFind"; // 거대한 적 구조가 발견되었습니다: 장소, 나머지 시간.
     public static readonly string Chat_BigBossStart = "Chat_BigBossStart"; // 거대한 적 출몰이 예보되었습니다
 
-    /// <summary>
-    /// Per the existing note, these chat texts embed colour codes and placeholders, which
-    /// translations presumably have to keep intact.
-    /// </summary>
     public static readonly string Chat_Summon = "Chat_Summon";		// "^FFD700$(영웅명) :: {0}님"이(가) {1}명을 입수했습니다
     public static readonly string Chat_DeathKnight1 = "Chat_DeathKnight1";		// "^FFD700$(영웅명) :: {0}님"이(가) 명령자를 뽑았습니다
     public static readonly string Chat_DeathKnight2 = "Chat_DeathKnight2";		// "^FFD700$(영웅명) :: {0}님"이(가) 진격 검을 뽑았습니다
@@ -998,15 +924,8 @@ public class LocKeys
 
     public static readonly string Channel = "Channel";
 
-    /// <summary>
-    /// Per the existing note, the translated text takes the channel name as {0}.
-    /// </summary>
     public static readonly string Chat_Connecting			= "Chat_Connecting";		// {0} 채널 연결중
 
-    /// <summary>
-    /// The existing note shows {} without an index. An unnumbered placeholder like that is not a
-    /// valid format item in .NET, so the translated text should use indexed ones.
-    /// </summary>
     public static readonly string Chat_RealtimeNotice		= "Chat_RealtimeNotice"; // 새로운 공지사항이 {} 채널에서 날라왔습니다. 로비로 이동합니다.
 
     #endregion
@@ -1086,9 +1005,6 @@ public class LocKeys
     public static readonly string Config_GameVersion    = "Config_GameVersion";
     public static readonly string Game_AccountCode     = "Game_AccountCode";
 
-    /// <summary>
-    /// Per the existing notes, each push message takes the recovered item or target as {0}.
-    /// </summary>
     public static readonly string PushMsg_Key = "PushMsg_Key";                          // {0} 게임 키에 자동 회복이 완료되었습니다.
     public static readonly string PushMsg_BattleStone   = "PushMsg_BattleStone";        // {0} 배틀스톤이 자동 회복이 완료되었습니다.
     public static readonly string PushMsg_Trainer       = "PushMsg_Trainer";            // {0} 조교 영웅이 귀환 하였습니다.
@@ -1131,9 +1047,6 @@ public class LocKeys
 
     public static readonly string ArenaResultSimul                  = "ArenaResultSimul";
     public static readonly string BattleCount                       = "BattleCount";
-    /// <summary>
-    /// The number in the existing note comes from the caller, not from the key.
-    /// </summary>
     public static readonly string InstantCompleteCount              = "InstantCompleteCount"; //소탕 완료 보유중   50
 
 
@@ -1188,10 +1101,6 @@ public class LocKeys
     public static readonly string MyKakaoFriendCount                = "MyKakaoFriendCount";
     public static readonly string MyInviteFriendCount               = "MyInviteFriendCount";
     public static readonly string InviteRewardPer                   = "InviteRewardPer";
-    /// <summary>
-    /// The existing note hints at a count placeholder, so the translated text is presumably
-    /// formatted with a number.
-    /// </summary>
     public static readonly string InviteFriendCount                 = "InviteFriendCount"; // n명(%d명)
     public static readonly string MyInviteGroupCount                = "MyInviteGroupCount"; //그룹 리스트 카운트
     public static readonly string DayPerCount                       = "DayPerCount";//1일 최대 N번 보낼
@@ -1295,10 +1204,6 @@ public class LocKeys
     /// 재료 대상에서 앞 핵 남아있는 경우
     /// </summary>
     public static readonly string HeroCombine_CanDoIt               = "HeroCombine_CanDoIt";
-    /// <summary>
-    /// No existing note here. The name suggests it belongs with the combine event expiry message
-    /// below.
-    /// </summary>
     public static readonly string HeroCombine_EventInfo             = "HeroCombine_EventInfo";
 
     /// <summary>
@@ -1418,10 +1323,6 @@ public class LocKeys
     /// #>격:최대값
     /// </summary>
     public static readonly string PersonalRaidRewardGrade           = "PersonalRaidRewardGrade";
-    /// <summary>
-    /// Personal raid keys. Those with a number or format in their text presumably get it from the
-    /// caller.
-    /// </summary>
     public static readonly string PersonalRaidRewardItem            = "PersonalRaidRewardItem";
     public static readonly string PlayingParty                      = "PlayingParty";
     public static readonly string WraithStep                        = "WraithStep";
@@ -1439,10 +1340,6 @@ public class LocKeys
     /// 남음(시간c단위형식)
     /// </summary>
     public static readonly string BigBossRemain                     = "BigBossRemain";
-    /// <summary>
-    /// No existing note here. The name suggests a remaining-time label for personal raids, similar
-    /// to the one above.
-    /// </summary>
     public static readonly string PersonalRaidRemain                = "PersonalRaidRemain";
     /// <summary>
     /// 종료(시간c단위형식)
@@ -1467,9 +1364,6 @@ public class LocKeys
     public static readonly string RecieveAllKeyDesc                 = "RecieveAllKeyDesc";
 
     #region 미션 옵션
-    /// <summary>
-    /// NoArgs is a separate key, presumably for when there are no values to insert.
-    /// </summary>
     public static readonly string PersonalRaidItemDesc              = "PersonalRaidItemDesc";
     public static readonly string SelectOptionItemDesc              = "SelectOptionItemDesc";
     public static readonly string PersonalRaidItemDescNoArgs        = "PersonalRaidItemDescNoArgs";
@@ -1580,9 +1474,6 @@ public class LocKeys
     public static readonly string Laboratory_EvolutionSuccess2 = "Laboratory_EvolutionSuccess2";
     public static readonly string Laboratory_EvolutionSuccess3 = "Laboratory_EvolutionSuccess3";
     public static readonly string Laboratory_EvolutionFail1 = "Laboratory_EvolutionFail1";
-    /// <summary>
-    /// Per the existing note, the text announces a transcend level rise of one.
-    /// </summary>
     public static readonly string Laboratory_EvolutionTranscend = "Laboratory_EvolutionTranscend";  // "초월레벨이 1 상승 되었습니다."
     
     // 진혼
@@ -1601,9 +1492,6 @@ public class LocKeys
     public static readonly string Laboratory_WishMsg10 = "Laboratory_WishMsg10";
     public static readonly string Laboratory_WishMsg11 = "Laboratory_WishMsg11";
 
-    /// <summary>
-    /// The existing note gives a sample date layout. The actual date and time come from the caller.
-    /// </summary>
     public static readonly string LOC_TimeFormat = "LOC_TimeFormat";            // 일시: 2017년 07월 07일 (09:25:38)
     #endregion
 
@@ -1637,18 +1525,10 @@ public class LocKeys
     #endregion
 
     #region 영웅투기장(아레나) / 업적 온오프 추가시 출력 / 고유 이벤트 마석 / 진혼의 상점 / 강화 개편
-    /// <summary>
-    /// Time unit labels numbered 1 to 4, for days, hours, minutes and seconds per the existing
-    /// notes.
-    /// </summary>
     public static readonly string LocArenaCupRound_1        = "LocArenaCupRound_1";	// {0} 일
     public static readonly string LocArenaCupRound_2        = "LocArenaCupRound_2";	// {0} 시
     public static readonly string LocArenaCupRound_3        = "LocArenaCupRound_3";	// {0} 분
     public static readonly string LocArenaCupRound_4        = "LocArenaCupRound_4";	// {0} 초
-    /// <summary>
-    /// Per the existing note, the translated text takes three placeholders. Suffixes 1 to 6 are the
-    /// named leagues.
-    /// </summary>
     public static readonly string LocArenaCupLeague_0       = "LocArenaCupLeague_0";	// "{0}부 {1} {2}리그"
     public static readonly string LocArenaCupLeague_1       = "LocArenaCupLeague_1";	// 0부	0리그	“명예의 전당”
     public static readonly string LocArenaCupLeague_2       = "LocArenaCupLeague_2";	// 1부	1리그	“전설의 투기장”
@@ -1679,10 +1559,6 @@ public class LocKeys
     public static readonly string LocArenaBattleDefWin      = "LocArenaBattleDefWin";	// 내 수비 승리 배틀포인트
     public static readonly string LocArenaBattlePoint       = "LocArenaBattlePoint";	// 배틀포인트
     public static readonly string LocArenaBestBattlePoint   = "LocArenaBestBattlePoint";// 명예 최고 기록
-    /// <summary>
-    /// Per the existing note, the translated text includes \n line breaks and a {0}/{1} count of
-    /// placed and required heroes.
-    /// </summary>
     public static readonly string ArenaCupLowDefParty       = "ArenaCupLowDefParty";	// 수비덱 저장에 실패하였습니다.\n 수비덱에는 3체 이상 투입해주시기 바랍니다.\n현재 투입:{0}/{1}
     public static readonly string ArenaCupLowAtkParty       = "ArenaCupLowAtkParty";	// 팝업 메시지(공격덱)3체 이상 영웅이 투입되어 있지 않을 경우
     public static readonly string ArenaCupCloseMsg1         = "ArenaCupCloseMsg1";		// 투기장 진행 중 진입 제한
@@ -1693,16 +1569,8 @@ public class LocKeys
 
     public static readonly string LocThisWeekSchedule       = "LocThisWeekSchedule";	// 금주 일정
     public static readonly string LocNextWeekSchedule       = "LocNextWeekSchedule";	// 차주 일정
-    /// <summary>
-    /// Per the existing note, the ranking point mixes a tripled contribution score with the
-    /// accumulated one. This key only labels that value; it does not compute it.
-    /// </summary>
     public static readonly string GuildRaidRankingPoint     = "GuildRaidRankingPoint";	// *기여점수 3배 + 누적기여점수
 
-    /// <summary>
-    /// The field name differs from the entry named in the existing note. The stored value here is
-    /// GuildWarCanNotEnter.
-    /// </summary>
     public static readonly string GuildWarCanNotEnter       = "GuildWarCanNotEnter";	// 000:GW_NtcMsg06
     public static readonly string GuildGiftNextTime         = "GuildGiftNextTime";		// 000:GuildGiftNextTime
 
@@ -1765,9 +1633,6 @@ public class LocKeys
     /// 조합을 실시합니다
     /// </summary>
     public static readonly string ItemCombineConfirm3   = "ItemCombineConfirm3";
-    /// <summary>
-    /// The fourth confirm key has no existing note. It is separate from 1 to 3.
-    /// </summary>
     public static readonly string ItemCombineConfirm4   = "ItemCombineConfirm4";
 
     /// <summary>
@@ -1857,9 +1722,6 @@ public class LocKeys
     public static readonly string DK_EvolutionConfirm           = "DK_EvolutionConfirm";
     public static readonly string DK_EnchantErr1                = "DK_EnchantErr1";
     public static readonly string DK_EnchantConfirm             = "DK_EnchantConfirm";
-    /// <summary>
-    /// Name format keys, which presumably take placeholders filled by the caller.
-    /// </summary>
     public static readonly string DeathKnightNameFormat         = "DeathKnightNameFormat";
     public static readonly string HeroUpgradeNameFormat         = "HeroUpgradeNameFormat";
     public static readonly string DeathKnightEnchantSkillFormat = "DeathKnightEnchantSkillFormat";
